@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.Resources;
+using System.Reflection;
+
+namespace webservicesUI.classes
+{
+	/// <summary>
+	/// Summary description for CResource.
+	/// </summary>
+	public class CResource
+	{
+		public static Hashtable m_hshStrings = new Hashtable(211);
+
+		public static string GetString(string sStringID)
+		{
+			return GetString(sStringID, "strings");
+		}
+
+		public static string GetString(string sStringID, string sResourceFile)
+		{
+			string sString = null;
+
+			object objString = m_hshStrings[sStringID];
+
+			if( null == objString )
+			{
+				ResourceManager rm = new ResourceManager("webServicesUI." + sResourceFile, 
+					Assembly.GetExecutingAssembly());
+            
+				sString = rm.GetString(sStringID);
+
+				if( null == sString )
+				{
+					throw new Exception("The requested string was not found.");
+				}
+
+				m_hshStrings.Add(sStringID, sString);
+			}
+			else
+			{
+				sString = (string) objString;
+			}
+
+			return sString;
+		}
+	}
+}
