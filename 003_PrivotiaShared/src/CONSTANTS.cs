@@ -15,12 +15,12 @@ namespace Privotia.Shared
 		/// run time. Only the const entries are fixed at compile time.
 		/// </summary>
 		public	const	int		COMMAND_TIMEOUT = 6000;
-		public static	CultureInfo		CULTURE_US_ENGLISH;
-		public static	DateTime		DATE_MINIMUM;
-		public static	DateTime		DATE_MAXIMUM;
-		public static	string			APIVERSION;
-		public static	string			CONFIG_TEMPORARY_FILES_FOLDER;
-		public static	string			CONFIG_VALUE_DEFAULT;
+		public static	CultureInfo		CULTURE_US_ENGLISH = new CultureInfo(CULTURE_US_ENGLISH_NUMBER);
+		public static	DateTime		DATE_MINIMUM = new DateTime(1900, 1, 1);
+		public static	DateTime		DATE_MAXIMUM = new DateTime(2200, 12, 31);
+		public static	string			APIVERSION = "11.0";
+		public static	string			CONFIG_TEMPORARY_FILES_FOLDER = "TemporaryFilesFolder";
+		public static	string			CONFIG_VALUE_DEFAULT = "default";
 
 		// security defs.
 		public const	int				SECURITY_ACCESS					=  1;
@@ -374,8 +374,8 @@ namespace Privotia.Shared
 		public	static	string		XML_GETINFO_HEADER					= "<?xml version=\"1.0\" encoding=\"utf-8\"?><Response";
 		public	static	string		XML_GETINFO_FOOTER					= "</Response>";
 
-		public	static	string		SQL_DATE_FORMAT						= "\"{0}\".MM.yyyy 00:00:00.000";
-		public	static	string		SQL_DATE_TIME_FORMAT				= "\"{0}\".MM.yyyy HH:mm:ss:fff";
+		public	static	string		SQL_DATE_FORMAT						= "yyyyMMdd";
+		public	static	string		SQL_DATE_TIME_FORMAT				= "yyyyMMdd HH:mm:ss";
 
 		public	static	string		XML_CF_DATE_FORMAT					= "yyyy-MM-dd";
 		/// <summary>
