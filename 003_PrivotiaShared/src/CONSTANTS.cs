@@ -122,6 +122,23 @@ namespace Privotia.Shared
 		/// default TRACKIT_ID.
 		/// </summary>
 		public	const	long			RECORD_NONE							= 0;
+		/// <summary>
+		/// The ID an object carries in a save request when it is to be inserted.
+		/// </summary>
+		public	const	long			INSERT_OBJECT_ID					= RECORD_NEW;
+		/// <summary>
+		/// No new record to look up: the ID a new region is saved and validated with.
+		/// </summary>
+		public	const	long			TRACKIT_ID_NULL						= RECORD_NEW;
+		/// <summary>
+		/// No task, task group or rate: the value of those columns on an assignment that has none.
+		/// </summary>
+		public	const	long			NULL_ID								= RECORD_NONE;
+		public	const	long			UNASSIGNED_ID						= RECORD_NONE;
+		/// <summary>
+		/// An assignment given by its project, task, group and employee instead of by its ID.
+		/// </summary>
+		public	const	long			NULL_ASSIGN							= RECORD_NONE;
 
 		// find replace types.
 		public const	int				FIND_REPLACE_CHANGE_NONE			= 0;		// don't change the employee's rates	
@@ -137,6 +154,23 @@ namespace Privotia.Shared
 		public	const	int				DBINIT_UPGRADE_NEEDED				= 1;
 		public	const	int				DBINIT_DEMO_EXPIRED					= 2;
 		public	const	int				DBINIT_ADMIN_ACCOUNT_NEEDED			= 3;
+
+		/// <summary>
+		/// RETURNCODE of CDatabase.Initialize, the same numbers as the DBINIT_* codes.
+		/// </summary>
+		public	enum	INITIALIZEDATABASE_CODE
+		{
+			DB_READY				= DBINIT_SUCCESS,
+			DB_NEEDS_UPDATE			= DBINIT_UPGRADE_NEEDED,
+			DB_EXPIRED				= DBINIT_DEMO_EXPIRED,
+			DB_DEFAULT_LOGIN_ONLY	= DBINIT_ADMIN_ACCOUNT_NEEDED,
+		}
+
+		// audit levels (PREFS.AUDLEVEL), the values of the API's AuditLevel: 1000 minimum, 2000
+		// medium, 3000 detailed.
+		public	const	int				AUDIT_LEVEL_MEDIUM					= 2000;
+		public	const	int				AUDIT_LEVEL_HIGH					= 3000;
+		public	const	int				CTAUDITLEVEL_LEVEL3					= 3000;
 
 		public	const	int				OVERTIME_BILLABLE_ID				= 0;
 		public	const	int				OVERTIME_NON_BILLABLE_ID			= 1;
@@ -154,6 +188,20 @@ namespace Privotia.Shared
 
 		// estimated time to complete constants.
 		public const	int				ETC_NONE_ENTERED					= -1;
+		public const	int				ETC_DEFAULT							= ETC_NONE_ENTERED;
+
+		// values of an assignment row that only links an employee to a project or task group.
+		public const	double			MIN_HOURS							= 0;
+		public const	double			MIN_ADJ_HOURS						= 0;
+		public const	double			MIN_RATE_PRORATE					= 0;		// charge rate
+		public const	double			MIN_RATE_WAGE						= 0;		// wage (cost)
+		public const	double			MIN_PRORATE							= 1;		// neutral, as a new task's prorate
+
+		// column names read from assignment rows.
+		public const	string			TRACKIT_SQL_ID						= "ID";
+		public const	string			TRACKIT_SQL_ID_PROJECT				= "PROJECT";
+		public const	string			TRACKIT_SQL_ID_TASK					= "TASK";
+		public const	string			TRACKIT_SQL_ID_EMPLOYEE				= "EMPLOYEE";
 
 		// error codes
 		//
@@ -314,8 +362,8 @@ namespace Privotia.Shared
 		public	static string		SOFTWARE_TET						= "T";
 		public	static string		SOFTWARE_PRO						= "P";
 
-		public	static string		OVERTIME_RATE_CHARGE				= "Charge";
-		public	static string		OVERTIME_RATE_WAGE					= "Wage";
+		public	static string		OVERTIME_RATE_CHARGE				= "C";
+		public	static string		OVERTIME_RATE_WAGE					= "W";
 
 		/// <summary>
 		/// "T" and "F" are also the text CStringBuilderEx writes for a bool, so both sides agree.
@@ -323,47 +371,47 @@ namespace Privotia.Shared
 		public	static string		TRUE								= "T";
 		public	static string		FALSE								= "F";
 
-		public	static string		PROJECT_STATUS_ESTIMATE				= "ESTIMATE";
-		public	static string		PROJECT_STATUS_QUOTATION			= "QUOTATION";
-		public	static string		PROJECT_STATUS_ACTIVE				= "ACTIVE";
-		public	static string		PROJECT_STATUS_REJECTED				= "REJECTED";
-		public	static string		PROJECT_STATUS_TERMINATED			= "TERMINATED";
-		public	static string		PROJECT_STATUS_FINISHED				= "FINISHED";
-		public	static string		PROJECT_BILLING_ESTIMATED_HOURS		= "ESTIMATED_HOURS";
-		public	static string		PROJECT_BILLING_ACTUAL_HOURS		= "ACTUAL_HOURS";
-		public	static string		PROJECT_BILLING_FIXED_COST			= "FIXED_COST";
+		public	static string		PROJECT_STATUS_ESTIMATE				= "E";
+		public	static string		PROJECT_STATUS_QUOTATION			= "Q";
+		public	static string		PROJECT_STATUS_ACTIVE				= "A";
+		public	static string		PROJECT_STATUS_REJECTED				= "R";
+		public	static string		PROJECT_STATUS_TERMINATED			= "T";
+		public	static string		PROJECT_STATUS_FINISHED				= "F";
+		public	static string		PROJECT_BILLING_ESTIMATED_HOURS		= "E";
+		public	static string		PROJECT_BILLING_ACTUAL_HOURS		= "A";
+		public	static string		PROJECT_BILLING_FIXED_COST			= "F";
 
-		public	static string		WORKFLOW_TYPE_TIMESHEET				= "TIME";
-		public	static string		WORKFLOW_TYPE_EXPENSES				= "EXPENSES";
+		public	static string		WORKFLOW_TYPE_TIMESHEET				= "T";
+		public	static string		WORKFLOW_TYPE_EXPENSES				= "E";
 
 		// LinkTypes
-		public	static string		LINKTYPE_TRANS						= "TRANS";
-		public	static string		LINKTYPE_ACTEXP						= "ACTEXP";
-		public	static string		LINKTYPE_GROUP						= "GROUP";
-		public	static string		LINKTYPE_PROJECT					= "PROJECT";
-		public	static string		LINKTYPE_EMPLOYEE					= "EMPLOYEE";
-		public	static string		LINKTYPE_ESTEXP						= "ESTEXP";
-		public	static string		LINKTYPE_CLIENT						= "CLIENT";
-		public	static string		LINKTYPE_TASK						= "TASK";
-		public	static string		LINKTYPE_RATE						= "RATE";
-		public	static string		LINKTYPE_OVERTIME					= "OVERTIME";
-		public	static string		LINKTYPE_REGION						= "REGION";
-		public	static string		LINKTYPE_INVOICE					= "INVOICE";
+		public	static string		LINKTYPE_TRANS						= "M";
+		public	static string		LINKTYPE_ACTEXP						= "X";
+		public	static string		LINKTYPE_GROUP						= "G";
+		public	static string		LINKTYPE_PROJECT					= "P";
+		public	static string		LINKTYPE_EMPLOYEE					= "E";
+		public	static string		LINKTYPE_ESTEXP						= "S";
+		public	static string		LINKTYPE_CLIENT						= "C";
+		public	static string		LINKTYPE_TASK						= "T";
+		public	static string		LINKTYPE_RATE						= "R";
+		public	static string		LINKTYPE_OVERTIME					= "O";
+		public	static string		LINKTYPE_REGION						= "N";
+		public	static string		LINKTYPE_INVOICE					= "I";
 
 		// Default Page Views
-		public	static string		DEFAULT_VIEW_WELCOME				= "WELCOME";
-		public	static string		DEFAULT_VIEW_TIMER					= "TIMER";
-		public	static string		DEFAULT_VIEW_BULK					= "BULK";
-		public	static string		DEFAULT_VIEW_EXPENSE				= "EXPENSE";
-		public	static string		DEFAULT_VIEW_ESTIMATE				= "ESTIMATE";
-		public	static string		DEFAULT_VIEW_TIMESHEET				= "TIMESHEET";
+		public	static string		DEFAULT_VIEW_WELCOME				= "W";
+		public	static string		DEFAULT_VIEW_TIMER					= "T";
+		public	static string		DEFAULT_VIEW_BULK					= "B";
+		public	static string		DEFAULT_VIEW_EXPENSE				= "X";
+		public	static string		DEFAULT_VIEW_ESTIMATE				= "E";
+		public	static string		DEFAULT_VIEW_TIMESHEET				= "M";
 
 		// False/True
 		public	static string		DB_TRUE								= "T";
 		public	static string		DB_FALSE							= "F";
 
 		// not attached to a sheet.
-		public	static string		NO_SHEET							= "NO_SHEET";
+		public	static string		NO_SHEET							= "{00000000-0000-0000-0000-000000000000}";
 
 		// xml string constants.
 		public	static	string		XML_HEADER							= "<?xml version='1.0' encoding='utf-8'?>";
@@ -384,138 +432,156 @@ namespace Privotia.Shared
 		public	static	string		XML_DATE_TIME_FORMAT				= "yyyy-MM-dd HH:mm:ss.fff";		
 
 		// main xml tags.
-		public	static		string		XMLTAG_ACTEXP					= "ActualExpense";
-		public	static		string		XMLTAG_ACTEXPS					= "ActualExpenses";
-		public	static		string		XMLTAG_ADDRESS					= "Address";
-		public	static		string		XMLTAG_ADDRESSES				= "Addresses";
-		public	static		string		XMLTAG_ADJUSTACCRUAL			= "AdjustAccrual";
-		public	static		string		XMLTAG_ALREADYEXISTS			= "AlreadyExists";
-		public	static		string		XMLTAG_ASSIGNMENT				= "Assignment";
-		public	static		string		XMLTAG_ASSIGNMENTS				= "Assignments";
-		public	static		string		XMLTAG_ASSIGNMENT_SUMMARY		= "AssignmentSummary";
-		public	static		string		XMLTAG_ASSIGNMENT_OTRATE		= "OTRate";
-		public	static		string		XMLTAG_ASSIGNMENT_AVAILABLE_OTRATE = "AvailableOTRate";
-		public	static		string		XMLTAG_ASSIGNMENT_OTCOST		= "OTCost";
-		public	static		string		XMLTAG_ASSIGNMENT_AVAILABLE_OTCOST = "AvailableOTCost";
-		public	static		string		XMLTAG_AVAILABLE_OVERTIMES		= "AvailableOvertimes";
-		public	static		string		XMLTAG_CLIENT					= "Client";
-		public	static		string		XMLTAG_CLIENTS					= "Clients";
-		public	static		string		XMLTAG_CURRENCY					= "Currency";
-		public	static		string		XMLTAG_CURRENCIES				= "Currencies";
-		public	static		string		XMLTAG_CUSTOMFIELD				= "CustomField";
-		public	static		string		XMLTAG_CUSTOMFIELDS				= "CustomFields";
-		public	static		string		XMLTAG_CUSTOMTERMINOLOGY		= "CustomTerminology";
-		public	static		string		XMLTAG_ESTEXP					= "EstimatedExpense";
-		public	static		string		XMLTAG_ESTEXPS					= "EstimatedExpenses";
-		public	static		string		XMLTAG_DELETED					= "Deleted";
-		public	static		string		XMLTAG_EMPLOYEE					= "Employee";
-		public	static		string		XMLTAG_EMPLOYEES				= "Employees";
-		public	static		string		XMLTAG_EMPLOYEETIMATTACC		= "EmployeeTimeAttributeAccrual";
-		public	static		string		XMLTAG_EMPLOYEETIMATTACCS		= "EmployeeTimeAttributeAccruals";
-		public	static		string		XMLTAG_REPORTS					= "Reports";
-		public	static		string		XMLTAG_REPORT					= "Report";
+		public	static		string		XMLTAG_ACTEXP					= "ACTEXP";
+		public	static		string		XMLTAG_ACTEXPS					= "ACTEXPS";
+		public	static		string		XMLTAG_ADDRESS					= "ADDRESS";
+		public	static		string		XMLTAG_ADDRESSES				= "ADDRESSES";
+		public	static		string		XMLTAG_ADDITIONALINFO			= "ADDITIONALINFO";
+		public	static		string		XMLTAG_ADJHOURS					= "ADJHOURS";
+		public	static		string		XMLTAG_ASSIGNEMPLOYEE			= "ASSIGNEMPLOYEE";
+		public	static		string		XMLTAG_ASSIGNTASK				= "ASSIGNTASK";
+		public	static		string		XMLTAG_ASSIGNTASKSWITHTASKGROUP	= "ASSIGNTASKSWITHTASKGROUP";
+		public	static		string		XMLTAG_EMPLOYEECOST				= "EMPCOST";
+		public	static		string		XMLTAG_EMPLOYEEID				= "EMPLOYEEID";
+		public	static		string		XMLTAG_EMPLOYEERATE				= "EMPRATE";
+		public	static		string		XMLTAG_ETC						= "ETC";
+		public	static		string		XMLTAG_GPAR						= "GPAR";
+		public	static		string		XMLTAG_HIDE						= "HIDE";
+		public	static		string		XMLTAG_HOURS					= "HOURS";
+		public	static		string		XMLTAG_PROJECTID				= "PROJECTID";
+		public	static		string		XMLTAG_PROJECTTOTAL				= "PROJECTTOTAL";
+		public	static		string		XMLTAG_PRORATE					= "PRORATE";
+		public	static		string		XMLTAG_TASKID					= "TASKID";
+		public	static		string		XMLTAG_TRABILLABLE				= "TRABILLABLE";
+		public	static		string		XMLTAG_WBS						= "WBS";
+		public	static		string		XMLTAG_ADJUSTACCRUAL			= "ADJUSTACCRUAL";
+		public	static		string		XMLTAG_ALREADYEXISTS			= "ALREADYEXISTS";
+		public	static		string		XMLTAG_ASSIGNMENT				= "ASSIGNMENT";
+		public	static		string		XMLTAG_ASSIGNMENTS				= "ASSIGNMENTS";
+		public	static		string		XMLTAG_ASSIGNMENT_SUMMARY		= "ASSIGNMENTSUMMARY";
+		public	static		string		XMLTAG_ASSIGNMENT_OTRATE		= "OTRATE";
+		public	static		string		XMLTAG_ASSIGNMENT_AVAILABLE_OTRATE = "AVAILABLEOTRATE";
+		public	static		string		XMLTAG_ASSIGNMENT_OTCOST		= "OTCOST";
+		public	static		string		XMLTAG_ASSIGNMENT_AVAILABLE_OTCOST = "AVAILABLEOTCOST";
+		public	static		string		XMLTAG_AVAILABLE_OVERTIMES		= "AVAILABLEOVERTIMES";
+		public	static		string		XMLTAG_CLIENT					= "CLIENT";
+		public	static		string		XMLTAG_CLIENTS					= "CLIENTS";
+		public	static		string		XMLTAG_CURRENCY					= "CURRENCY";
+		public	static		string		XMLTAG_CURRENCIES				= "CURRENCIES";
+		public	static		string		XMLTAG_CUSTOMFIELD				= "CUSTOMFIELD";
+		public	static		string		XMLTAG_CUSTOMFIELDS				= "CUSTOMFIELDS";
+		public	static		string		XMLTAG_CUSTOMTERMINOLOGY		= "CUSTOMTERMINOLOGY";
+		public	static		string		XMLTAG_ESTEXP					= "ESTEXP";
+		public	static		string		XMLTAG_ESTEXPS					= "ESTEXPS";
+		public	const		string		XMLTAG_DELETED					= "DELETED";
+		public	static		string		XMLTAG_EMPLOYEE					= "EMPLOYEE";
+		public	static		string		XMLTAG_EMPLOYEES				= "EMPLOYEES";
+		public	static		string		XMLTAG_EMPLOYEETIMATTACC		= "EMPLOYEETIMATTACC";
+		public	static		string		XMLTAG_EMPLOYEETIMATTACCS		= "EMPLOYEETIMATTACCS";
+		public	static		string		XMLTAG_REPORTS					= "REPORTS";
+		public	static		string		XMLTAG_REPORT					= "REPORT";
 		/// <summary>
 		/// CStringBuilderXML.AppendIDTag writes this tag around each record ID.
 		/// </summary>
 		public	static		string		XMLTAG_ID						= "ID";
-		public	static		string		XMLTAG_INITIALIZEDATABASE		= "InitializeDatabase";
-		public	static		string		XMLTAG_INVEXP					= "InvExp";
-		public	static		string		XMLTAG_INVTRANS					= "InvTrans";
-		public	static		string		XMLTAG_GROUP					= "Group";
-		public	static		string		XMLTAG_GROUPS					= "Groups";
-		public	static		string		XMLTAG_NOTE						= "Note";
-		public	static		string		XMLTAG_NOTES					= "Notes";
-		public	static		string		XMLTAG_OVERTIME					= "Overtime";
-		public	static		string		XMLTAG_OVERTIMES				= "Overtimes";
-		public	static		string		XMLTAG_PAYMENT					= "Payment";
-		public	static		string		XMLTAG_PAYMENTS					= "Payments";
-		public	static		string		XMLTAG_PAYMENTS_DELETED			= "Payments_Deleted";
-		public	static		string		XMLTAG_PHONE					= "Phone";
-		public	static		string		XMLTAG_PHONES					= "Phones";
-		public	static		string		XMLTAG_PROJECT					= "Project";
-		public	static		string		XMLTAG_PROJECTS					= "Projects";
-		public	static		string		XMLTAG_QUICKASSIGN				= "QuickAssign";
-		public	static		string		XMLTAG_RATE						= "Rate";
-		public	static		string		XMLTAG_RATES					= "Rates";
-		public	static		string		XMLTAG_RATECHANGES				= "RateChanges";
-		public	static		string		XMLTAG_RATECHANGE				= "RateChange";
-		public	static		string		XMLTAG_RECEIVABLE				= "Receivable";
-		public	static		string		XMLTAG_RECEIVABLES				= "Receivables";
-		public	static		string		XMLTAG_REGION					= "Region";
-		public	static		string		XMLTAG_REGIONS					= "Regions";
-		public	static		string		XMLTAG_REJECTEDIDS				= "RejectedIds";
-		public	static		string		XMLTAG_RESULTS					= "Results";
-		public	static		string		XMLTAG_SHEETS					= "Sheets";
-		public	static		string		XMLTAG_TASK						= "Task";
-		public	static		string		XMLTAG_TASKS					= "Tasks";
-		public	static		string		XMLTAG_TEMPACTEXP				= "Temp_ActualExpense";
-		public	static		string		XMLTAG_TEMPACTEXPS				= "Temp_ActualExpenses";
-		public	static		string		XMLTAG_TEMPTRAN					= "Temp_Transaction";
-		public	static		string		XMLTAG_TEMPTRANS				= "Temp_Transactions";
-		public	static		string		XMLTAG_TIMATT					= "TimeAttribute";
-		public	static		string		XMLTAG_TIMATTS					= "TimeAttributes";
-		public	static		string		XMLTAG_TIMATTACC				= "TimeAttributeAccrual";
-		public	static		string		XMLTAG_TIMATTACCS				= "TimeAttributeAccruals";
-		public	static		string		XMLTAG_TRAN						= "Transaction";
-		public	static		string		XMLTAG_TRANS					= "Transactions";
-		public	static		string		XMLTAG_VALUES					= "Values";
-		public	static		string		XMLTAG_VALUE					= "Value";
-		public	static		string		XMLTAG_WORKFLOW_ACTION			= "WorkflowAction";
-		public	static		string		XMLTAG_WORKFLOW					= "Workflow";
-		public	static		string		XMLTAG_WORKFLOWS				= "Workflows";
-		public	static		string		XMLTAG_WORKFLOWEMPLOYEE			= "WorkflowEmployee";
-		public	static		string		XMLTAG_WORKFLOWEMPLOYEES		= "WorkflowEmployees";
-		public	static		string		XMLTAG_AVAILABLE_WORKFLOWEMPLOYEES = "AvailableWorkflowEmployees";
-		public	static		string		XMLTAG_WORKFLOWMANAGER			= "WorkflowManager";
-		public	static		string		XMLTAG_WORKFLOWMANAGERS			= "WorkflowManagers";
-		public	static		string		XMLTAG_AVAILABLE_WORKFLOWMANAGERS = "AvailableWorkflowManagers";
+		public	static		string		XMLTAG_INITIALIZEDATABASE		= "INITIALIZEDATABASE";
+		public	static		string		XMLTAG_INVEXP					= "INVEXP";
+		public	static		string		XMLTAG_INVTRANS					= "INVTRANS";
+		public	static		string		XMLTAG_GROUP					= "GROUP";
+		public	static		string		XMLTAG_GROUPS					= "GROUPS";
+		public	static		string		XMLTAG_NOTE						= "NOTE";
+		public	static		string		XMLTAG_NOTES					= "NOTES";
+		public	static		string		XMLTAG_OVERTIME					= "OVERTIME";
+		public	static		string		XMLTAG_OVERTIMES				= "OVERTIMES";
+		public	static		string		XMLTAG_PAYMENT					= "PAYMENT";
+		public	static		string		XMLTAG_PAYMENTS					= "PAYMENTS";
+		public	static		string		XMLTAG_PAYMENTS_DELETED			= "PAYMENTS_DELETED";
+		public	static		string		XMLTAG_PHONE					= "PHONE";
+		public	static		string		XMLTAG_PHONES					= "PHONES";
+		public	static		string		XMLTAG_PROJECT					= "PROJECT";
+		public	static		string		XMLTAG_PROJECTS					= "PROJECTS";
+		public	static		string		XMLTAG_QUICKASSIGN				= "QuickAssign:QUICKASSIGN";
+		public	static		string		XMLTAG_RATE						= "RATE";
+		public	static		string		XMLTAG_RATES					= "RATES";
+		public	static		string		XMLTAG_RATECHANGES				= "RATECHANGES";
+		public	static		string		XMLTAG_RATECHANGE				= "RATECHANGE";
+		public	static		string		XMLTAG_RECEIVABLE				= "RECEIVABLE";
+		public	static		string		XMLTAG_RECEIVABLES				= "RECEIVABLES";
+		public	static		string		XMLTAG_REGION					= "REGION";
+		public	static		string		XMLTAG_REGIONS					= "REGIONS";
+		public	static		string		XMLTAG_REJECTEDIDS				= "REJECTEDIDS";
+		public	static		string		XMLTAG_RESULTS					= "RESULTS";
+		public	static		string		XMLTAG_SHEETS					= "SHEETS";
+		public	static		string		XMLTAG_TASK						= "TASK";
+		public	static		string		XMLTAG_TASKS					= "TASKS";
+		public	static		string		XMLTAG_TEMPACTEXP				= "TEMPACTEXP";
+		public	static		string		XMLTAG_TEMPACTEXPS				= "TEMPACTEXPS";
+		public	static		string		XMLTAG_TEMPTRAN					= "TEMPTRAN";
+		public	static		string		XMLTAG_TEMPTRANS				= "TEMPTRANS";
+		public	static		string		XMLTAG_TIMATT					= "TIMATT";
+		public	static		string		XMLTAG_TIMATTS					= "TIMATTS";
+		public	static		string		XMLTAG_TIMATTACC				= "TIMATTACC";
+		public	static		string		XMLTAG_TIMATTACCS				= "TIMATTACCS";
+		public	static		string		XMLTAG_TRAN						= "TRAN";
+		public	static		string		XMLTAG_TRANS					= "TRANS";
+		public	static		string		XMLTAG_VALUES					= "VALUES";
+		public	static		string		XMLTAG_VALUE					= "VALUE";
+		public	static		string		XMLTAG_WORKFLOW_ACTION			= "WORKFLOWACTION";
+		public	static		string		XMLTAG_WORKFLOW					= "WORKFLOW";
+		public	static		string		XMLTAG_WORKFLOWS				= "WORKFLOWS";
+		public	static		string		XMLTAG_WORKFLOWEMPLOYEE			= "WORKFLOWEMPLOYEE";
+		public	static		string		XMLTAG_WORKFLOWEMPLOYEES		= "WORKFLOWEMPLOYEES";
+		public	static		string		XMLTAG_AVAILABLE_WORKFLOWEMPLOYEES = "AVAILABLEWORKFLOWEMPLOYEES";
+		public	static		string		XMLTAG_WORKFLOWMANAGER			= "WORKFLOWMANAGER";
+		public	static		string		XMLTAG_WORKFLOWMANAGERS			= "WORKFLOWMANAGERS";
+		public	static		string		XMLTAG_AVAILABLE_WORKFLOWMANAGERS = "AVAILABLEWORKFLOWMANAGERS";
 
-		public	static		string		XMLTAG_CUSTOMTEMPLATE						= "CustomFieldTemplate";
-		public	static		string		XMLTAG_CUSTOMTEMPLATES						= "CustomFieldTemplates";
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_AVAILABLE_ASSIGNS		= "AvailableCustomFieldTemplateAssignments";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE						= "CUSTOMTEMPLATE";
+		public	static		string		XMLTAG_CUSTOMTEMPLATES						= "CUSTOMTEMPLATES";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE_AVAILABLE_ASSIGNS		= "AVAILABLEITEMS";
 		/// <summary>
-		/// This is the same text as XMLTAG_ASSIGNMENTS, so only the surrounding element shows which
-		/// one is meant.
+		/// This is the same text as XMLTAG_CUSTOMTEMPLATE_ASSIGNED, so only the surrounding element
+		/// shows which one is meant.
 		/// </summary>
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGNED_ASSIGNS		= "Assignments";
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGN_ITEM			= "Item";
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGNED				= "AssignedCustomFieldTemplate";
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_VALUES				= "ListValues";
-		public	static		string		XMLTAG_CUSTOMTEMPLATE_VALUE					= "ListValue";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGNED_ASSIGNS		= "ASSIGNEDITEMS";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGN_ITEM			= "ITEM";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE_ASSIGNED				= "ASSIGNEDITEMS";
+		public	static		string		XMLTAG_CUSTOMTEMPLATE_VALUES				= "VALUES";
+		public	const		string		XMLTAG_CUSTOMTEMPLATE_VALUE					= "VALUE";
 
 		// Reports XML Tags
-		public	static		string		REPPAR_EMPLOYEE_LIST			= "REPPAR_EMPLOYEE_LIST";
+		public	static		string		REPPAR_EMPLOYEE_LIST			= "ELIST";
 		/// <summary>
 		/// These names are the report parameter and system SQL expression keys.
 		/// </summary>
-		public	static		string		REPPAR_PROJECT_LIST				= "REPPAR_PROJECT_LIST";
-		public	static		string		REPPAR_PROJECT_STATUS_LIST		= "REPPAR_PROJECT_STATUS_LIST";
-		public	static		string		REPPAR_TASK_LIST				= "REPPAR_TASK_LIST";
-		public	static		string		REPPAR_CLIENT_LIST				= "REPPAR_CLIENT_LIST";
-		public	static		string		REPPAR_REGION_LIST				= "REPPAR_REGION_LIST";
-		public	static		string		REPPAR_PROJECT_GROUP_LIST		= "REPPAR_PROJECT_GROUP_LIST";
-		public	static		string		REPPAR_TASK_GROUP_LIST			= "REPPAR_TASK_GROUP_LIST";
-		public	static		string		REPPAR_TEAM_LIST				= "REPPAR_TEAM_LIST";
-		public	static		string		REPPAR_STANDARD_LIST			= "REPPAR_STANDARD_LIST";
-		public	static		string		REPPAR_DATE_RANGE				= "REPPAR_DATE_RANGE";
-		public	static		string		REPPAR_TIMESHEET_OPTIONS		= "REPPAR_TIMESHEET_OPTIONS";
-		public	static		string		REPPAR_TIMESHEET_OVER			= "REPPAR_TIMESHEET_OVER";
-		public	static		string		REPPAR_TIMESHEET_UNDER			= "REPPAR_TIMESHEET_UNDER";
-		public	static		string		REPPAR_EXPENSE_OPTIONS			= "REPPAR_EXPENSE_OPTIONS";
-		public	static		string		REPPAR_ACTIVE_EMPLOYEE			= "REPPAR_ACTIVE_EMPLOYEE";
-		public	static		string		REPSYS_SQLEXP_EMPLOYEEID		= "REPSYS_SQLEXP_EMPLOYEEID";
-		public	static		string		REPSYS_SQLEXP_ACTEXPID			= "REPSYS_SQLEXP_ACTEXPID";
-		public	static		string		REPSYS_SQLEXP_GROUPID			= "REPSYS_SQLEXP_GROUPID";
-		public	static		string		REPSYS_SQLEXP_PROJECTID			= "REPSYS_SQLEXP_PROJECTID";
-		public	static		string		REPSYS_SQLEXP_TASKID			= "REPSYS_SQLEXP_TASKID";
-		public	static		string		REPSYS_SQLEXP_ESTEXPID			= "REPSYS_SQLEXP_ESTEXPID";
-		public	static		string		REPSYS_SQLEXP_CLIENTID			= "REPSYS_SQLEXP_CLIENTID";
-		public	static		string		REPSYS_SQLEXP_REGIONID			= "REPSYS_SQLEXP_REGIONID";
-		public	static		string		REPSYS_SQLEXP_RATEID			= "REPSYS_SQLEXP_RATEID";
-		public	static		string		REPSYS_SQLEXP_CURRENCYID		= "REPSYS_SQLEXP_CURRENCYID";
-		public	static		string		REPSYS_SQLEXP_OVERTIMEID		= "REPSYS_SQLEXP_OVERTIMEID";
-		public	static		string		REPSYS_SQLEXP_TIMATTID			= "REPSYS_SQLEXP_TIMATTID";
-		public	static		string		REPSYS_SQLEXP_WORKFLOWID		= "REPSYS_SQLEXP_WORKFLOWID";
+		public	static		string		REPPAR_PROJECT_LIST				= "PLIST";
+		public	static		string		REPPAR_PROJECT_STATUS_LIST		= "PSLIST";
+		public	static		string		REPPAR_TASK_LIST				= "TLIST";
+		public	static		string		REPPAR_CLIENT_LIST				= "CLIST";
+		public	static		string		REPPAR_REGION_LIST				= "RLIST";
+		public	static		string		REPPAR_PROJECT_GROUP_LIST		= "PGLIST";
+		public	static		string		REPPAR_TASK_GROUP_LIST			= "TGLIST";
+		public	static		string		REPPAR_TEAM_LIST				= "EGLIST";
+		public	static		string		REPPAR_STANDARD_LIST			= "LIST";
+		public	static		string		REPPAR_DATE_RANGE				= "FROMTODATE";
+		public	static		string		REPPAR_TIMESHEET_OPTIONS		= "TIMESHEETOPTIONS";
+		public	static		string		REPPAR_TIMESHEET_OVER			= "TIMESHEETOVER";
+		public	static		string		REPPAR_TIMESHEET_UNDER			= "TIMESHEETUNDER";
+		public	static		string		REPPAR_EXPENSE_OPTIONS			= "EXPENSEOPTIONS";
+		public	static		string		REPPAR_ACTIVE_EMPLOYEE			= "ACTEMP";
+		public	static		string		REPSYS_SQLEXP_EMPLOYEEID		= "EMPLOYEE_ID";
+		public	static		string		REPSYS_SQLEXP_ACTEXPID			= "ACTEXP_ID";
+		public	static		string		REPSYS_SQLEXP_GROUPID			= "GROUP_ID";
+		public	static		string		REPSYS_SQLEXP_PROJECTID			= "PROJECT_ID";
+		public	static		string		REPSYS_SQLEXP_TASKID			= "TASK_ID";
+		public	static		string		REPSYS_SQLEXP_ESTEXPID			= "ESTEXP_ID";
+		public	static		string		REPSYS_SQLEXP_CLIENTID			= "CLIENT_ID";
+		public	static		string		REPSYS_SQLEXP_REGIONID			= "REGION_ID";
+		public	static		string		REPSYS_SQLEXP_RATEID			= "RATE_ID";
+		public	static		string		REPSYS_SQLEXP_CURRENCYID		= "CURRENCY_ID";
+		public	static		string		REPSYS_SQLEXP_OVERTIMEID		= "OVERTIME_ID";
+		public	static		string		REPSYS_SQLEXP_TIMATTID			= "TIMATT_ID";
+		public	static		string		REPSYS_SQLEXP_WORKFLOWID		= "WORKFLOW_ID";
 
 		// assign update properties
 		public	static		string		ASSIGN_UPDATE_PROPERTIES		= "updateProps";
@@ -528,7 +594,7 @@ namespace Privotia.Shared
 		public	static		string		SECURITY_TYPE_REPORT			= "REPORT";
 
 		// custom field tempaltes constants
-		public	static		Guid		RECORD_NEW_GUID					= Guid.Empty;
+		public	static		Guid		RECORD_NEW_GUID					= new Guid("FFFFFFFF-FFFF-FFFF-FFFF-FFFFFFFFFFFF");
 		/// <summary>
 		/// Each custom field type is a single-letter code.
 		/// </summary>
@@ -536,7 +602,7 @@ namespace Privotia.Shared
 		public	static		string		CF_TYPE_NUMERIC					= "N";
 		public	static		string		CF_TYPE_DATE					= "D";
 		public	static		string		CF_TYPE_MULTI_CHOICE			= "M";
-		public	static		string		CF_TYPE_EXCLUSIVE_CHOICE		= "E";
+		public	static		string		CF_TYPE_EXCLUSIVE_CHOICE		= "X";
 
 		// rate change constants
 		public	static		string		RATECHANGE_EMPLOYEE_WAGE		= "EMPLOYEE_WAGE";
@@ -546,12 +612,12 @@ namespace Privotia.Shared
 		public	static		string		RATECHANGE_OVERTIME_PRORATE		= "OVERTIME_PRORATE";
 
 		// approval constants
-		public	static		string		SHEET_NOT_SUBMITTED				= "S0";		// Match to S in database
+		public	static		string		SHEET_NOT_SUBMITTED				= "N";
 		/// <summary>
-		/// The sheet status codes share the "S" prefix.
+		/// The sheet status codes are single letters, as SHEET.STATUS is char(1).
 		/// </summary>
-		public	static		string		SHEET_REJECTED					= "SX";
-		public	static		string		SHEET_UNDER_REVIEW				= "S1";
+		public	static		string		SHEET_REJECTED					= "R";
+		public	static		string		SHEET_UNDER_REVIEW				= "U";
 
 		public	static		string		APPROVE_APPROVE					= "APPROVE";
 		public	static		string		APPROVE_REJECT_SHEET			= "REJECT_SHEET"; 
@@ -567,20 +633,20 @@ namespace Privotia.Shared
 
 
 		// time attribute unit type defs
-		public static		string		TA_UNIT_NONE_CODE				= "NONE";
-		public static		string		TA_UNIT_HOUR_CODE				= "HOUR";
-		public static		string		TA_UNIT_DAY_CODE				= "DAY";
-		public static		string		TA_UNIT_PERCENTAGE_CODE			= "PERCENT";
-		public static		string		TA_UNIT_MONTH_CODE				= "MONTH";
-		public static		string		TA_UNIT_YEAR_CODE				= "YEAR";
+		public static		string		TA_UNIT_NONE_CODE				= "N";
+		public static		string		TA_UNIT_HOUR_CODE				= "H";
+		public static		string		TA_UNIT_DAY_CODE				= "D";
+		public static		string		TA_UNIT_PERCENTAGE_CODE			= "%";
+		public static		string		TA_UNIT_MONTH_CODE				= "M";
+		public static		string		TA_UNIT_YEAR_CODE				= "Y";
 
 		// time attribute accrue type defs
-		public static		string		TA_ACCRUE_REGULAR_CODE			= "REGULAR";
-		public static		string		TA_ACCRUE_OVERTIME_CODE			= "OVERTIME";
-		public static		string		TA_ACCRUE_REGBOTH_CODE			= "REGBOTH";
-		public static		string		TA_ACCRUE_FLEX_CODE				= "FLEX";
-		public static		string		TA_ACCRUE_FLEXBOTH_CODE			= "FLEXBOTH";
-		public static		string		TA_ACCRUE_THEORETICAL_CODE		= "THEORETICAL";
+		public static		string		TA_ACCRUE_REGULAR_CODE			= "R";
+		public static		string		TA_ACCRUE_OVERTIME_CODE			= "0";
+		public static		string		TA_ACCRUE_REGBOTH_CODE			= "B";
+		public static		string		TA_ACCRUE_FLEX_CODE				= "F";
+		public static		string		TA_ACCRUE_FLEXBOTH_CODE			= "G";
+		public static		string		TA_ACCRUE_THEORETICAL_CODE		= "N";
 
 		// general resource objects.
 		public static		string		RESOURCE_STRINGS				= "strings";
@@ -593,12 +659,12 @@ namespace Privotia.Shared
 		// group types
 		public static		string		GROUP_TYPE_PROJECT				= "P";
 		/// <summary>
-		/// "T" is used as the task group type code and also as other flags, so the field it is read
-		/// from decides its meaning.
+		/// "T" is used as the team type code and also as other flags, so the field it is read from
+		/// decides its meaning.
 		/// </summary>
-		public static		string		GROUP_TYPE_TASK					= "T";
-		public static		string		GROUP_TYPE_EMPLOYEE				= "E";
-		public static		string		GROUP_TYPE_EXPENSE				= "X";
+		public static		string		GROUP_TYPE_TASK					= "A";
+		public static		string		GROUP_TYPE_EMPLOYEE				= "T";
+		public static		string		GROUP_TYPE_EXPENSE				= "E";
 		public static		string		GROUP_TYPE_SECURITY				= "S";
 
 		// client constants
@@ -612,9 +678,9 @@ namespace Privotia.Shared
 
 		public static		string		REPORT_TEMPLATE_FILENAME		= "report.xslt";
 
-		// copy constants
-		public static		string		COPY_GENERAL_COPY_OF			= "COPY_GENERAL_COPY_OF";
-		public static		string		COPY_CLIENT_ACR_COPY_OF			= "COPY_CLIENT_ACR_COPY_OF";
+		// copy constants: formats of the name of a copy, {0} the copy number, {1} the original name.
+		public static		string		COPY_GENERAL_COPY_OF			= "Copy ({0}) of {1}";
+		public static		string		COPY_CLIENT_ACR_COPY_OF			= "{1}({0})";
 
 		// CustomTerminology defs.
 		public static		string		CT_TAG_EMPLOYEE					= "Employee";

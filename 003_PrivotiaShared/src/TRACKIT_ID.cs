@@ -13,6 +13,26 @@ namespace Privotia.Shared
 		/// </summary>
 		long	m_lID;
 
+		/// <summary>
+		/// No record (CONSTANTS.RECORD_NONE, 0).
+		/// </summary>
+		public static readonly TRACKIT_ID	None = new TRACKIT_ID(CONSTANTS.RECORD_NONE);
+
+		/// <summary>
+		/// A record not yet saved (CONSTANTS.RECORD_NEW, -1).
+		/// </summary>
+		public static readonly TRACKIT_ID	New = new TRACKIT_ID(CONSTANTS.RECORD_NEW);
+
+		/// <summary>
+		/// No record to leave out of a check, e.g. the unique-name check of a new record: -1, as New.
+		/// </summary>
+		public static readonly TRACKIT_ID	NO_VALUE = new TRACKIT_ID(CONSTANTS.RECORD_NEW);
+
+		/// <summary>
+		/// No valid record, e.g. the employee of a session that failed validation: -1, as New.
+		/// </summary>
+		public static readonly TRACKIT_ID	Invalid = new TRACKIT_ID(CONSTANTS.RECORD_NEW);
+
 		public TRACKIT_ID(long lValue)
 		{
 			m_lID = lValue;
@@ -28,6 +48,17 @@ namespace Privotia.Shared
 			set
 			{
 				m_lID = value;
+			}
+		}
+
+		/// <summary>
+		/// The same value as ID.
+		/// </summary>
+		public long		Val
+		{
+			get
+			{
+				return m_lID;
 			}
 		}
 

@@ -3,7 +3,7 @@ using System;
 namespace DraraDor
 {
 
-class CDataSet : CRecSet
+partial class CDataSet : CRecSet
 {
 	private Privotia.TrackITAPI.CNorleraDataSet m_gcDataSet;
 

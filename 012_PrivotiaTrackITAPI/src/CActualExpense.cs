@@ -120,7 +120,7 @@ namespace Privotia.TrackITAPI
             sbInsert.Append("','", sOutside);
             sbInsert.Append("');");
 
-            if (siState.AuditLevel >= 3000)
+            if ((int)siState.AuditLevel >= 3000)
             {
                 CStringBuilderEx sbInfo = new CStringBuilderEx();
                 sbInfo.Append(CAuditTrail.FormatDate(dDate));
@@ -168,7 +168,7 @@ namespace Privotia.TrackITAPI
 			sbUpdate.Append("',OUTSIDE='", sOutside);
 			sbUpdate.Append("' WHERE ID=", idActExp);
 
-			if (siState.AuditLevel >= 3000)
+			if ((int)siState.AuditLevel >= 3000)
 			{
 				CAuditTrail.BuildSqlForAddAuditUpdate("Actual Expenses", idActExp.ToString(), sbUpdate, siState);
 			}
@@ -230,7 +230,7 @@ namespace Privotia.TrackITAPI
 			// Delete from ADDITIONAL
 			CSQL.BuildSQLForAdditionalInfoDelete(idActExp, CONSTANTS.LINKTYPE_ACTEXP, sbDelete, siState);
 
-			if (siState.AuditLevel >= 3000)
+			if ((int)siState.AuditLevel >= 3000)
 			{
 				CAuditTrail.BuildSqlForAddAuditDelete("Actual Expenses", idActExp.ToString(), sbDelete, siState);
 			}

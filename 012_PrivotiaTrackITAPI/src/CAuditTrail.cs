@@ -4,7 +4,7 @@ using CrystalDecisions.CrystalReports.Engine;
 
 namespace Privotia.TrackITAPI
 {
-	public class CAuditTrail
+	public partial class CAuditTrail
 	{
 		public CAuditTrail(){}
 		#region methods

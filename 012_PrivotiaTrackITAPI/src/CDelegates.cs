@@ -31,6 +31,12 @@ namespace Privotia.TrackITAPI
         /// Detail auditing will occur on the table.
         /// </summary>
         Detailed = 3000,
+
+        /// <summary>
+        /// Other names of Medium and Detailed (CReport, CSubmit, CTISession).
+        /// </summary>
+        Normal = Medium,
+        Complete = Detailed,
     }
 
     /// <summary>

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Data;
 using System.Web.Services;
 using Privotia.Shared;
+using static Privotia.TrackITAPI.CTIAPIException;
 
 namespace Privotia.TrackITAPI
 {	

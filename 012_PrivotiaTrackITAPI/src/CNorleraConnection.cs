@@ -85,6 +85,8 @@ namespace Privotia.TrackITAPI
 		/// </summary>
 		public void Close() { m_conConnection.Close();}
 
+		public System.Data.ConnectionState State { get { return m_conConnection.State; } }
+
 		/// <summary>
 		/// Execute a TransactSQL(T-SQL) statement to return a CNorleraDataReader.
 		/// </summary>

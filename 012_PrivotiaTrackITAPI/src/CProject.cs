@@ -474,7 +474,7 @@ namespace Privotia.TrackITAPI
                 saveXmlReader.Close();
 
                 //Generate the xml needed to save BEFORE we get the data from the database.
-                string sXml = CCopyValues.GetSaveXml(sXmlGetInfo, siState);
+                sXml = CCopyValues.GetSaveXml(sXmlGetInfo, siState);
 
                 //Build the xml string
                 sb.Clear();

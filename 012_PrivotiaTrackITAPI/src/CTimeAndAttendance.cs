@@ -436,7 +436,7 @@ namespace Privotia.TrackITAPI
             sbSQLInsert.Append("','", bHide);
             sbSQLInsert.Append("');");
 
-            if (siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_HIGH)
+            if ((int)siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_HIGH)
             {
                 CAuditTrail.BuildSqlForAddAuditInsert("Time and Attendance", sID, sName, sbSQLInsert, siState);
             }
@@ -476,7 +476,7 @@ namespace Privotia.TrackITAPI
             sbSQLUpdate.Append("' WHERE ID=", sID);
             sbSQLUpdate.Append(";");
 
-            if (siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_HIGH)
+            if ((int)siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_HIGH)
             {
                 CAuditTrail.BuildSqlForAddAuditUpdate("Time and Attendance", sID, sbSQLUpdate, siState);
             }
@@ -622,7 +622,7 @@ namespace Privotia.TrackITAPI
             sbSQLDelete.Append("UPDATE EMPLOYEE SET TIMATT=0 WHERE TIMATT=", sID);
             sbSQLDelete.Append(";");
 
-            if (siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_MEDIUM)
+            if ((int)siState.AuditLevel >= CONSTANTS.AUDIT_LEVEL_MEDIUM)
             {
                 CAuditTrail.BuildSqlForAddAuditDelete("Time and Attendance", sID, sbSQLDelete, siState);
             }

@@ -113,7 +113,7 @@ namespace Privotia.TrackITAPI
 			query.Append("');");
 
 			//Insert audit record if required
-			if (siState.AuditLevel >= (int)AUDIT_TYPES.ADD_UPDATE_DELETE)
+			if ((int)siState.AuditLevel >= (int)AUDIT_TYPES.ADD_UPDATE_DELETE)
 			{
 				CAuditTrail.BuildSqlForAddAuditInsert("Workflows", workflowID, sName, 
 					query, siState);
@@ -165,7 +165,7 @@ namespace Privotia.TrackITAPI
 			}
 
 			//Insert audit record if required
-			if (siState.AuditLevel >= (int)AUDIT_TYPES.ADD_UPDATE_DELETE)
+			if ((int)siState.AuditLevel >= (int)AUDIT_TYPES.ADD_UPDATE_DELETE)
 			{
 				CAuditTrail.BuildSqlForAddAuditUpdate("Workflows", workflowID, 
 					query, siState);
@@ -379,7 +379,7 @@ namespace Privotia.TrackITAPI
 			query.Append(";");
 
 			//Check the audit level
-			if (siState.AuditLevel >= (int)AUDIT_TYPES.DELETE_ONLY)
+			if ((int)siState.AuditLevel >= (int)AUDIT_TYPES.DELETE_ONLY)
 			{
 				CAuditTrail.BuildSqlForAddAuditDelete("Workflows", workflowID, 
 					query, siState);

@@ -22,7 +22,7 @@ namespace Privotia.TrackIT.WASP
             string strMode = "";
             // Defaults stand if a setting is missing, since a null value throws before it is
             // assigned.
-            Application["AppMode"] = CAppMode.Framework;
+            Application["AppMode"] = CAppMode.in_process;
             Application["ValidateOrigin"] = true;
             try
             {
@@ -33,7 +33,7 @@ namespace Privotia.TrackIT.WASP
                 // "webservices" selects the web-service API; anything else uses the local method
                 // table.
                 strMode = System.Configuration.ConfigurationSettings.AppSettings["Mode"].ToLower();
-                Application["AppMode"] = strMode == "webservices" ? CAppMode.WSAPI : CAppMode.Framework;
+                Application["AppMode"] = strMode == "webservices" ? CAppMode.web_service : CAppMode.in_process;
 
                 if(strMode == "webservices")
                     Application["WSAPI"] = new Privotia.TrackIT.TrackITComponent.WSAPI.API();

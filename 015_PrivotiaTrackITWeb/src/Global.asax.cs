@@ -26,7 +26,7 @@ namespace Privotia.TrackIT.Web
         {
             string sMode = "";
 
-            Application["AppMode"] = CAppMode.CompanyMode;
+            Application["AppMode"] = CAppMode.in_process;
             Application["ValidateOrigin"] = true;
             Application["MaximumRecordNumber"] = 500;
 
@@ -46,7 +46,7 @@ namespace Privotia.TrackIT.Web
                 Application["ValidateOrigin"] = sMode == "true";
 
                 sMode = System.Configuration.ConfigurationSettings.AppSettings["Mode"].ToLower();
-                Application["AppMode"] = sMode == "webservices" ? CAppMode.WebServices : CAppMode.CompanyMode;
+                Application["AppMode"] = sMode == "webservices" ? CAppMode.web_service : CAppMode.in_process;
 
                 if (sMode == "webservices")
                     Application["WSAPI"] = new API();

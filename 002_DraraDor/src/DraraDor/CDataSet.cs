@@ -4,7 +4,7 @@ using Privotia.Shared;
 
 namespace DraraDor
 {
-    class CDataSet : CRecSet
+    partial class CDataSet : CRecSet
     {
         Privotia.TrackITAPI.CNorleraDataSet m_gcDataSet;
 			

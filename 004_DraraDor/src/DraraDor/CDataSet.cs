@@ -5,7 +5,7 @@ using Privotia.TrackITAPI;
 namespace DraraDor
 {
 	// CDataSet ////////////////////////////////////////////////////////////
-	internal class CDataSet : CRecSet
+	internal partial class CDataSet : CRecSet
 	{
 		/// <summary>
 		/// Every accessor forwards to this wrapped set, so a null here makes each call throw.

@@ -5,7 +5,7 @@ using System.Collections;
 
 namespace DraraDor
 {
-	internal class CDataSet : CRecSet
+	internal partial class CDataSet : CRecSet
 	{
 		private Privotia.TrackITAPI.CNorleraDataSet m_gcDataSet;
 

@@ -58,7 +58,9 @@ namespace Privotia.TrackIT.TrackITComponent
         private const int   ERROR_GENERAL               = -10000;
         private const int	ERROR_NOERROR				= 1;
         private const int   ERROR_BULKTIME_DELETE_FLAGGED = -2;
+        private const int   ERROR_BULKTIME_DELETE_DATE_NOSEND = -1;
         private const int   ERROR_BULKTIME_UPDATE = -3;
+        private const int   ERROR_BULKTIME_UPDATE_CF = -4;
         //
         public  const string SHEET_STATUS_TRANS         = "A";
         //
@@ -570,6 +572,98 @@ namespace Privotia.TrackIT.TrackITComponent
 
             return table;
         } // PrepareUpdate
+        /// <summary>
+        /// Saves the table made by PrepareUpdate into TEMPTRANS. Only editable days are touched,
+        /// and of those only the ones that changed: hours other than the stored ones, details set
+        /// in bulktimedetail (their custom-field SQL comes in customfields), or a row marked for
+        /// delete. Such a day first loses its not-sent entries for the project and task; then the
+        /// new hours become one entry under the day's NEWID on the NO_SHEET sheet, placed after
+        /// the day's last stop (at sDayStart on an empty day). Days of the input row carry no
+        /// description and only add an entry.
+        /// </summary>
+        /// <returns>The number of entries written, or a negative ERROR_ code.</returns>
+        public static int UpdateBulkTime(TRACKIT_ID iEmployee, DataTable tablePrepared, DateTime dtStart,
+                                         string sDayStart, string sEmployeeName)
+        {
+            int         iEntries    = 0;
+            Hashtable   hashStored  = new Hashtable();
+
+            // Hours stored now per project, task and date, rounded as the grid shows them
+            foreach (DataRow rowStored in GetBulkTime(dtStart, iEmployee).Rows)
+            {
+                hashStored[rowStored["PROJECT"] + "|" + rowStored["TASK"] + "|" + ((DateTime)rowStored["DATE"]).ToString("yyyyMMdd")]
+                    = Math.Round((double)rowStored["TOTAL"], 2);
+            }
+
+            // A day holds at most 23.98 hours (up to 23:59), locked days and undeleted rows included
+            for (int iDay = 0; iDay < 7; iDay++)
+            {
+                double dDayTotal = 0;
+                foreach (DataRow row in tablePrepared.Rows)
+                {
+                    if (!((bool)row["delete"] && (bool)row["editable" + iDay]))
+                    {
+                        dDayTotal += (double)row["day" + iDay];
+                    }
+                }
+                if (dDayTotal > 23.98)
+                {
+                    return ERROR_BULKTIME_UPDATE;
+                }
+            }
+
+            foreach (DataRow row in tablePrepared.Rows)
+            {
+                for (int iDay = 0; iDay < 7; iDay++)
+                {
+                    // Days without an entry ID are the input row's days left empty
+                    if (!(bool)row["editable" + iDay] || row.IsNull("newid" + iDay))
+                    {
+                        continue;
+                    }
+                    DateTime    dtDate      = (DateTime)row["date" + iDay];
+                    double      dHours      = (double)row["day" + iDay];
+                    string      strCustom   = row["customfields" + iDay].ToString();
+                    object      oStored     = hashStored[row["project"] + "|" + row["task"] + "|" + dtDate.ToString("yyyyMMdd")];
+
+                    if (!row.IsNull("description" + iDay))
+                    {
+                        if (   !(bool)row["delete"] && strCustom == ""
+                            && dHours == (oStored == null ? 0 : (double)oStored))
+                        {
+                            continue;
+                        }
+                        if (TWDatabase.ExecuteQuery(Trans.GetCommonPartSQL(
+                                (TRACKIT_ID)row["project"], (TRACKIT_ID)row["task"], iEmployee, dtDate, dtDate), true) == "")
+                        {
+                            return (bool)row["delete"] ? ERROR_BULKTIME_DELETE_FLAGGED : ERROR_BULKTIME_DELETE_DATE_NOSEND;
+                        }
+                    }
+                    if ((bool)row["delete"] || dHours == 0)
+                    {
+                        continue;
+                    }
+
+                    // "otrateid" holds the OTCOSTID value (the RATE argument) and "otcostid" the
+                    // OTRATEID value (COST), kept as given with bCTC.
+                    string strSQL = Trans.GetSQLAddTempTimeSheet(
+                                (System.Guid)row["newid" + iDay], new System.Guid(CONSTANT.NO_SHEET)
+                                , row["project"].ToString(), row["task"].ToString(), iEmployee, dtDate, "", ""
+                                , dHours.ToString(), row["otrateid" + iDay].ToString(), row["otcostid" + iDay].ToString()
+                                , row["description" + iDay].ToString(), sDayStart, true);
+                    if (TWDatabase.ExecuteQuery(strSQL, true) == "")
+                    {
+                        return ERROR_BULKTIME_UPDATE;
+                    }
+                    if (strCustom != "" && TWDatabase.ExecuteQuery(strCustom, true) == "")
+                    {
+                        return ERROR_BULKTIME_UPDATE_CF;
+                    }
+                    iEntries++;
+                }
+            }
+            return iEntries;
+        } // eof UpdateBulkTime
         //
         public static void MakeTableTitle(
                               DateTime dt
@@ -1159,6 +1253,40 @@ namespace Privotia.TrackIT.TrackITComponent
             
             return rowRow;
         }//
+        /// <summary>
+        /// Adds the total row under the input row: each day's hours over the project/task rows,
+        /// and the week's sum in the Total column.
+        /// </summary>
+        static private void MakeDailySummary(Table tbMain)
+        {
+            TableRow    rowRow      = new TableRow();
+            double      dWeekTotal  = 0;
+
+            for (int i = 0; i < 11; i++)
+            {
+                TableCell cellCell = new TableCell();
+                cellCell.HorizontalAlign = HorizontalAlign.Center;
+                rowRow.Cells.Add(cellCell);
+            }
+            rowRow.Cells[0].Text = "Total";
+
+            for (int iDay = 0; iDay < 7; iDay++)
+            {
+                double dDayTotal = 0;
+                // The data rows lie between the title rows and the input row, the last row so far;
+                // each day cell holds a text box or a label.
+                for (int iRow = FIRST_DATA_ROW; iRow < tbMain.Rows.Count - 1; iRow++)
+                {
+                    dDayTotal += Convert.ToDouble(((ITextControl)tbMain.Rows[iRow].Cells[2 + iDay].Controls[0]).Text);
+                }
+                rowRow.Cells[2 + iDay].Text = dDayTotal.ToString("F");
+                dWeekTotal += dDayTotal;
+            }
+            rowRow.Cells[10].HorizontalAlign = HorizontalAlign.Right;
+            rowRow.Cells[10].Text = dWeekTotal.ToString("F");
+
+            tbMain.Rows.Add(rowRow);
+        } // eof MakeDailySummary
     
         /*------------------------------------------------------------*/
         /* Description: To get the default billable status            */

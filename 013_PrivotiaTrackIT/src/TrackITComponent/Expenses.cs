@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.Services; 
 using System.Xml.Serialization; 
 using System.Data;
-using trackit_common;
-using trackit_api;
 
 namespace Privotia.TrackIT.TrackITComponent
 {

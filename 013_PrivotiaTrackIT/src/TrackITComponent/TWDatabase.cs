@@ -9,6 +9,7 @@ namespace Privotia.TrackIT.TrackITComponent {
 	using System.Web;
 	using System.Xml;
 	using DBAccess=Privotia.TrackITAPI.CDatabase;
+	using SessionToken=Privotia.TrackIT.TrackITComponent.WSAPI.SessionToken;
 
 	public class TWDatabase : System.ComponentModel.Component{
 		const int ERROR_NOERROR = 1;
@@ -309,7 +310,7 @@ namespace Privotia.TrackIT.TrackITComponent {
 		//Get the maximum record number allowd for the select statement
 		public static int GetMaxRecordNumber() {
 			try {
-				return int.Parse(HttpContext.Current.Application["MaxRecordNumber"].ToString());
+				return int.Parse(HttpContext.Current.Application["MaximumRecordNumber"].ToString());
 			} catch {
 				return 500;
 			}

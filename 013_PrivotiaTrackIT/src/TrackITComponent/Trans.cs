@@ -3,7 +3,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Collections;
 using Privotia.Shared;
-using Privotia.Security;
 
 namespace Privotia.TrackIT.TrackITComponent
 {

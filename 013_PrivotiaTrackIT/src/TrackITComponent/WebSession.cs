@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using TrackITAPI = Privotia.TrackITAPI;
 
 using Privotia.Shared;
-using Privotia.TrackITAPIInterfaces;
 using System.ComponentModel;
 
 namespace Privotia.TrackIT.TrackITComponent
