@@ -247,7 +247,8 @@ namespace Privotia.TrackITAPI
                         }
                     }
                     rdrEmployees.Close();
-                    conTI.ExecuteNonQuery(sbSql);
+                    if (sbSql.Length > 0)
+                        conTI.ExecuteNonQuery(sbSql);
                     sbSql.Clear();
 
                     conTI.ExecuteNonQuery("UPDATE SECURITY SET NAME='Group Leader' WHERE ID=102");

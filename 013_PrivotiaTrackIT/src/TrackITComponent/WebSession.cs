@@ -15,7 +15,7 @@ namespace Privotia.TrackIT.TrackITComponent
 	/// </summary>
 	public class WebSession : System.ComponentModel.Component
 	{
-		public static string CLIENT_TET_WEB = "Track-IT web edition";
+		public static string CLIENT_TET_WEB = CONSTANTS.CLIENT_TET_WEB;
 
 		/// <summary>
 		/// Required designer variable.
