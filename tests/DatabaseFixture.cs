@@ -4,7 +4,12 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.SessionState;
 using Privotia.Shared;
+using Privotia.TrackIT;
+using Privotia.TrackIT.TrackITComponent;
 using Privotia.TrackITAPI;
 using Xunit;
 
@@ -59,6 +64,44 @@ namespace Privotia.Tests
 			ciConnection.SQLUserID = CEncryption.Encrypt("sa");
 			ciConnection.SQLPassword = CEncryption.Encrypt("sa");
 			return ciConnection;
+		}
+
+		/// <summary>
+		/// Makes the calling thread's request one of the employee site's in its in-process mode,
+		/// signed in as the administrator by WebSession.Login, as Global and the login page leave it.
+		/// </summary>
+		public void UseWebSession()
+		{
+			if (m_hcWeb == null)
+			{
+				m_hcWeb = NewWebContext();
+				HttpContext.Current = m_hcWeb;
+				WebSession.Login(CEncryption.Encrypt(AdminUserID), CEncryption.Encrypt(AdminPassword), WebConnectionStrings());
+			}
+			HttpContext.Current = m_hcWeb;
+		}
+		HttpContext m_hcWeb;
+
+		/// <summary>
+		/// A request of the employee site with an empty session (Global.Application_Start's state).
+		/// </summary>
+		public static HttpContext NewWebContext()
+		{
+			HttpContext hcContext = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), "default.aspx", "", new StringWriter()));
+			hcContext.Application["AppMode"] = CAppMode.in_process;
+			hcContext.Application["ValidateOrigin"] = true;
+			hcContext.Application["MethodTable"] = CAPISupport.LoadWebMethods();
+			SessionStateUtility.AddHttpSessionStateToContext(hcContext, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+				new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+			return hcContext;
+		}
+
+		/// <summary>
+		/// The connection fields as TWDatabase.GetLoginConnectionInfo gives them (server, database, user, password).
+		/// </summary>
+		public string[] WebConnectionStrings()
+		{
+			return new string[] { Connection.SQLServer, Connection.DatabaseName, Connection.SQLUserID, Connection.SQLPassword };
 		}
 
 		public void Dispose()

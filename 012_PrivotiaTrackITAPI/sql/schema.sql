@@ -77,7 +77,7 @@ GO
 INSERT INTO SECURITY VALUES (103, 'Auditor')
 GO
 -- The placeholder login that CEmployee.CreateAdmin turns into the first administrator.
-INSERT INTO EMPLOYEE VALUES (100, 'create', 'create', 0, 'P', 0, 0, '20030101', '21001231', 100, 'create', 'create', '', 5, 7.5, 'F', '')
+INSERT INTO EMPLOYEE VALUES (100, 'create', 'create', 0, 'B', 0, 0, '20030101', '21001231', 100, 'create', 'create', '', 5, 7.5, 'F', '')
 GO
 INSERT INTO [GROUP] VALUES (0, '', '[None]', '', 0, '20030101', 'F', '', 'F')
 GO
