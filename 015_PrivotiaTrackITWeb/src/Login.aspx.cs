@@ -258,25 +258,25 @@ namespace Privotia.TrackIT.Web
 				switch(sPageName)
 				{
 					case "timerframe":
-						if(sp.HasReadAccess((TRACKIT_ID)TASKS.TIMER_SHEET) || sp.HasReadAccess((TRACKIT_ID)TASKS.TIME_SHEET))
+						if(sp.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry) || sp.HasReadAccess(CTIPermissions.PERM_EnterProjectTime))
 						{
 							bOK=true;
 						}
 						break;
 					case "expenseframe":
-						if(sp.HasReadAccess((TRACKIT_ID)TASKS.EXPENSE_SHEET))
+						if(sp.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport))
 						{
 							bOK=true;
 						}
 						break;
 					case "bulktime":
-						if(sp.HasReadAccess((TRACKIT_ID)TASKS.POWER_TIME))
+						if(sp.HasReadAccess(CTIPermissions.PERM_BulkTimeEntry))
 						{
 							bOK=true;
 						}
 						break;
 					case "estimate":
-						if(sp.HasReadAccess((TRACKIT_ID)TASKS.ESTIMATE))
+						if(sp.HasReadAccess(CTIPermissions.PERM_EstimateTimeEntry))
 						{
 							bOK=true;
 						}

@@ -71,7 +71,7 @@ namespace Privotia.TrackIT.Web
 		}
 		private bool IsEnoughSecurityLevel()
 		{
-			return SecurityPermissions.HasModifyAccess((TRACKIT_ID)TASKS.ESTIMATE);
+			return SecurityPermissions.HasModifyAccess(CTIPermissions.PERM_EstimateTimeEntry);
 		}
 
 		private void PrepareDisplay()

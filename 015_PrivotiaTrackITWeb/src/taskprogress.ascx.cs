@@ -238,12 +238,12 @@ namespace Privotia.TrackIT.Web
 				}
 				((bulktime)Page).TextboxName.Value	= sCellInfo;
 
-				TRACKIT_ID selectedProjectKey		= TRACKIT_ID.NOT_FOUND;
-				TRACKIT_ID selectedTaskKey			= TRACKIT_ID.NOT_FOUND;
+				TRACKIT_ID selectedProjectKey		= TRACKIT_ID.Invalid;
+				TRACKIT_ID selectedTaskKey			= TRACKIT_ID.Invalid;
 				
 				try
 				{
-					// Missing or unparsable selections leave both keys at NOT_FOUND.
+					// Missing or unparsable selections leave both keys at TRACKIT_ID.Invalid.
 					selectedProjectKey				= TRACKIT_ID.Parse(((bulktime)Page).cboProject.SelectedItem.Value);
 					selectedTaskKey					= TRACKIT_ID.Parse(((bulktime)Page).cboTask.SelectedItem.Value);
 				}
@@ -258,8 +258,8 @@ namespace Privotia.TrackIT.Web
 				DataTable dt						= BulkTime.PrepareUpdate(dtRefDate.AddDays ( - 6),((bulktime)Page).tbMain, ((bulktime)Page).m_bEditable,((bulktime)Page).m_dInput,
 					bIfCanInsert, selectedProjectKey, selectedTaskKey, ((bulktime)Page).EmployeeID);
 
-				TRACKIT_ID iProject						= TRACKIT_ID.NOT_FOUND;
-				TRACKIT_ID iTask						= TRACKIT_ID.NOT_FOUND;
+				TRACKIT_ID iProject						= TRACKIT_ID.Invalid;
+				TRACKIT_ID iTask						= TRACKIT_ID.Invalid;
 				DataRow dr							= null;
 
 				//If the row is an input line and no row is clicked first, the selected project and task.
@@ -337,7 +337,7 @@ namespace Privotia.TrackIT.Web
 					sEstimate					= (dHour != 0) ? dHour.ToString("F") + "h - " + dActHour.ToString("F") + "h =<br>" + (dHour - dActHour).ToString("F") + "h" : dHour.ToString("F") + "h - " + dActHour.ToString("F") + "h =<br>" + ( -dActHour).ToString("F") + "h";
 
 					// The sentinel for a missing ETC is shown as N/A instead of a number.
-					sUserEstimate				= (dETC == CONSTANTS.ETC_NO_VALUE) ? "N/A" : dETC.ToString("F") + "h";
+					sUserEstimate				= (dETC == CONSTANTS.ETC_NONE_ENTERED) ? "N/A" : dETC.ToString("F") + "h";
 
 					if (dreader != null)
 						dreader.Close();

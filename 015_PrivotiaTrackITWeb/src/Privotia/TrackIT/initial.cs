@@ -59,25 +59,25 @@ namespace Privotia.TrackIT
 				switch(m_pgPage.GetType().Name)
 				{
 					case "expenseframe_aspx":
-						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess((TRACKIT_ID)CTableItem.clsITEEXP))
+						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport))
 							m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
 								"VIEW_NAME_HERE",Prefs.ITEEXP)));
 						break;
 
 					case "bulktime_aspx":
-						if (!pCSP.HasReadAccess((TRACKIT_ID)CTableItem.clsTIMESHEET))
+						if (!pCSP.HasReadAccess(CTIPermissions.PERM_BulkTimeEntry))
 							m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
 								"VIEW_NAME_HERE","bulktime")));
 						break;
 
 					case "estimate_aspx":
-						if (!pCSP.HasReadAccess((TRACKIT_ID)CTableItem.clsJOB))
+						if (!pCSP.HasReadAccess(CTIPermissions.PERM_EstimateTimeEntry))
 							m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
 								"VIEW_NAME_HERE","estimate")));
 						break;
 
 					case "timerframe_aspx":
-						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess((TRACKIT_ID)CTableItem.clsTRANSACT) && !pCSP.HasReadAccess((TRACKIT_ID)CTableItem.clsSUBMIT))
+						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry) && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterProjectTime))
 						{
 							if (m_pgPage.Request.QueryString["reject"] != "Y")
 								m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
