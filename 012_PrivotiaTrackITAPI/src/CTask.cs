@@ -151,12 +151,12 @@ namespace Privotia.TrackITAPI
 		{
 			if (sName.Trim() == "")
 			{
-				throw new CTIAPIException(GetValidateNameError(CONSTANTS.CT_TAG_TASK), 1800);
+				throw new CTIAPIException(GetValidateNameError(CONSTANTS.CT_TAG_TASK), 1500);
 			}
 
 			if (!IsNameUnique(idTask, sName, "TASK", "NAME", conTI))
 			{
-				throw new CTIAPIException(GetValidateUniqueNameError(CONSTANTS.CT_TAG_TASK), 1801);
+				throw new CTIAPIException(GetValidateUniqueNameError(CONSTANTS.CT_TAG_TASK), 1501);
 			}
 		}
 
