@@ -347,6 +347,10 @@ namespace Privotia.TrackIT.TrackITComponent {
 				//State is currently closed open.
 				stateInfo.Connection.Open();
 			}
+			//the signed-in employee and audit level come from the session
+			if(GetSessionToken()!=null){
+				stateInfo = new CStateInfo(stateInfo.Connection, GetSessionToken().ToString());
+			}
 			return stateInfo;
 		}
 
