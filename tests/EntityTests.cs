@@ -167,12 +167,12 @@ namespace Privotia.Tests
 		public void CustomFieldTemplateGivesItsValuesToRecordsAndTakesThemAlongWhenDeleted()
 		{
 			string sTemplate = SaveNew("CustomTemplate", Page("CustomTemplate:CUSTOMTEMPLATES", "<CUSTOMTEMPLATE ID=\"-1\" LINKTYPE=\"C\" TYPE=\"X\" NAME=\"Ent Tier\" REQUIRED=\"F\" DESC=\"\" HIDE=\"F\">"
-				+ "<ASSIGNEDITEMS></ASSIGNEDITEMS><VALUES><VALUE ID=\"-1\" VALUE=\"Gold\" DEFAULT=\"T\"/><VALUE ID=\"-1\" VALUE=\"Silver\" DEFAULT=\"F\"/></VALUES></CUSTOMTEMPLATE>"));
+				+ "<ASSIGNEDITEMS></ASSIGNEDITEMS><VALUES><VALUE ID=\"-1\" VALUE=\"Gold\" DEFAULT=\"T\"/><VALUE ID=\"-1\" VALUE=\"Partner's Silver\" DEFAULT=\"F\"/></VALUES></CUSTOMTEMPLATE>"));
 			Assert.Equal(2, GetInfo("CustomTemplate", sTemplate).SelectNodes("VALUES/VALUE").Count);
 
 			string sClient = SaveNew("Client", Page("Client:CLIENTS", "<CLIENT ID=\"-1\" REGION=\"0\" NAME=\"Ent Tiered Client\" ACR=\"ETC\" CONTACT=\"\" EMAIL=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\">"
-				+ "<CUSTOMFIELDS LINKID=\"-1\"><CUSTOMFIELD ID=\"-1\" CUSTOMTEMPLATE=\"" + sTemplate + "\"><VALUES><VALUE>Silver</VALUE></VALUES></CUSTOMFIELD></CUSTOMFIELDS></CLIENT>"));
-			Assert.Contains("Silver", GetInfo("Client", sClient).SelectSingleNode("CUSTOMFIELDS").OuterXml);
+				+ "<CUSTOMFIELDS LINKID=\"-1\"><CUSTOMFIELD ID=\"-1\" CUSTOMTEMPLATE=\"" + sTemplate + "\"><VALUES><VALUE>Partner's Silver</VALUE></VALUES></CUSTOMFIELD></CUSTOMFIELDS></CLIENT>"));
+			Assert.Contains("Partner's Silver", GetInfo("Client", sClient).SelectSingleNode("CUSTOMFIELDS").OuterXml);
 
 			Delete("CustomTemplate", sTemplate);
 			Assert.Equal("0", Scalar("SELECT COUNT(*) AS N FROM CUSTOM WHERE LINKID=" + sClient));

@@ -198,7 +198,7 @@ namespace Privotia.TrackITAPI
     protected static bool GetSQLForCustomValueInsert(TRACKIT_ID idCustomField, String sValue, CStringBuilderSQL sbSQL)
     {
       sbSQL.Append("INSERT INTO CUSTOMVALUE VALUES (", idCustomField);
-      sbSQL.Append(",'",EscapeSqlLiteral(sValue));
+      sbSQL.Append(",'", sValue);
       sbSQL.Append("'); ");
       return true;
     }

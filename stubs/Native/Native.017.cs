@@ -1,6 +1,6 @@
 // Stand-ins for the MFC/ATL/Win32/CRT/COM native types (and the part's own native C++
-// classes) that part 017 (RemoteSyncConfigGen) uses only by address. Generated once by
-// stubs/Native/gen_opaque.py from the compiler's type-not-found errors: each is an empty
+// classes) that part 017 (RemoteSyncConfigGen) uses only by address. Generated once
+// from the compiler's type-not-found errors: each is an empty
 // struct, enough for pointers and offsets. The code behind them needs Windows.
 internal struct AFX_MODULE_STATE { }
 internal struct CAboutDlg { }
