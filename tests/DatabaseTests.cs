@@ -49,7 +49,8 @@ namespace Privotia.Tests
 		[Fact]
 		public void MadeUpRegistrationKeyIsRefused()
 		{
-			Assert.ThrowsAny<Exception>(() => CDatabase.Register("Acme Ltd", "ABCD-EFGH-IJKL-MNOP-QRST", m_dfDatabase.Connection));
+			CTIAPIException xRefused = Assert.Throws<CTIAPIException>(() => CDatabase.Register("Acme Ltd", "ABCD-EFGH-IJKL-MNOP-QRST", m_dfDatabase.Connection));
+			Assert.Equal(CTIResource.GetString("IDS_VALIDATE_REGISTRATION_FAILED"), xRefused.Message);
 			Assert.Equal(CONSTANTS.DBINIT_SUCCESS, ReturnCode(CDatabase.Initialize(DatabaseFixture.ReportTemplatePath, m_dfDatabase.Connection, CONSTANTS.APIVERSION)));
 		}
 
