@@ -47,16 +47,5 @@ namespace Privotia.Tests
 
 			Assert.Equal("<PROJECT ID=\"-1\" STATUS=\"A\" LINK=\"F\" LINKPATH=\"\" OUTSIDE=\"\"><NOTES LINKID=\"-1\" LINKTYPE=\"P\"></NOTES></PROJECT>", sXml);
 		}
-
-		[Fact]
-		public void EachCopyNumberGivesAnotherName()
-		{
-			string sFirst = string.Format(CONSTANTS.COPY_GENERAL_COPY_OF, 1, "Budget");
-			string sSecond = string.Format(CONSTANTS.COPY_GENERAL_COPY_OF, 2, "Budget");
-
-			Assert.NotEqual(sFirst, sSecond);
-			Assert.Contains("Budget", sSecond);
-			Assert.NotEqual(string.Format(CONSTANTS.COPY_CLIENT_ACR_COPY_OF, 1, "ACM"), string.Format(CONSTANTS.COPY_CLIENT_ACR_COPY_OF, 2, "ACM"));
-		}
 	}
 }

@@ -131,6 +131,19 @@ namespace Privotia.Tests
 		}
 
 		[Fact]
+		public void EachCopyOfARecordGetsANameOfItsOwn()
+		{
+			string sClient = SaveNew("Client", Page("Client:CLIENTS", "<CLIENT ID=\"-1\" REGION=\"0\" NAME=\"Ent Copied Client\" ACR=\"ECC\" CONTACT=\"\" EMAIL=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\">"
+				+ "<CUSTOMFIELDS LINKID=\"-1\"></CUSTOMFIELDS></CLIENT>"));
+
+			TWDatabase.ExecuteMethod("ClientCopy", string.Format(IdsXml, sClient));
+			TWDatabase.ExecuteMethod("ClientCopy", string.Format(IdsXml, sClient));
+
+			Assert.Equal("3", Scalar("SELECT COUNT(DISTINCT NAME) AS N FROM CLIENT WHERE NAME LIKE '%Ent Copied Client%'"));
+			Assert.Equal("3", Scalar("SELECT COUNT(DISTINCT ACR) AS N FROM CLIENT WHERE ACR LIKE 'ECC%'"));
+		}
+
+		[Fact]
 		public void RateKeepsTheOvertimesAssignedToIt()
 		{
 			string sOvertime = SaveNew("Overtime", Page("Overtime:OVERTIMES", "<OVERTIME ID=\"-1\" NAME=\"Ent Double Time\" PRORATE=\"2\" DESC=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\"></OVERTIME>"));

@@ -416,10 +416,10 @@ namespace Privotia.Shared
 		// xml string constants.
 		public	static	string		XML_HEADER							= "<?xml version='1.0' encoding='utf-8'?>";
 		/// <summary>
-		/// Unlike XML_HEADER, this uses double quotes and leaves the Response tag open, so the
-		/// caller can add attributes and then close it with XML_GETINFO_FOOTER.
+		/// The GetInfo request that the copy methods wrap around an ID, closed by XML_GETINFO_FOOTER:
+		/// the ID is the element's text, as ParseGetInfoSchema reads it.
 		/// </summary>
-		public	static	string		XML_GETINFO_HEADER					= "<?xml version=\"1.0\" encoding=\"utf-8\"?><Response";
+		public	static	string		XML_GETINFO_HEADER					= "<Response>";
 		public	static	string		XML_GETINFO_FOOTER					= "</Response>";
 
 		public	static	string		SQL_DATE_FORMAT						= "yyyyMMdd";
