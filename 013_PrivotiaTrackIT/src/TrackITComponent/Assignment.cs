@@ -402,11 +402,11 @@ namespace Privotia.TrackIT.TrackITComponent
 				" BEGIN " +
 				" IF  (SELECT COUNT(*) FROM [TASK] WHERE [TASK].[GLOBAL]='T' ) > 0 " +
 				" BEGIN " +
-				sMainQuery4 +
+				sMainQuery3 +
 				" END " +
 				" ELSE " +
 				" BEGIN " +
-				sMainQuery3 +
+				sMainQuery4 +
 				" END " +
 				" END ";
 			// Return Data
