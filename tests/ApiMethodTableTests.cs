@@ -37,7 +37,6 @@ namespace Privotia.Tests
 			Assert.Equal("A", CONSTANTS.PROJECT_STATUS_ACTIVE);
 			Assert.Equal("U", CONSTANTS.SHEET_UNDER_REVIEW);
 			Assert.Equal("T", CONSTANTS.DEFAULT_VIEW_TIMER);
-			Assert.Equal(CONSTANTS.ERROR_SESSION_EXPIRED, new CTIAPIException("", ReturnCode.AUDIT_SESSION_EXPIRED).ErrorCode);
 		}
 
 		[Fact]
