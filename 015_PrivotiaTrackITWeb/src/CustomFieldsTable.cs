@@ -106,7 +106,7 @@ namespace Privotia.TrackIT.Web
 					{
 						case "timer_aspx":
 						{
-							m_viewtype	= CFLinkType.Timesheet;
+							m_viewtype	= CFLinkType.timesheet;
 							m_iUserID	= (((timer)o_oParent).EmployeeID);
 							// EntryID is read only for an existing entry. Any failure leaves the
 							// entry type as none, so saved values are not loaded.
@@ -127,7 +127,7 @@ namespace Privotia.TrackIT.Web
 						}	
 						case "expenser_aspx":
 						{
-							m_viewtype	= CFLinkType.ExpenseSheet;
+							m_viewtype	= CFLinkType.expense;
 							m_iUserID	= (((expenser)o_oParent).EmployeeID);
 							if (((expenser)o_oParent).IsUpdate)//This is here to call appropriate methods
 							{
@@ -145,7 +145,7 @@ namespace Privotia.TrackIT.Web
 						{
 							m_iUserID	= (((bulktimedetail)o_oParent).EmployeeID);
 							m_enumEntryType = EntryType.temporary;
-							m_viewtype	= CFLinkType.Timesheet;
+							m_viewtype	= CFLinkType.timesheet;
 							break;
 						}
 						default:
@@ -219,7 +219,7 @@ namespace Privotia.TrackIT.Web
                                 // Combobox and listbox templates collect every row as a choice.
                                 // Other types hold a single value, so only the last row for the
                                 // template is kept.
-                                if (o_oItem.ElementType == CFElementType.combobox || o_oItem.ElementType == CFElementType.listbox)
+                                if (o_oItem.ElementType == CFElementType.exclusive_choice || o_oItem.ElementType == CFElementType.multiple_choice)
 									o_oItem.AddValue(o_oReader.GetAttribute("VALUE"),o_oReader.GetAttBool("DEFAULT"), o_oReader.GetAttBool("DEFAULT"));
 								else
 								{
@@ -289,15 +289,15 @@ namespace Privotia.TrackIT.Web
 							o_oItem.ItemID = ID;
 							switch (o_oItem.ElementType)
 							{
-                                case CFElementType.number:
+                                case CFElementType.numeric:
                                 case CFElementType.date:
-                                case CFElementType.textbox:
+                                case CFElementType.alphanumeric:
 									{
 										o_oItem.Value.Clear();
 										o_oItem.AddValue(Value, false, true);
 									}
 									break;
-								case CFElementType.combobox:
+								case CFElementType.exclusive_choice:
 									{
 										foreach (CustomFieldsSelectionValue v in o_oItem.Value)
 										{
@@ -317,7 +317,7 @@ namespace Privotia.TrackIT.Web
 										}
 										break;
 									}
-                                case CFElementType.listbox:
+                                case CFElementType.multiple_choice:
 									{
 										// The defaults are cleared only on the first saved value
 										// for this listbox. Later saved rows for the same template
@@ -504,7 +504,7 @@ namespace Privotia.TrackIT.Web
 			Control oCalButton = null;
 			switch (item.ElementType)
 			{
-				case CFElementType.textbox:
+				case CFElementType.alphanumeric:
 					{
 						oControl = new TextBox();
 						// View state is off for these controls, and their contents are rebuilt
@@ -538,7 +538,7 @@ namespace Privotia.TrackIT.Web
 						}
 						break;
 					}
-				case CFElementType.combobox:
+				case CFElementType.exclusive_choice:
 					{
 						oControl = new DropDownList();
 						oControl.EnableViewState = false;
@@ -547,7 +547,7 @@ namespace Privotia.TrackIT.Web
 						PopulateListBox(item, (DropDownList)oControl);
 						break;
 					}
-				case CFElementType.listbox:
+				case CFElementType.multiple_choice:
 					{
 						oControl = new ListBox();
 						oControl.EnableViewState = false;
@@ -557,7 +557,7 @@ namespace Privotia.TrackIT.Web
 						PopulateListBox(item, (ListBox)oControl);
 						break;
 					}
-				case CFElementType.number:
+				case CFElementType.numeric:
 					{
 						oControl = new TextBox();
 						oControl.EnableViewState = false;
@@ -730,7 +730,7 @@ namespace Privotia.TrackIT.Web
 					return ERROR_INVALID_DATE;
 				}
 			}
-			else if (type==CFElementType.number)
+			else if (type==CFElementType.numeric)
 			{
 				//Test for valid numeric format
 				try
@@ -816,7 +816,7 @@ namespace Privotia.TrackIT.Web
 								
 							switch (item.ElementType)
 							{
-                                case CFElementType.textbox:
+                                case CFElementType.alphanumeric:
 									{
 										item.AddValue(((TextBox)oControl).Text, false, true);
 										break;
@@ -841,7 +841,7 @@ namespace Privotia.TrackIT.Web
 										item.AddValue(strDate,false,true);
 										break;
 									}
-								case CFElementType.number:
+								case CFElementType.numeric:
 									{
 										double o_dNumber = 0;
 										string sNumber = ((TextBox)oControl).Text;
@@ -956,7 +956,7 @@ namespace Privotia.TrackIT.Web
 					//the value for custom field item
 					if (o_oReader.Name == "VALUE" && o_oReader.NodeType != XmlNodeType.EndElement && o_oItem != null)
 					{
-						if (o_oItem.ElementType == CFElementType.combobox || o_oItem.ElementType==CFElementType.listbox)
+						if (o_oItem.ElementType == CFElementType.exclusive_choice || o_oItem.ElementType==CFElementType.multiple_choice)
 						{
 							// Reads every VALUE element in sequence, including end elements, until
 							// another node type or name is reached. This gathers all the choices
@@ -1034,7 +1034,7 @@ namespace Privotia.TrackIT.Web
 					o_oBuilder.Append ("\" UsingDefault=\"", o_oItem.IsUsingDefault);
 					o_oBuilder.Append ("\"><VALUES>");
 					
-                    if (o_oItem.ElementType == CFElementType.listbox || o_oItem.ElementType == CFElementType.combobox)
+                    if (o_oItem.ElementType == CFElementType.multiple_choice || o_oItem.ElementType == CFElementType.exclusive_choice)
 					{
 						for(int j=0;j<o_oItem.Value.Count;j++)
 						{

@@ -121,6 +121,13 @@ namespace Privotia.TrackIT.Web
    }
   } 
   /// <summary>
+  /// The entry of the page: the one named by EditItem when editing, else a new one.
+  /// </summary>
+  private void BuildEntryId()
+  {
+   m_guidEntryID = IsUpdate ? new Guid(Request.QueryString["EditItem"]) : CONSTANT.RECORD_NEW_GUID ;
+  }
+  /// <summary>
   /// First-load setup. Modify rights decide whether Save runs client validation or is greyed out.
   /// In edit mode the form is filled from the stored entry. Otherwise a new entry starts with the
   /// project's billable default.

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Privotia.TrackIT.TrackITComponent;
 using Privotia.Shared;
-using olebrdge;
 using System.Globalization;
 
 namespace Privotia.TrackIT.Web
@@ -99,6 +98,13 @@ namespace Privotia.TrackIT.Web
                     return false;
                 return true;
             }
+        }
+        /// <summary>
+        /// The entry of the page: the one named by EditItem when editing, else a new one.
+        /// </summary>
+        private void BuildEntryId()
+        {
+            m_guidEntryID = IsUpdate ? new Guid(Request.QueryString["EditItem"]) : CONSTANT.RECORD_NEW_GUID;
         }
         #region Event handler
         private void DisableSaveButton()
