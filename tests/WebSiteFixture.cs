@@ -35,6 +35,11 @@ namespace Privotia.Tests
 
 		public WebSiteFixture()
 		{
+			// The sites' database.config names 127.0.0.1,1433: wait while another run's stand-in holds it.
+			for (int i = 0; i < 1200 && Answers(1433); i++)
+			{
+				Thread.Sleep(500);
+			}
 			Assert.False(Answers(1433), "port 1433 is taken: stop the SQL Server stand-in before running the web tests");
 			Url(EmployeeSite);
 
