@@ -13,6 +13,9 @@ using Privotia.TrackIT.TrackITComponent;
 using Privotia.TrackITAPI;
 using Xunit;
 
+// The fixtures upgrade their databases in one process: one collection at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Privotia.Tests
 {
 	/// <summary>
@@ -24,6 +27,7 @@ namespace Privotia.Tests
 	public class WebSiteFixture : IDisposable
 	{
 		public const string EmployeeSite = "015_PrivotiaTrackITWeb/src";
+		public const string WebServiceSite = "TrackITWSAPI/src";
 		public const string AdminUserID = "ADMIN";
 		public const string AdminPassword = "SECRET";
 		public const string ProjectName = "Web Project";
@@ -104,14 +108,36 @@ namespace Privotia.Tests
 				psiStart.UseShellExecute = false;
 				m_lServers.Add(Process.Start(psiStart));
 				string sUrl = "http://127.0.0.1:" + iPort + "/";
-				for (int i = 0; i < 600 && !Answers(iPort); i++)
+				for (int i = 0; i < 600 && !(Answers(iPort) && Answers(iPort + 10000)); i++)
 				{
 					Thread.Sleep(100);
 				}
 				m_dSites[sSiteRoot] = sUrl;
-				new WebBrowser(sUrl).Get("default.aspx");
+				for (int i = 0; i < 300 && new WebBrowser(sUrl).Get("default.aspx").Contains("502 Bad Gateway"); i++)
+				{
+					Thread.Sleep(100); // nginx answers before the FastCGI server is up
+				}
 			}
 			return m_dSites[sSiteRoot];
+		}
+
+		/// <summary>
+		/// The address of a copy of a site's root in web-service mode: its web.config's Mode is
+		/// "webservices" and the proxy's URL (TrackITComponent.WSAPI.API) is the served API service.
+		/// </summary>
+		public string WebServiceUrl(string sSiteRoot)
+		{
+			string sCopy = Path.Combine(m_sDataFolder, "ws-" + sSiteRoot.Split('/')[0]);
+			if (Directory.Exists(sCopy))
+			{
+				return Url(sCopy);
+			}
+			Process.Start("cp", "-r \"" + Path.Combine(DatabaseFixture.RepositoryRoot, sSiteRoot) + "\" \"" + sCopy + "\"").WaitForExit();
+			string sConfig = File.ReadAllText(Path.Combine(sCopy, "web.config"));
+			sConfig = Regex.Replace(sConfig, "(key=\"Mode\" value=\")[^\"]*", "${1}webservices");
+			sConfig = Regex.Replace(sConfig, "(key=\"TrackITComponent.WSAPI.API\" value=\")[^\"]*", "${1}" + Url(WebServiceSite) + "TrackITWSAPI.asmx");
+			File.WriteAllText(Path.Combine(sCopy, "web.config"), sConfig);
+			return Url(sCopy);
 		}
 
 		public void Dispose()

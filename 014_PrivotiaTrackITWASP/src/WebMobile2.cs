@@ -642,7 +642,7 @@ namespace Privotia.TrackIT.WASP
 					case Category.expense_add:
                         // A new-record GUID asks for an insert; edit passes the entry's ID to
                         // update it.
-                        Expenses.SaveExpense(CONSTANT.RECORD_NEW_GUID, entryObject.ProjectId, init.EmployeeID,
+                        Expenses.SaveExpense(Privotia.TrackIT.CONSTANT.RECORD_NEW_GUID, entryObject.ProjectId, init.EmployeeID,
 							entryObject.TaskCateId, entryObject.EntryDate, "", entryObject.ReferenceNumber,
 							entryObject.DurationAmount, 0, 0, 0, 0, entryObject.Description, entryObject.RequestReimbursement,
 							entryObject.ChargeToClient, null);

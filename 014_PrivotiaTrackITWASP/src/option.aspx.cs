@@ -96,10 +96,8 @@ namespace Privotia.TrackIT.WASP
 				return;
 			}
 
-			// An empty password box keeps the current password.
+			// An empty password box keeps the current password: UpdateOptions sets it only when one is given.
 			string strPassword = txtPassword.Text;
-			if (strPassword.Length == 0)
-				strPassword = WebSession.GetPWDForUser(init.EmployeeID) ?? String.Empty;
 
 			WASP_UI.UpdateOptions(
 				init.EmployeeID, 

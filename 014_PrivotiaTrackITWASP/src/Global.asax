@@ -1,0 +1,1 @@
+<%@ Application Inherits="Privotia.TrackIT.WASP.Global" %>
