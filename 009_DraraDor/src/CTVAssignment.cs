@@ -1,5 +1,5 @@
 using System;
-using static Globals;
+using static Module;
 
 public partial class CTVAssignment : CTreeView
 {

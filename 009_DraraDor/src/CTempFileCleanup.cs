@@ -1,4 +1,4 @@
-using static Globals;
+using static Module;
 
 /// <summary>
 /// A file that is already missing counts as a successful delete.

@@ -1,4 +1,4 @@
-using static Globals;
+using static Module;
 
 public partial class CURL
 {

@@ -602,7 +602,7 @@ internal partial class Module
 	/// </summary>
 	public static unsafe __POSITION* gnb(CCustFldItem* d, CCustFldItemValue* pValue)
 	{
-		int memory = @new(32u);
+		int memory = (int)@new(32u);
 		bool constructed = false;
 		CCustFldItemValue* pNewElement;
 		try
@@ -969,7 +969,7 @@ internal partial class Module
 				__POSITION* current = position;
 				position = (__POSITION*)(*(int*)position);
 				CCustFldItem* sourceItem = (CCustFldItem*)(*(int*)((int)current + 8));
-				int memory = @new(136u);
+				int memory = (int)@new(136u);
 				bool constructed = false;
 				CCustFldItem* copy;
 				try
@@ -1242,7 +1242,7 @@ internal partial class Module
 	public static unsafe CFont* grq(CWnd* d)
 	{
 		// The message 49 is WM_GETFONT.
-		return (CFont*)mgc(SendMessageA(*(int*)((int)d + 28), 49u, 0u, 0));
+		return (CFont*)mgc((void*)SendMessageA(*(int*)((int)d + 28), 49u, 0u, 0));
 	}
 
 	public static unsafe void grr(CWnd* d, CFont* pFont, int bRedraw)

@@ -1091,7 +1091,7 @@ partial class Module
         int memory;
         bool constructed;
         constructed = false;
-        memory = @new(12);
+        memory = (int)@new(12);
         try
         {
             if (memory != 0)

@@ -99,7 +99,7 @@ internal partial class Module
 		uint index;
 		// LVM_GETNEXTITEM from -1 with LVNI_SELECTED returns -1 when there is no selection. Adding
 		// 1 turns that into null, so a single null test covers the empty case.
-		__POSITION* next = SendMessageA(
+		__POSITION* next = (__POSITION*)SendMessageA(
 			*(int*)((byte*)d + 112), 4108u, uint.MaxValue, 2) + 1;
 		if (next == null)
 		{
@@ -484,14 +484,14 @@ internal partial class Module
 	public unsafe static void DeleteSelectedCustomValue(CdlgCustomEntry* d)
 	{
 		uint index;
-		__POSITION* next = SendMessageA(
+		__POSITION* next = (__POSITION*)SendMessageA(
 			*(int*)((byte*)d + 1660), 4108u, uint.MaxValue, 2) + 1;
 		if (next != null)
 		{
 			index = (uint)(int)((byte*)next - 1);
 			SendMessageA(
 				*(int*)((byte*)d + 1660), 4108u, index, 2);
-			CCustFldItemValue* value = mjv((CListCtrl*)((byte*)d + 1632),
+			CCustFldItemValue* value = (CCustFldItemValue*)mjv((CListCtrl*)((byte*)d + 1632),
 				(short)index);
 			// Removal happens before the refresh calls, so the rebuilt lists no longer show the
 			// value.
@@ -582,7 +582,7 @@ internal partial class Module
 				CCustFldItemValue* value = (CCustFldItemValue*)(*(int*)((byte*)node + 8));
 				// Each value gets its own 32-byte copy, so d never shares value objects with
 				// Other. If allocation returns 0, a null entry is appended.
-				int copy = @new((uint)32);
+				int copy = (int)@new((uint)32);
 				try
 				{
 					if (copy != 0)
@@ -613,7 +613,7 @@ internal partial class Module
 	public unsafe static __POSITION* AddAssignedItem(CCustomFldTemplateItem* d, CAllAssigns* pAssignedItem)
 	{
 		int result;
-		int copy = @new((uint)24);
+		int copy = (int)@new((uint)24);
 		try
 		{
 			if (copy != 0)
@@ -877,7 +877,7 @@ internal partial class Module
 	{
 		int selected = -1;
 		uint index;
-		__POSITION* next = SendMessageA(
+		__POSITION* next = (__POSITION*)SendMessageA(
 			*(int*)((byte*)d + 316), 4108u, uint.MaxValue, 2) + 1;
 		if (next != null)
 		{

@@ -212,7 +212,7 @@ internal unsafe partial class Module
 	}
     public static Int32 GetMaxLength(CDBConnection* d, String gcsTableName, String gcsFieldName)
 	{
-		CDataSet ds = GetSchema(d,gcsTableName);
+		DataSet ds = GetSchema(d,gcsTableName);
 		// Throws if the schema has no tables. Columns[name] returns null for an unknown field, so
 		// the MaxLength read then throws as well.
 		return ds.Tables[0].Columns[gcsFieldName].MaxLength;

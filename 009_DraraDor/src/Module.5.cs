@@ -824,7 +824,7 @@ internal partial class Module
     public static unsafe global::_variant_t* hso(global::_variant_t* d, sbyte* pSrc)
     {
         *(global::System.Int16*)d = 8;
-        *(int*)((nint)d + 8) = mkj(pSrc);
+        *(int*)((nint)d + 8) = (int)mkj(pSrc);
         return d;
     }
     public static unsafe int hsz(global::_com_error* d)

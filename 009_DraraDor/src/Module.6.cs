@@ -151,7 +151,7 @@ internal partial class Module
     {
       int result;
 
-      int handle = GetStockObject(nIndex);
+      int handle = (int)GetStockObject(nIndex);
       *(int*)((nint)d + 4) = handle;
       // Returns 1 only when GetStockObject gave back a handle.
       if (handle != 0)
@@ -402,7 +402,7 @@ internal partial class Module
     public unsafe static CEstimate* ibr(CEstimates* d, long qwID, sbyte* sType, sbyte* sName, double dStart, double dFinish, int iLevel, int iExpandType)
     {
       CEstimate* estimate = null;
-      int memory = @new(64u);
+      int memory = (int)@new(64u);
       bool constructed = false;
       try
       {

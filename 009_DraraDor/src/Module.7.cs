@@ -10,11 +10,11 @@ internal unsafe partial class Module
 	private const uint CB_SETCURSEL = 0x014E;
 	private const uint CB_SHOWDROPDOWN = 0x014F;
 	private const uint WM_SETREDRAW = 0x000B;
-	private const int WM_KEYDOWN = 0x0100;
+	internal const int WM_KEYDOWN = 0x0100;
 	private const int WM_KEYUP = 0x0101;
 	private const int VK_TAB = 9;
 	private const int VK_RETURN = 13;
-	private const int VK_DELETE = 46;
+	internal const int VK_DELETE = 46;
 
 	public static int ExListViewMoveFirst(CExListView* d, uint wParam, int lParam)
 	{
@@ -186,7 +186,7 @@ internal unsafe partial class Module
 		}
 		// Returns the address of the row's key field as an int, not the key value; callers must
 		// dereference it while the row still exists.
-		return (int)&mjv(&d->m_wndList, ifw(d))->m_lID;
+		return (int)&((CRowValue*)mjv(&d->m_wndList, ifw(d)))->m_lID;
 	}
 
 	public static void ExListViewOnItemChanged(CExListView* d, tagNMHDR* pNMHDR)
@@ -216,7 +216,7 @@ internal unsafe partial class Module
 		{
 			return;
 		}
-		CRowValue* row = mjv(&d->m_wndList, selected);
+		CRowValue* row = (CRowValue*)mjv(&d->m_wndList, selected);
 		CMainFrame* frame = GetMainWindow();
 		CWnd* pane = mjs(frame->m_pSplitter, 1, 0);
 		// Message 1044 returns a pointer to the key the pane is showing, or null.
@@ -429,12 +429,12 @@ internal unsafe partial class Module
 		// field leave the bound unchanged, and an empty list keeps the old bounds.
 		if (count > 0 && kgy(GetOptions()) > 0)
 		{
-			CRowValue* first = mjv(list, 0);
+			CRowValue* first = (CRowValue*)mjv(list, 0);
 			if (first->m_pSortField != null)
 			{
 				kjc(&d->m_Paging, first->m_lID, first->m_pSortField->m_iValue);
 			}
-			CRowValue* last = mjv(list, count - 1);
+			CRowValue* last = (CRowValue*)mjv(list, count - 1);
 			if (last->m_pSortField != null)
 			{
 				kjb(&d->m_Paging, last->m_lID, last->m_pSortField->m_iValue);
@@ -584,7 +584,7 @@ internal unsafe partial class Module
 		CExTabItem* item;
 		// The 24-byte block is freed only if ijj throws; a null allocation leaves item null and
 		// the call to gkh below goes through that null item.
-		int memory = @new(24u);
+		int memory = (int)@new(24u);
 		bool constructed = false;
 		try
 		{

@@ -9,7 +9,7 @@ using System.Security;
 /// where a negative value means failure, and none of them becomes an exception.
 /// SuppressUnmanagedCodeSecurity skips the per-call stack walk for unmanaged-code permission.
 /// </summary>
-class Module {
+partial class Module {
     [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
         SuppressUnmanagedCodeSecurityAttribute]
     public static extern unsafe void mej(CScrollView* p0);

@@ -37,6 +37,14 @@ namespace Privotia.TrackITAPI
         /// </summary>
         Normal = Medium,
         Complete = Detailed,
+
+        /// <summary>
+        /// The desktop client's (009) names of the four levels (CDBConnection.SetAudit).
+        /// </summary>
+        AuditLevelNone = None,
+        AuditLevelStandard = Minimum,
+        AuditLevelExtended = Medium,
+        AuditLevelRCA = Detailed,
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 namespace Pro
 {
-	public partial class CTransactionList : CPtrList
+	internal partial class CTransactionList : CPtrList
 	{
 		//-------------------------------------------------------------------------
 		public POSITION FindTimeEntry(CTimeEntry pTimeEntry)
