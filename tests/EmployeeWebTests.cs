@@ -18,6 +18,14 @@ namespace Privotia.Tests
 			m_wsfSites = wsfSites;
 		}
 
+		/// <summary>
+		/// The list's row of the entry described by sDescription: its ID (1) and delete checkbox (2).
+		/// </summary>
+		static Match Row(string sList, string sDescription)
+		{
+			return Regex.Match(sList, "EditRow\\('([^']*)'\\)(?:(?!<tr).)*?>" + sDescription + "<(?:(?!<tr).)*?name='([^']*:ckbDelete)'", RegexOptions.Singleline);
+		}
+
 		WebBrowser SignedIn()
 		{
 			WebBrowser wbUser = new WebBrowser(m_wsfSites.Url(WebSiteFixture.EmployeeSite));
@@ -54,14 +62,14 @@ namespace Privotia.Tests
 			string sList = wbUser.Get("timerlist.aspx");
 			Assert.Contains("Wrote the plan", sList);
 
-			string sID = Regex.Match(sList, "EditRow\\('([^']*)'\\)").Groups[1].Value;
+			string sID = Row(sList, "Wrote the plan").Groups[1].Value;
 			string sEdit = wbUser.Get("timer.aspx?EditItem=" + sID);
 			Assert.Equal("Wrote the plan", WebBrowser.Field(sEdit, "txtDescription").Trim());
 			wbUser.Post("timer.aspx?EditItem=" + sID, sEdit, "txtDescription", "Rewrote the plan", "cmdSave.x", "1", "cmdSave.y", "1");
 			sList = wbUser.Get("timerlist.aspx");
 			Assert.Contains("Rewrote the plan", sList);
 
-			string sCheckbox = Regex.Match(sList, "name='([^']*:ckbDelete)'").Groups[1].Value;
+			string sCheckbox = Row(sList, "Rewrote the plan").Groups[2].Value;
 			sList = wbUser.Post("timerlist.aspx", sList, "__EVENTTARGET", "delete", "__EVENTARGUMENT", "", sCheckbox, "on");
 			Assert.DoesNotContain("Rewrote the plan", sList);
 		}
@@ -89,14 +97,14 @@ namespace Privotia.Tests
 			Assert.Contains("Train fare", sList);
 			Assert.Contains("42.50", sList);
 
-			string sID = Regex.Match(sList, "EditRow\\('([^']*)'\\)").Groups[1].Value;
+			string sID = Row(sList, "Train fare").Groups[1].Value;
 			string sEdit = wbUser.Get("expenser.aspx?EditItem=" + sID);
 			Assert.Equal("Train fare", WebBrowser.Field(sEdit, "txtDescription").Trim());
 			wbUser.Post("expenser.aspx?EditItem=" + sID, sEdit, "txtDescription", "Train fare home", "cmdSave.x", "1", "cmdSave.y", "1");
 			sList = wbUser.Get("expenseList.aspx");
 			Assert.Contains("Train fare home", sList);
 
-			string sCheckbox = Regex.Match(sList, "name='([^']*:ckbDelete)'").Groups[1].Value;
+			string sCheckbox = Row(sList, "Train fare home").Groups[2].Value;
 			sList = wbUser.Post("expenseList.aspx", sList, "__EVENTTARGET", "delete", "__EVENTARGUMENT", "", sCheckbox, "on");
 			Assert.DoesNotContain("Train fare", sList);
 		}

@@ -88,6 +88,13 @@ namespace Privotia.Shared
 		public const	long			SECOBJ_GANTT						= 131;
 		public const	long			SECOBJ_PROJECT_BUDGET				= 132;
 
+		// the views whose limited access the manager site checks by these names
+		public const	long			TRACKIT_MODIFY_TASK_GROUP_MGR		= SECOBJ_TASK_GROUP;
+		public const	long			TRACKIT_APPROVAL_MATRIX				= SECOBJ_WORKFLOW;
+		public const	long			TASKID_VIEW_SCHEDULING				= SECOBJ_PROJECT;
+		public const	long			TASKID_VIEW_GROUPS					= SECOBJ_EMPLOYEE;
+		public const	long			TASKID_VIEW_TASKS					= SECOBJ_TASK;
+
 		public const	long			SECOBJ_TET_ESTIMATE					= 122;
 		public const	long			SECOBJ_TET_CALENDAR					= 123;
 		public const	long			SECOBJ_TET_TIMER					= 124;
@@ -154,6 +161,11 @@ namespace Privotia.Shared
 		public	const	int				DBINIT_UPGRADE_NEEDED				= 1;
 		public	const	int				DBINIT_DEMO_EXPIRED					= 2;
 		public	const	int				DBINIT_ADMIN_ACCOUNT_NEEDED			= 3;
+
+		public	const	int				DATABASEINITIALIZERESULT_OK						= DBINIT_SUCCESS;
+		public	const	int				DATABASEINITIALIZERESULT_MUSTUPGRADE			= DBINIT_UPGRADE_NEEDED;
+		public	const	int				DATABASEINITIALIZERESULT_REQUIREREGISTRATION	= DBINIT_DEMO_EXPIRED;
+		public	const	int				DATABASEINITIALIZERESULT_REQUIREADMINISTRATOR	= DBINIT_ADMIN_ACCOUNT_NEEDED;
 
 		/// <summary>
 		/// RETURNCODE of CDatabase.Initialize, the same numbers as the DBINIT_* codes.

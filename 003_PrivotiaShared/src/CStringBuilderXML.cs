@@ -9,6 +9,11 @@ namespace Privotia.Shared
 	public class CStringBuilderXML : CStringBuilderEx
 	{
 		/// <summary>
+		/// A builder without the XML header.
+		/// </summary>
+		public CStringBuilderXML() : this(false) {}
+
+		/// <summary>
 		/// Our string builder constructor.
 		/// </summary>
 		public CStringBuilderXML(bool bAppendHeader)

@@ -33,6 +33,11 @@ namespace Privotia.Shared
 		/// </summary>
 		public static readonly TRACKIT_ID	Invalid = new TRACKIT_ID(CONSTANTS.RECORD_NEW);
 
+		/// <summary>
+		/// The views whose limited access limits a leader field to the user's own records.
+		/// </summary>
+		public static readonly TRACKIT_ID	TEAM_LEADER = CONSTANTS.SECOBJ_EMPLOYEE, PROJECT_LEADER = CONSTANTS.SECOBJ_PROJECT, EDIT_TASK_LEADER = CONSTANTS.SECOBJ_TASK;
+
 		public TRACKIT_ID(long lValue)
 		{
 			m_lID = lValue;

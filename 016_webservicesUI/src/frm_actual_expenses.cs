@@ -288,7 +288,7 @@ namespace webservicesUI
         {
             if (!IsPostBack)
             {
-                this.ddlActualExpenseGROUP.Items.Insert(0, new ListItem("[None]", Int64.Zero.ToString(CONSTANTS.CULTURE_US_ENGLISH)));
+                this.ddlActualExpenseGROUP.Items.Insert(0, new ListItem("[None]", ((long)0).ToString(CONSTANTS.CULTURE_US_ENGLISH)));
             }
         }
         /// <summary>

@@ -127,7 +127,7 @@ namespace webservicesUI
 			if(this.dpAsOf.Visible)
 			{
 				//update the effective date with the new managers
-				int	iEffDate			=	CValidate.ConvertDate("As of",this.dpAsOf.TEXT);
+				string	iEffDate			=	CValidate.ConvertDate("As of",this.dpAsOf.TEXT);
 				// The As-of date is saved only when the picker is visible, which happens after the
 				// manager selection changes.
 				this.m_dsCDataSet.Tables["GROUP"].Rows[0]["EFFDATE"] = iEffDate;

@@ -29,7 +29,7 @@ namespace webservicesUI
 		{
 			base.OnPreRender (eArgs);
 			ControlCollection ctrlColl = this.formurlspace.Controls;
-			ctrlColl.Add(new LiteralControl("	<input type=hidden id=formurl name=formurl value='" + ((CConfigReader)this.Page.Application["ConfigReader"]).View[Request.QueryString["currView"]].Form.sSrc + "?currview=" + ((CConfigReader)this.Page.Application["ConfigReader"]).View[Request.QueryString["currView"]].sName + "'>"));
+			ctrlColl.Add(new LiteralControl("	<input type=hidden id=formurl name=formurl value='" + ((CConfigReader.CViewConfig)((CConfigReader)this.Page.Application["ConfigReader"]).View[Request.QueryString["currView"]]).Form.sSrc + "?currview=" + ((CConfigReader.CViewConfig)((CConfigReader)this.Page.Application["ConfigReader"]).View[Request.QueryString["currView"]]).sName + "'>"));
 		}
 
 		#region Web Form Designer generated code

@@ -13,6 +13,9 @@ namespace webservicesUI
 	// purpose: This form is the first postBack of the report wizard.
 	public class pop_report_wizard : CPage
 	{
+		// The views whose limited access limits the report lists: employees, projects, task groups, tasks
+		const long kDragNDrop2_8_0Screens_Reporting_Employees_ID = CONSTANTS.SECOBJ_EMPLOYEE, kDragNDrop2_8_0Screens_Reporting_Projects_ID = CONSTANTS.SECOBJ_PROJECT,
+			kDragNDrop2_8_0Screens_Reporting_TaskGroups_ID = CONSTANTS.SECOBJ_TASK_GROUP, kDragNDrop2_8_0Screens_Reporting_Tasks_ID = CONSTANTS.SECOBJ_TASK;
 		protected System.Web.UI.WebControls.Button cmdRprtWizardBack;
 		private bool m_bCustom;						//Flag for custom filter dialog
 		private bool m_bItem;						//Flag to ensure criteria selected

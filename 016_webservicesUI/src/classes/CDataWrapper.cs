@@ -17,7 +17,8 @@ using System.Security.Cryptography;
 using System.Text; //for encoding a byte[] into a string
 using Privotia;
 using Privotia.Shared;
-using webservicesUI.WSAPI;
+using Privotia.TrackIT.TrackITComponent.WSAPI;
+using WSAPI = Privotia.TrackIT.TrackITComponent.WSAPI;
 
 namespace webservicesUI.classes
 {
@@ -58,7 +59,7 @@ namespace webservicesUI.classes
             if (sMode == "inproc" && m_hshWebMethods == null)
             {
                 // In-proc mode: load the method table once
-                m_hshWebMethods = CAPISupport.LoadWebMethods();
+                m_hshWebMethods = Privotia.TrackITAPI.CAPISupport.LoadWebMethods();
             }
             else
             {
@@ -171,7 +172,7 @@ namespace webservicesUI.classes
 
             switch (nReturnCode)
             {
-                case (int)Privotia.TrackITAPI.CONSTANTS.DATABASEINITIALIZERESULT_MUSTUPGRADE:
+                case (int)CONSTANTS.DATABASEINITIALIZERESULT_MUSTUPGRADE:
                     CStringBuilderEx sbScript1 = new CStringBuilderEx();
                     sbScript1.Append("<script language=\"javascript\">if (confirm('");
                     sbScript1.Append(CResource.GetString("IDS_UPGRADE_DATABASE"));
@@ -183,7 +184,7 @@ namespace webservicesUI.classes
                     pgExecutingPage.RegisterClientScriptBlock("upgrade", sbScript1);
                     return false;
 
-                case (int)Privotia.TrackITAPI.CONSTANTS.DATABASEINITIALIZERESULT_REQUIREREGISTRATION:
+                case (int)CONSTANTS.DATABASEINITIALIZERESULT_REQUIREREGISTRATION:
 
                     CStringBuilderEx sbScript = new CStringBuilderEx();
                     sbScript.Append("<script language=\"javascript\">if (confirm(\"");
@@ -194,7 +195,7 @@ namespace webservicesUI.classes
                     pgExecutingPage.RegisterClientScriptBlock("register", sbScript);
                     return false;
 
-                case (int)Privotia.TrackITAPI.CONSTANTS.DATABASEINITIALIZERESULT_REQUIREADMINISTRATOR:
+                case (int)CONSTANTS.DATABASEINITIALIZERESULT_REQUIREADMINISTRATOR:
                     CStringBuilderEx sbScript2 = new CStringBuilderEx();
                     sbScript2.Append("<script language=\"javascript\">gbShowPopupWarning = true; if (confirm('");
                     sbScript2.Append(CResource.GetString("IDS_CREATE_ADMIN"));
@@ -205,7 +206,7 @@ namespace webservicesUI.classes
                     pgExecutingPage.RegisterClientScriptBlock("adminaccount", sbScript2);
                     return false;
 
-                case (int)Privotia.TrackITAPI.CONSTANTS.DATABASEINITIALIZERESULT_OK:
+                case (int)CONSTANTS.DATABASEINITIALIZERESULT_OK:
                     if ((nDaysLeft > 0) && (nDaysLeft < 6) && (pgExecutingPage.Request.Cookies["DemoWarning"] == null))
                     {
                         // NOTE: This warning only appears once per day per user, since it is saved as a cookie

@@ -1,0 +1,36 @@
+// The form frame's scripts, and the cookie helpers the toolbar, grid and tabs frames share.
+// The frames talk through cookies: currID (the record), action (what the form page does next),
+// GridAction / ReloadGrid (what the grid page does next).
+function GetCookie(sName) {
+	var asCookies = document.cookie.split("; ");
+	for (var i = 0; i < asCookies.length; i++)
+		if (asCookies[i].indexOf(sName + "=") == 0) return asCookies[i].substring(sName.length + 1);
+	return null;
+}
+function SetCookie(sName, sValue) { document.cookie = sName + "=" + sValue + "; path=/"; }
+// A frame still loading its first page (about:blank) is sent to its frame's src.
+function ReloadFrame(sName) {
+	var frm = parent.frames[sName];
+	frm.location.href = frm.location.protocol == "about:" ? parent.document.getElementsByName(sName)[0].getAttribute("src") : frm.location.pathname + frm.location.search;
+}
+function SubmitForm() { var frm = parent.frames["form"]; if (frm.document.forms.length > 0 && frm.document.getElementById("formloaded")) frm.document.forms[0].submit(); else ReloadFrame("form"); }
+
+// Called when a form page has loaded: a saved, deleted or copied record reloads the grid
+// (after a delete the grid then shows the record it selects instead).
+function SetToolbarImages() {
+	if (GetCookie("ReloadGrid") != "true" || !parent.frames["grid"]) return;
+	SetCookie("ReloadGrid", "false");
+	if (GetCookie("GridAction") == "deleteRecord") SetCookie("ReloadForm", "true");
+	ReloadFrame("grid");
+}
+function ShowCalendar(sDatePickerID, sDate) { window.open("frm_calendar.aspx?ID=" + sDatePickerID + "&D=" + escape(sDate), "calendar", "width=260,height=250"); }
+function ShowDate() { document.getElementById("spnEffectiveDate").style.display = ""; }
+// A changed rate shows its More button; a refused confirmation puts the old choice back.
+function ShowMore(sID, bConfirm, sMessage, iOldIndex) {
+	if (bConfirm && !confirm(sMessage)) { if (iOldIndex != null) document.getElementById(sID).selectedIndex = iOldIndex; return; }
+	document.getElementById(sID + "_More").style.visibility = "visible";
+}
+function underlineRule(sID) { document.getElementById(sID).style.textDecoration = "underline"; }
+function removeUnderline(sID) { document.getElementById(sID).style.textDecoration = "none"; }
+function FindReplace(sRateID, sTarget) { window.open("frm_findreplace.aspx?RateID=" + sRateID + "&ID=" + sTarget.replace(".", "_"), "findreplace", "width=420,height=260"); }
+function AccrualAdjust(sStartDate, sAdjustment, sTask) { window.open("accrualadjust.aspx?StartDate=" + escape(sStartDate) + "&Adjustment=" + sAdjustment + "&Task=" + sTask, "accrualadjust", "width=420,height=260"); }

@@ -1,0 +1,1 @@
+<script language="javascript">document.oncontextmenu = function () { return false; };</script>
