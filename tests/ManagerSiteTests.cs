@@ -18,7 +18,7 @@ namespace Privotia.Tests
 	[Collection("Web")]
 	public class ManagerSiteTests
 	{
-		const string Site = "016_webservicesUI/src";
+		internal const string Site = "016_webservicesUI/src";
 		const string Form = "employees.aspx?currView=Employees", Advanced = "frm_employees_advanced.aspx?currView=Employees", Grid = "grid.aspx?currView=Employees";
 		readonly WebSiteFixture m_wsfSites;
 
@@ -29,7 +29,15 @@ namespace Privotia.Tests
 
 		ScriptBrowser SignedIn()
 		{
-			ScriptBrowser sbUser = new ScriptBrowser(m_wsfSites.Url(Site));
+			return SignedIn(m_wsfSites);
+		}
+
+		/// <summary>
+		/// A browser signed in to the manager site as the administrator, on the Employees view.
+		/// </summary>
+		internal static ScriptBrowser SignedIn(WebSiteFixture wsfSites)
+		{
+			ScriptBrowser sbUser = new ScriptBrowser(wsfSites.Url(Site));
 			sbUser.Get("login.aspx");
 			sbUser.Post("login.aspx", "jsactive", "true", "txtLogin", "admin", "txtPassword", WebSiteFixture.AdminPassword, "cmdLogin.x", "1", "cmdLogin.y", "1");
 			sbUser.Get("main.aspx?currView=Employees");
@@ -39,7 +47,7 @@ namespace Privotia.Tests
 		/// <summary>
 		/// Runs an API call on the site's database as the administrator (data the views of later issues make).
 		/// </summary>
-		static string Api(Func<CStateInfo, string> fCall)
+		internal static string Api(Func<CStateInfo, string> fCall)
 		{
 			CConnectionInfo ciConnection = new CConnectionInfo();
 			ciConnection.SQLServer = CEncryption.Encrypt("127.0.0.1,1433");
@@ -52,7 +60,7 @@ namespace Privotia.Tests
 			finally { conTI.Close(); }
 		}
 
-		static string NewEmployee(string sLast)
+		internal static string NewEmployee(string sLast)
 		{
 			return Api(siState => CEmployee.Save("<EMPLOYEES><EMPLOYEE ID=\"-1\" TRAWORKFLOW=\"0\" EXPWORKFLOW=\"0\" TIMATT=\"0\" LAST=\"" + sLast + "\" FIRST=\"Web\" GROUP=\"0\" SOFTWARE=\"N\" WAGE=\"0\" CHARGE=\"0\""
 				+ " START=\"2024-01-01\" END=\"2030-12-31\" SECURITY=\"95\" USERID=\"" + CEncryption.Encrypt(sLast.ToUpper()) + "\" PASSWORD=\"" + CEncryption.Encrypt("X") + "\" NUMBER=\"\" EMAIL=\"\" AUTEMAIL=\"\""
@@ -62,14 +70,14 @@ namespace Privotia.Tests
 		/// <summary>
 		/// The form page of the current record after the action the toolbar or grid script names.
 		/// </summary>
-		static string Open(ScriptBrowser sbUser, string sPage, string sID, string sAction)
+		internal static string Open(ScriptBrowser sbUser, string sPage, string sID, string sAction)
 		{
 			sbUser.SetCookie("currID", sID);
 			sbUser.SetCookie("action", sAction);
 			return sbUser.Get(sPage);
 		}
 
-		static string Save(ScriptBrowser sbUser, string sPage, params string[] asFields)
+		internal static string Save(ScriptBrowser sbUser, string sPage, params string[] asFields)
 		{
 			sbUser.SetCookie("action", "saveRecord");
 			List<string> lFields = new List<string> { "txtPASSWORD", "******" };
@@ -77,7 +85,7 @@ namespace Privotia.Tests
 			return sbUser.Post(sPage, lFields.ToArray());
 		}
 
-		static List<string> Rows(string sGrid)
+		internal static List<string> Rows(string sGrid)
 		{
 			List<string> lRows = new List<string>();
 			foreach (Match mCell in Regex.Matches(sGrid, "_Cell1'[^>]*>\\s*&nbsp;([^<]*)"))
@@ -87,7 +95,7 @@ namespace Privotia.Tests
 			return lRows;
 		}
 
-		static string Alert(string sPage)
+		internal static string Alert(string sPage)
 		{
 			return Regex.Match(sPage, "alert\\(\"(.*?)\"\\);").Groups[1].Value;
 		}
