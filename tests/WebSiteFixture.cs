@@ -56,14 +56,14 @@ namespace Privotia.Tests
 			CEmployee.CreateAdmin("<EMPLOYEE FIRST=\"Ada\" LAST=\"Admin\" USERID=\"" + CEncryption.Encrypt(AdminUserID) + "\" PASSWORD=\"" + CEncryption.Encrypt(AdminPassword) + "\"/>", ciConnection);
 			CDatabase.Initialize(DatabaseFixture.ReportTemplatePath, ciConnection, CONSTANTS.APIVERSION);
 
-			HttpContext.Current = DatabaseFixture.NewWebContext();
-			WebSession.Login(CEncryption.Encrypt(AdminUserID), CEncryption.Encrypt(AdminPassword), new string[] { ciConnection.SQLServer, ciConnection.DatabaseName, ciConnection.SQLUserID, ciConnection.SQLPassword });
-			TWDatabase.ExecuteMethod("ProjectSave", "<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"" + ProjectName + "\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\""
-				+ " START=\"2000-01-01\" END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\" RESENTRY=\"F\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>");
-			TWDatabase.ExecuteMethod("TaskSave", "<Task:TASKS xmlns:Task=\"http://www.privotia.com/schemas/task.xsd\"><TASK ID=\"-1\" GROUP=\"0\" LEADER=\"0\" NAME=\"" + TaskName + "\""
-				+ " DESC=\"\" GLOBAL=\"T\" PRORATE=\"1\" TARGET=\"0\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"><CUSTOMFIELDS LINKID=\"-1\"></CUSTOMFIELDS></TASK></Task:TASKS>");
-			WebSession.Logout();
-			HttpContext.Current = null;
+			m_sLogin = new string[] { ciConnection.SQLServer, ciConnection.DatabaseName, ciConnection.SQLUserID, ciConnection.SQLPassword };
+			AsAdmin(() =>
+			{
+				TWDatabase.ExecuteMethod("ProjectSave", "<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"" + ProjectName + "\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\""
+					+ " START=\"2000-01-01\" END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\" RESENTRY=\"F\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>");
+				TWDatabase.ExecuteMethod("TaskSave", "<Task:TASKS xmlns:Task=\"http://www.privotia.com/schemas/task.xsd\"><TASK ID=\"-1\" GROUP=\"0\" LEADER=\"0\" NAME=\"" + TaskName + "\""
+					+ " DESC=\"\" GLOBAL=\"T\" PRORATE=\"1\" TARGET=\"0\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"><CUSTOMFIELDS LINKID=\"-1\"></CUSTOMFIELDS></TASK></Task:TASKS>");
+			});
 
 			// Back to version 11: the step to 12 runs again when a site's login offers the upgrade.
 			CNorleraConnection conTI = new CNorleraConnection(ciConnection);
@@ -75,6 +75,37 @@ namespace Privotia.Tests
 
 			string sLanding = SignIn(new WebBrowser(Url(EmployeeSite)), AdminPassword, out FirstLoginReply);
 			FirstLanding = sLanding;
+		}
+
+		readonly string[] m_sLogin;
+
+		/// <summary>
+		/// Runs calls of the program's API in-process, signed in as the administrator (as the site does in Mode=inproc).
+		/// </summary>
+		public void AsAdmin(Action aCalls)
+		{
+			HttpContext.Current = DatabaseFixture.NewWebContext();
+			WebSession.Login(CEncryption.Encrypt(AdminUserID), CEncryption.Encrypt(AdminPassword), m_sLogin);
+			try
+			{
+				aCalls();
+			}
+			finally
+			{
+				WebSession.Logout();
+				HttpContext.Current = null;
+			}
+		}
+
+		/// <summary>
+		/// A browser signed in to the employee site as the administrator.
+		/// </summary>
+		public WebBrowser SignedIn()
+		{
+			WebBrowser wbUser = new WebBrowser(Url(EmployeeSite));
+			string sReply;
+			SignIn(wbUser, AdminPassword, out sReply);
+			return wbUser;
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@
 <a href="expenseframe.aspx" target="_top"><asp:Image id="expensegif" ImageUrl="images/expense.gif" AlternateText="Expenses" runat="server" /></a>
 <a href="estimate.aspx" target="_top"><asp:Image id="estimategif" ImageUrl="images/estimate.gif" AlternateText="Estimates" runat="server" /></a>
 <a href="report.aspx" target="_top"><asp:Image id="reportgif" ImageUrl="images/report.gif" AlternateText="Reports" runat="server" /></a>
-<a href="send.aspx" target="_top"><asp:Image id="submitgif" ImageUrl="images/submit.gif" AlternateText="Submit" runat="server" /></a>
+<a href="submit.htm" target="_top"><asp:Image id="submitgif" ImageUrl="images/submit.gif" AlternateText="Submit" runat="server" /></a>
 <a href="option.aspx" target="_top"><asp:Image id="optiongif" ImageUrl="images/option.gif" AlternateText="Options" runat="server" /></a>
 <asp:Image id="helpgif" ImageUrl="images/help.gif" AlternateText="Help" runat="server" />
 <a href="logout.aspx" target="_top"><asp:Image id="logoutgif" ImageUrl="images/logout.gif" AlternateText="Log out" runat="server" /></a>

@@ -10,7 +10,7 @@
 <li><a href="expenseframe.aspx">Expenses</a></li>
 <li><a href="estimate.aspx">Estimates</a></li>
 <li><a href="report.aspx">Reports</a></li>
-<li><a href="send.aspx">Submit</a></li>
+<li><a href="submit.htm">Submit</a></li>
 <li><a href="option.aspx">Options</a></li>
 <li><a href="logout.aspx">Log out</a></li>
 </ul>

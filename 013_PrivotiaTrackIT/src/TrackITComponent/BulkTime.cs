@@ -1008,11 +1008,12 @@ namespace Privotia.TrackIT.TrackITComponent
                     strQueryString += "&tid=" + textFormBox.Attributes["TID"];
                     strQueryString += "&otid=" + textFormBox.Attributes["OTRATEID"];
                     strQueryString += "&date=" + dtStart.AddDays(iDay).ToShortDateString();
-                    // The query string is path-encoded before the window.open tail is added, so
+                    // The query string is path-encoded (keeping = and &, which Mono's
+                    // Server.UrlPathEncode escapes) before the window.open tail is added, so
                     // the script text itself is not encoded.
                     strQueryString += "&newid=" + dataRow["newid"];
 
-                    strQueryString = HttpContext.Current.Server.UrlPathEncode(strQueryString);
+                    strQueryString = HttpUtility.UrlPathEncode(strQueryString);
 
 
                     strQueryString += @"','_blank','width=850,height=258,left=30,top=70,resizable = yes,location = yes ');";
