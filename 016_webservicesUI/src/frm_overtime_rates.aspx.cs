@@ -63,7 +63,7 @@ namespace webservicesUI
 			string sProrating = CValidate.ConvertDouble("Prorating", collection["txtOvertimeRatesProrating"]);
 			if(sProrating != drOT["PRORATE"].ToString())
 				if(!frm_findreplace.RateChangeExists(CONSTANTS.RATECHANGE_OVERTIME_PRORATE))
-					frm_findreplace.UpdateRateChangeDataTable(0, drOT["PRORATE"].ToString(), CONSTANTS.RATECHANGE_TASK_PRORATE, DateTime.MinValue);
+					frm_findreplace.UpdateRateChangeDataTable(0, drOT["PRORATE"].ToString(), CONSTANTS.RATECHANGE_OVERTIME_PRORATE, DateTime.MinValue);
 
 			drOT["PRORATE"] = sProrating;
 				

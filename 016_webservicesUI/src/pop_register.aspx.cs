@@ -35,7 +35,13 @@ namespace webservicesUI {
 				String sCompanyName = Request.Form["txtRegisterCompanyName"];
 				String sRegistrationKey = Request.Form["txtRegisterRegistrationKey"];
 
-				classes.CDataWrapper.DatabaseRegister(sCompanyName, sRegistrationKey, m_objSessionToken);
+				// DatabaseRegister takes the database's connection, not the session; a refused key is shown, as frm_register_database does.
+				try {
+					classes.CDataWrapper.DatabaseRegister(sCompanyName, sRegistrationKey, Session["ConnectionInfo"]);
+				}
+				catch (Exception ex) {
+					classes.CClientScript.RegisterAlertScriptBlock("registererror", ex.Message, this, false);
+				}
 			}
 		}
 

@@ -91,6 +91,8 @@ namespace webservicesUI
 						lstRprtWizardFilterList.ID = "REPORTTEAMS";
 						break;
 				}
+				// Mono looks posted fields up by the control IDs it cached before Load: the renamed list reads its selection here.
+				((IPostBackDataHandler)lstRprtWizardFilterList).LoadPostData(lstRprtWizardFilterList.ID, Request.Form);
 
 				if (((CheckBox)(sender as Page).FindControl("chkRprtWizardCheckBox")).Attributes["type"] == "ACTEMP")
 				{

@@ -2,13 +2,17 @@
 // (CrystalDecisions.CrystalReports.Engine.dll), which can't be had. Only the types and members
 // that Privotia.TrackITAPI's CReport uses.
 //
-// A report file (.rpt) can't be laid out without the real engine. The stand-in reads from it
-// the parameter fields its formulas refer to ({?NAME}); it has no tables, sections or subreports.
-// Its PDF export writes a one-page PDF that lists the report's name (the file name), its record
-// selection formula and the current values of its parameters.
+// A report file (.rpt) can't be laid out without the real engine. The stand-in's report file is
+// plain UTF-8 lines: "Title: ...", "Command: ..." (the SQL of the report's one table, as Crystal's
+// Command table), "Selection: ..." (its record selection formula) and "{%NAME}: ..." (the SQL of a
+// SQL expression field); the parameter fields are the {?NAME} that it names. It has no sections or
+// subreports. Its PDF export writes a one-page PDF that lists the report's title (else the file name),
+// its record selection formula, the current values of its parameters and the rows that the command,
+// narrowed by the selection formula turned into SQL, returns from the table's logon database.
 
 using System;
 using System.Collections;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -43,6 +47,8 @@ namespace CrystalDecisions.CrystalReports.Engine
 		protected Database m_dbDatabase = new Database();
 		protected ReportDefinition m_rdReportDefinition = new ReportDefinition();
 		protected DataDefinition m_ddDataDefinition = new DataDefinition();
+		protected string m_sCommand;
+		protected Hashtable m_htFields = new Hashtable();
 
 		public ReportDocument()
 		{
@@ -92,6 +98,22 @@ namespace CrystalDecisions.CrystalReports.Engine
 			}
 			m_sFileName = sFileName;
 			m_sName = Path.GetFileNameWithoutExtension(sFileName);
+			foreach (string sLine in Encoding.UTF8.GetString(bReport).Split('\n'))
+			{
+				int iColon = sLine.IndexOf(": ");
+				string sKey = iColon < 0 ? "" : sLine.Substring(0, iColon), sValue = iColon < 0 ? "" : sLine.Substring(iColon + 2).Trim();
+				if (sKey == "Title")
+					m_sName = sValue;
+				else if (sKey == "Selection")
+					RecordSelectionFormula = sValue;
+				else if (sKey.StartsWith("{%"))
+					m_htFields[sKey] = sValue;
+				else if (sKey == "Command")
+				{
+					m_sCommand = sValue;
+					m_dbDatabase.Tables.Add(new Table());
+				}
+			}
 
 			// Parameter fields as the report's formulas name them, in 8-bit or UTF-16 text.
 			ArrayList alNames = new ArrayList();
@@ -146,16 +168,76 @@ namespace CrystalDecisions.CrystalReports.Engine
 					object objValue = ((ParameterDiscreteValue)pfdField.CurrentValues[j]).Value;
 					if (j > 0)
 						sbValues.Append(", ");
-					if (objValue is DateTime)
-						sbValues.Append(((DateTime)objValue).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-					else
-						sbValues.Append(Convert.ToString(objValue, CultureInfo.InvariantCulture));
+					sbValues.Append(Text(objValue));
 				}
 				alLines.Add("Parameter " + pfdField.Name + ": " + sbValues.ToString());
 			}
 
+			if (m_sCommand != null)
+			{
+				AddRows(alLines);
+			}
+
 			MemoryStream msPDF = new MemoryStream(CPdfWriter.Write(m_sName, (string[])alLines.ToArray(typeof(string))));
 			return msPDF;
+		}
+
+		/// <summary>
+		/// The command's rows, as the table's logon database returns them for the record selection.
+		/// </summary>
+		protected void AddRows(ArrayList alLines)
+		{
+			string sSql = m_sCommand, sWhere = RecordSelectionFormula.Trim();
+			if (sWhere != "")
+			{
+				// The formula as SQL: fields and parameters by their SQL, Crystal's dates and LIKE wildcards as SQL Server's.
+				sWhere = Regex.Replace(sWhere, @"\{%[A-Za-z0-9_]+\}", m => (string)m_htFields[m.Value] ?? m.Value);
+				sWhere = Regex.Replace(sWhere, @"\{\?([A-Za-z0-9_]+)\}", m => Literal(m.Groups[1].Value));
+				sWhere = Regex.Replace(sWhere, @"Date\('?(\d{4}),(\d{2}),(\d{2})'?\)", "'$1$2$3'");
+				sWhere = " AND (" + Regex.Replace(sWhere, @"LIKE '([^']*)'", m => "LIKE '" + m.Groups[1].Value.Replace('*', '%').Replace('?', '_') + "'") + ")";
+				int iOrder = sSql.LastIndexOf(" ORDER BY ", StringComparison.OrdinalIgnoreCase);
+				sSql = iOrder < 0 ? sSql + sWhere : sSql.Insert(iOrder, sWhere);
+			}
+
+			ConnectionInfo ciLogOn = m_dbDatabase.Tables[0].LogOnInfo.ConnectionInfo;
+			using (SqlConnection scData = new SqlConnection("Data Source=" + ciLogOn.ServerName + ";Initial Catalog=" + ciLogOn.DatabaseName + ";User ID=" + ciLogOn.UserID + ";Password=" + ciLogOn.Password))
+			{
+				scData.Open();
+				SqlDataReader sdrRows = new SqlCommand(sSql, scData).ExecuteReader();
+				string[] sValues = new string[sdrRows.FieldCount];
+				for (int i = 0; i < sValues.Length; i++)
+					sValues[i] = sdrRows.GetName(i);
+				alLines.Add(String.Join(" | ", sValues));
+				while (sdrRows.Read())
+				{
+					for (int i = 0; i < sValues.Length; i++)
+						sValues[i] = Text(sdrRows.GetValue(i)).Trim();
+					alLines.Add(String.Join(" | ", sValues));
+				}
+				sdrRows.Close();
+			}
+		}
+
+		/// <summary>
+		/// A parameter's current value as a SQL literal.
+		/// </summary>
+		protected string Literal(string sName)
+		{
+			for (int i = 0; i < m_ddDataDefinition.ParameterFields.Count; i++)
+			{
+				ParameterValues pvValues = m_ddDataDefinition.ParameterFields[i].CurrentValues;
+				if (m_ddDataDefinition.ParameterFields[i].Name == sName && pvValues.Count > 0)
+				{
+					object objValue = ((ParameterDiscreteValue)pvValues[0]).Value;
+					return objValue is string ? "'" + ((string)objValue).Replace("'", "''") + "'" : objValue is DateTime ? ((DateTime)objValue).ToString("\\'yyyyMMdd\\'") : Text(objValue);
+				}
+			}
+			return "NULL";
+		}
+
+		protected static string Text(object objValue)
+		{
+			return objValue is DateTime ? ((DateTime)objValue).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : Convert.ToString(objValue, CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -246,6 +328,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public Table this[int iIndex]
 		{
 			get { return (Table)List[iIndex]; }
+		}
+
+		internal int Add(Table tTable)
+		{
+			return List.Add(tTable);
 		}
 	}
 

@@ -69,6 +69,8 @@ sealed class Translator
 		if (unknown) cols = null;
 		if (q.OrderBy.Count > 0)
 		{
+			// SQLite cannot order a compound of grouped SELECTs by a collated term ("no such column"): order the compound as a derived table.
+			if (q.Terms.Count > 1) sb.Insert(0, "SELECT * FROM (").Append(')');
 			var scope = q.Terms.Count == 1 ? lastScope : new Scope(outer);
 			scope.Output = cols;
 			sb.Append(" ORDER BY ");

@@ -13,6 +13,8 @@ namespace webservicesUI.classes
 	public class CCustomTerminology
 	{
 		protected ArrayList m_alCustomTerminologies = null;
+		static readonly string[] s_asCodes = { "<E>", "<ES>", "<EG>", "<EGS>", "<T>", "<TS>", "<TG>", "<TGS>", "<P>", "<PS>", "<PG>", "<PGS>", "<C>", "<CS>", "<I>", "<IS>",
+			"<X>", "<XS>", "<N>", "<NS>", "<R>", "<RS>", "<VAT>", "<VAT1>", "<VAT2>", "<PSE>", "<PSQ>", "<PSA>", "<PSR>", "<PST>", "<PSF>" };
 
 		public CCustomTerminology()
 		{
@@ -73,6 +75,9 @@ namespace webservicesUI.classes
 			m_alCustomTerminologies.Add(new CCustomTerminologyItem(Privotia.Shared.CONSTANTS.CT_TAG_PROJECT_BILLING_FIXED_COST, (string) prefsRow["BBYFIX"]));
 			m_alCustomTerminologies.Add(new CCustomTerminologyItem(Privotia.Shared.CONSTANTS.CT_TAG_PROJECT_BILLING_ACTUAL_HOURS, (string) prefsRow["BBYACT"]));
 			m_alCustomTerminologies.Add(new CCustomTerminologyItem(Privotia.Shared.CONSTANTS.CT_TAG_PROJECT_BILLING_ESTIMATED_HOURS, (string) prefsRow["BBYEST"]));
+			// The same words under the short codes that the SECURITY names and this site's code use ("<CS>", "<EG>", ...), in the order above.
+			for (int i = 0, iCodes = s_asCodes.Length; i < iCodes; i++)
+				m_alCustomTerminologies.Add(new CCustomTerminologyItem(s_asCodes[i], ((CCustomTerminologyItem) m_alCustomTerminologies[i]).Value));
 			// Calling this twice on one instance appends a second full set of entries before
 			// storing.
 			sessionState["CustomTerminology"] = this;

@@ -587,7 +587,7 @@ namespace webservicesUI.classes
                                         {
                                             DataRow row = dtCustomFields.NewRow();
                                             row["ID"] = sID;
-                                            row["CUSTOMTEMPLATE"] = strCustomTemplate;									
+                                            row["CUSTOMTEMPLATE"] = strID; // CustomFieldGetInfo's CUSTOMFIELD carries the template as its ID
                                             row["VALUE"] = strValueAttr;
                                             dtCustomFields.Rows.Add(row);
                                             nRows++;

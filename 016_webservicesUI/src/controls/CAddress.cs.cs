@@ -61,6 +61,9 @@ namespace webservicesUI.controls
 			}
 		}
 
+		// The pages add these rows while rendering, after the prerender pass that would create their children.
+		protected override void Render(HtmlTextWriter htwWriter) { EnsureChildControls(); base.Render(htwWriter); }
+
 		protected override void CreateChildControls()
 		{
 			EnsureChildControls();

@@ -201,6 +201,7 @@ namespace webservicesUI.controls
 
         protected override void Render(HtmlTextWriter htwOutput)
         {
+            EnsureChildControls(); // a picker added while the page renders (a note row) has had no prerender pass
             base.RenderChildren(htwOutput);
         }
 

@@ -115,7 +115,6 @@ namespace webservicesUI.controls
 					txtMaster.FIELD = m_sField;
 					txtMaster.TABLE = m_sTable;
 					txtMaster.TITLE = m_sTitle;
-					txtMaster.TYPE = m_sType;
 
 					txtMaster.TabIndex = this.TabIndex;
 					tmpMsg = CCustomTerminology.EmbedTerminology(m_sConfirmMessage);
@@ -125,6 +124,7 @@ namespace webservicesUI.controls
 					txtMaster.Attributes.Add("OnChange", "Javascript:ShowMore(this.id," + m_bConfirm.ToString().ToLower() + ",'" + tmpMsg + "');"); 
 					txtMaster.Attributes.Add("OnKeyUp", "Javascript:ShowMore(this.id," + m_bConfirm.ToString().ToLower() + ",'" + tmpMsg + "');"); 
 					txtMaster.ID = this.ID;
+					txtMaster.TYPE = m_sType; // after the ID: a currency box's converter button names it
 					this.ID = this.ID + "_MainControl";
 					if (!this.Page.IsPostBack) {
 						txtMaster.Width = Unit.Pixel((int)this.Width.Value);

@@ -67,6 +67,9 @@ namespace webservicesUI.controls
 			set { m_sDefaultDate = value; }
 		}
 
+		// The pages add these rows while rendering, after the prerender pass that would create their children.
+		protected override void Render(HtmlTextWriter htwWriter) { EnsureChildControls(); base.Render(htwWriter); }
+
 		//Render HTML code for control
 		protected override void CreateChildControls() 
 		{			

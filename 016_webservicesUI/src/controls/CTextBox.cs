@@ -71,7 +71,7 @@ namespace webservicesUI.controls {
 					img.Attributes.Add("onclick", "Javascript:CurrencyConverter('" + this.ID + "');");
 					img.Height = base.Height;
 					img.Visible = true;
-					img.Attributes.Add("style", "cursor:pointer;cursor:hand");
+					img.Attributes.Add("style", "cursor:pointer"); // Mono's style parser refuses a property given twice
 		
 					this.Controls.Add(img);
 						

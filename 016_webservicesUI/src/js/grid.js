@@ -10,7 +10,7 @@ function ChangeRecord(iRow) {
 	SetCookie("currID", document.getElementById("Row" + iRow + "_ID").value);
 	SetCookie("action", "changeRecord");
 	Highlight(iRow);
-	ReloadFrame("form");
+	ShowForm();
 }
 // Paging: -1 the page before, 1 the page after the rows shown.
 function PageGrid(iOffset) { SetCookie("PageOffSet", iOffset); ReloadFrame("grid"); }
@@ -26,6 +26,11 @@ function GridLoaded() {
 	Highlight(iRow);
 	if (GetCookie("ReloadForm") == "true" || sID == null || sID == "" || sID == "blank") {
 		SetCookie("ReloadForm", "false");
-		if (iRows > 0) ChangeRecord(iRow >= 0 ? iRow : 0);
+		if (iRows > 0) ChangeRecord(iRow >= 0 ? iRow : 0); else if (document.getElementById("useFormUrl")) ShowForm();
 	}
 }
+// The toolbar's Approve, Reject and Approve By Exception: the grid page acts on the GridAction cookie ("reject:reason") when posted back.
+function GridPost(sAction) { SetCookie("GridAction", sAction); SetCookie("ReloadForm", "true"); document.forms[0].submit(); }
+function Approve() { GridPost("approve"); }
+function Reject() { var s = prompt("Reason for the rejection:", ""); if (s != null) GridPost("reject:" + escape(s)); }
+function ApproveByException() { var s = prompt("Reason for approving by exception (checked entries are rejected):", ""); if (s != null) GridPost("approvebyexception:" + escape(s)); }

@@ -13,3 +13,7 @@ function ChangeTab(sUnused, iCell) {
 		if (tdCell.onclick) tdCell.className = i == iCell ? "selected" : "unselected";
 	}
 }
+// The custom-field templates' Advanced tab (CTabs.AddAdvancedTab passes only the query string).
+function MoveToAdvancedTab(sQuery, iCell) { SelectTab("frm_customfields_template_advanced.aspx" + sQuery, iCell); }
+// A form page without a record (CForm.changeRecord) has the tabs show their first page again.
+function RefreshTabs(sPage) { ReloadFrame("tabs"); }
