@@ -255,7 +255,7 @@ namespace Privotia.Tests
 			foreach (Match mInput in Regex.Matches(sHtml, "<input[^>]*>", RegexOptions.IgnoreCase))
 			{
 				string sType = Attribute(mInput.Value, "type") ?? "text", sName = Attribute(mInput.Value, "name");
-				if (sName != null && sType != "image" && sType != "submit" && ((sType != "checkbox" && sType != "radio") || mInput.Value.Contains("checked")))
+				if (sName != null && sType != "image" && sType != "submit" && sType != "button" && ((sType != "checkbox" && sType != "radio") || mInput.Value.Contains("checked")))
 				{
 					dFields[sName] = Attribute(mInput.Value, "value") ?? (sType == "checkbox" ? "on" : "");
 				}
