@@ -161,7 +161,7 @@ namespace Privotia.Tests
 			WebBrowser wbUser = m_wsfSites.SignedIn();
 			string sPage = wbUser.Get("estimate.aspx");
 			Assert.Contains(">40.00<", sPage);
-			string sEstimate = Regex.Match(sPage, "name=\"([^\"]*RemainingHours)\"").Groups[1].Value;
+			string sEstimate = Regex.Match(sPage, WebSiteFixture.TaskName + "<(?:(?!<tr).)*?name=\"([^\"]*RemainingHours)\"", RegexOptions.Singleline).Groups[1].Value;
 
 			sPage = wbUser.Post("estimate.aspx", sPage, With(Click("cmdSave"), sEstimate, "-2"));
 			Assert.StartsWith("One or more fields in the \"Estimate to Complete\" column contain invalid data.", WebBrowser.Field(sPage, "ErrorMsg"));
