@@ -26,14 +26,6 @@ namespace Privotia.Tests
 			return Regex.Match(sList, "EditRow\\('([^']*)'\\)(?:(?!<tr).)*?>" + sDescription + "<(?:(?!<tr).)*?name='([^']*:ckbDelete)'", RegexOptions.Singleline);
 		}
 
-		WebBrowser SignedIn()
-		{
-			WebBrowser wbUser = new WebBrowser(m_wsfSites.Url(WebSiteFixture.EmployeeSite));
-			string sReply;
-			WebSiteFixture.SignIn(wbUser, WebSiteFixture.AdminPassword, out sReply);
-			return wbUser;
-		}
-
 		[Fact]
 		public void LoginOffersTheUpgradeThenOpensTheDefaultView()
 		{
@@ -51,7 +43,7 @@ namespace Privotia.Tests
 		[Fact]
 		public void TimeEntryIsAddedEditedAndDeleted()
 		{
-			WebBrowser wbUser = SignedIn();
+			WebBrowser wbUser = m_wsfSites.SignedIn();
 			Assert.Contains("timerList", wbUser.Get("timerframe.aspx"));
 			string sTimer = wbUser.Get("timer.aspx");
 			Assert.Contains(WebSiteFixture.ProjectName, sTimer);
@@ -77,7 +69,7 @@ namespace Privotia.Tests
 		[Fact]
 		public void AnEmptyDurationIsRefused()
 		{
-			WebBrowser wbUser = SignedIn();
+			WebBrowser wbUser = m_wsfSites.SignedIn();
 			string sTimer = wbUser.Get("timer.aspx");
 			string sReply = wbUser.Post("timer.aspx", sTimer, "txtDate", Today, "txtDuration", "", "txtDescription", "No time", "cmdSave.x", "1", "cmdSave.y", "1");
 			Assert.Equal("Duration should be in HH:MM format.", WebBrowser.Field(sReply, "ErrorMsg"));
@@ -86,7 +78,7 @@ namespace Privotia.Tests
 		[Fact]
 		public void ExpenseIsAddedEditedAndDeleted()
 		{
-			WebBrowser wbUser = SignedIn();
+			WebBrowser wbUser = m_wsfSites.SignedIn();
 			Assert.Contains("expList", wbUser.Get("expenseframe.aspx"));
 			string sExpenser = wbUser.Get("expenser.aspx");
 			Assert.Contains(WebSiteFixture.ProjectName, sExpenser);
@@ -112,7 +104,7 @@ namespace Privotia.Tests
 		[Fact]
 		public void LogoutEndsTheSession()
 		{
-			WebBrowser wbUser = SignedIn();
+			WebBrowser wbUser = m_wsfSites.SignedIn();
 			Assert.Contains("click here", wbUser.Get("logout.aspx"));
 			wbUser.Get("timer.aspx");
 			Assert.Equal("/logout.aspx", wbUser.Location);

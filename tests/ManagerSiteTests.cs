@@ -49,12 +49,7 @@ namespace Privotia.Tests
 		/// </summary>
 		internal static string Api(Func<CStateInfo, string> fCall)
 		{
-			CConnectionInfo ciConnection = new CConnectionInfo();
-			ciConnection.SQLServer = CEncryption.Encrypt("127.0.0.1,1433");
-			ciConnection.DatabaseName = CEncryption.Encrypt("TRACKIT");
-			ciConnection.SQLUserID = CEncryption.Encrypt("sa");
-			ciConnection.SQLPassword = CEncryption.Encrypt("sa");
-			CNorleraConnection conTI = new CNorleraConnection(ciConnection);
+			CNorleraConnection conTI = new CNorleraConnection(WebSiteFixture.SiteConnection());
 			conTI.Open();
 			try { return Regex.Match(fCall(new CStateInfo(conTI, (TRACKIT_ID)100L)), "<ID>(\\d+)").Groups[1].Value; }
 			finally { conTI.Close(); }

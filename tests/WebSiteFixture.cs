@@ -47,11 +47,7 @@ namespace Privotia.Tests
 			Assert.False(Answers(1433), "port 1433 is taken: stop the SQL Server stand-in before running the web tests");
 			Url(EmployeeSite);
 
-			CConnectionInfo ciConnection = new CConnectionInfo();
-			ciConnection.SQLServer = CEncryption.Encrypt("127.0.0.1,1433");
-			ciConnection.DatabaseName = CEncryption.Encrypt("TRACKIT");
-			ciConnection.SQLUserID = CEncryption.Encrypt("sa");
-			ciConnection.SQLPassword = CEncryption.Encrypt("sa");
+			CConnectionInfo ciConnection = SiteConnection();
 			CDatabase.Upgrade(ciConnection);
 			CEmployee.CreateAdmin("<EMPLOYEE FIRST=\"Ada\" LAST=\"Admin\" USERID=\"" + CEncryption.Encrypt(AdminUserID) + "\" PASSWORD=\"" + CEncryption.Encrypt(AdminPassword) + "\"/>", ciConnection);
 			CDatabase.Initialize(DatabaseFixture.ReportTemplatePath, ciConnection, CONSTANTS.APIVERSION);
@@ -78,6 +74,19 @@ namespace Privotia.Tests
 		}
 
 		readonly string[] m_sLogin;
+
+		/// <summary>
+		/// The connection to database TRACKIT that the sites' database.config names.
+		/// </summary>
+		public static CConnectionInfo SiteConnection()
+		{
+			CConnectionInfo ciConnection = new CConnectionInfo();
+			ciConnection.SQLServer = CEncryption.Encrypt("127.0.0.1,1433");
+			ciConnection.DatabaseName = CEncryption.Encrypt("TRACKIT");
+			ciConnection.SQLUserID = CEncryption.Encrypt("sa");
+			ciConnection.SQLPassword = CEncryption.Encrypt("sa");
+			return ciConnection;
+		}
 
 		/// <summary>
 		/// Runs calls of the program's API in-process, signed in as the administrator (as the site does in Mode=inproc).
