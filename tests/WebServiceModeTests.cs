@@ -56,6 +56,7 @@ namespace Privotia.Tests
 			Assert.True(ServiceCalls() > iCalls);
 
 			sbUser.Get("main.aspx?currView=Employees");
+			Assert.Contains("Admin", sbUser.Get("grid.aspx?currView=Employees"));
 			sbUser.SetCookie("currID", "-1");
 			sbUser.Get("grid.aspx?currView=Employees");
 			sbUser.SetCookie("action", "newRecord");
