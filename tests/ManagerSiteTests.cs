@@ -356,20 +356,7 @@ namespace Privotia.Tests
 			hwrRequest.AllowAutoRedirect = false;
 			hwrRequest.Timeout = 300000;
 			hwrRequest.Headers["Cookie"] = string.Join("; ", new List<KeyValuePair<string, string>>(m_dCookies).ConvertAll(kvCookie => kvCookie.Key + "=" + kvCookie.Value));
-			if (sBody != null)
-			{
-				hwrRequest.Method = "POST";
-				hwrRequest.ContentType = "application/x-www-form-urlencoded";
-				byte[] byBody = Encoding.UTF8.GetBytes(sBody);
-				using (Stream sRequest = hwrRequest.GetRequestStream())
-				{
-					sRequest.Write(byBody, 0, byBody.Length);
-				}
-			}
-			HttpWebResponse hwrResponse;
-			try { hwrResponse = (HttpWebResponse)hwrRequest.GetResponse(); }
-			catch (WebException weError) when (weError.Response != null) { hwrResponse = (HttpWebResponse)weError.Response; }
-			using (hwrResponse)
+			using (HttpWebResponse hwrResponse = WebBrowser.Answer(hwrRequest, sBody))
 			using (StreamReader srBody = new StreamReader(hwrResponse.GetResponseStream()))
 			{
 				// One header of the cookies set, joined by commas: a comma starts a cookie only before "name=".

@@ -309,6 +309,20 @@ namespace Privotia.Tests
 			hwrRequest.CookieContainer = m_ccCookies;
 			hwrRequest.UserAgent = UserAgent;
 			hwrRequest.Timeout = 300000;
+			using (HttpWebResponse hwrResponse = Answer(hwrRequest, sBody))
+			using (StreamReader srBody = new StreamReader(hwrResponse.GetResponseStream()))
+			{
+				Location = hwrResponse.ResponseUri.AbsolutePath;
+				return srBody.ReadToEnd();
+			}
+		}
+
+		/// <summary>
+		/// Sends the request, a POST of the form sBody when there is one, and returns the response,
+		/// that of an error status too.
+		/// </summary>
+		internal static HttpWebResponse Answer(HttpWebRequest hwrRequest, string sBody)
+		{
 			if (sBody != null)
 			{
 				hwrRequest.Method = "POST";
@@ -319,24 +333,13 @@ namespace Privotia.Tests
 					sRequest.Write(byBody, 0, byBody.Length);
 				}
 			}
-			HttpWebResponse hwrResponse;
 			try
 			{
-				hwrResponse = (HttpWebResponse)hwrRequest.GetResponse();
+				return (HttpWebResponse)hwrRequest.GetResponse();
 			}
-			catch (WebException weError)
+			catch (WebException weError) when (weError.Response != null)
 			{
-				if (weError.Response == null)
-				{
-					throw;
-				}
-				hwrResponse = (HttpWebResponse)weError.Response;
-			}
-			using (hwrResponse)
-			using (StreamReader srBody = new StreamReader(hwrResponse.GetResponseStream()))
-			{
-				Location = hwrResponse.ResponseUri.AbsolutePath;
-				return srBody.ReadToEnd();
+				return (HttpWebResponse)weError.Response;
 			}
 		}
 	}
