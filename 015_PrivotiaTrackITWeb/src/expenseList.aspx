@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Privotia.TrackIT.Web.expenselist" %>
 <html>
-<head><title>Track-IT - Expenses</title><script src="trackit.js"></script></head>
+<head><link href="trackit.css" type="text/css" rel="stylesheet"><title>Track-IT - Expenses</title><script src="trackit.js"></script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <span id="lblListTitle" runat="server"></span>

@@ -1,19 +1,19 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Privotia.TrackIT.Web.option" %>
 <html>
-<head><title>Track-IT - Options</title><script src="trackit.js"></script></head>
+<head><link href="trackit.css" type="text/css" rel="stylesheet"><title>Track-IT - Options</title><script src="trackit.js"></script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <div class="menu">
-<a href="welcome.aspx" target="_top"><asp:Image id="homegif" ImageUrl="images/home.gif" AlternateText="Home" runat="server" /></a>
-<a href="timerframe.aspx" target="_top"><asp:Image id="timergif" ImageUrl="images/timer.gif" AlternateText="Timer" runat="server" /></a>
-<a href="bulktime.aspx" target="_top"><asp:Image id="bulktimegif" ImageUrl="images/bulktime.gif" AlternateText="Timesheet" runat="server" /></a>
-<a href="expenseframe.aspx" target="_top"><asp:Image id="expensegif" ImageUrl="images/expense.gif" AlternateText="Expenses" runat="server" /></a>
-<a href="estimate.aspx" target="_top"><asp:Image id="estimategif" ImageUrl="images/estimate.gif" AlternateText="Estimates" runat="server" /></a>
-<a href="report.aspx" target="_top"><asp:Image id="reportgif" ImageUrl="images/report.gif" AlternateText="Reports" runat="server" /></a>
-<a href="submit.htm" target="_top"><asp:Image id="submitgif" ImageUrl="images/submit.gif" AlternateText="Submit" runat="server" /></a>
-<a href="option.aspx" target="_top"><asp:Image id="optiongif" ImageUrl="images/option.gif" AlternateText="Options" runat="server" /></a>
-<asp:Image id="helpgif" ImageUrl="images/help.gif" AlternateText="Help" runat="server" />
-<a href="logout.aspx" target="_top"><asp:Image id="logoutgif" ImageUrl="images/logout.gif" AlternateText="Log out" runat="server" /></a>
+<a href="welcome.aspx" target="_top"><asp:Image id="homegif" ImageUrl="images/home.gif" AlternateText="Home" ToolTip="Home" runat="server" /></a>
+<a href="timerframe.aspx" target="_top"><asp:Image id="timergif" ImageUrl="images/timer.gif" AlternateText="Timer" ToolTip="Timer" runat="server" /></a>
+<a href="bulktime.aspx" target="_top"><asp:Image id="bulktimegif" ImageUrl="images/bulktime.gif" AlternateText="Timesheet" ToolTip="Timesheet" runat="server" /></a>
+<a href="expenseframe.aspx" target="_top"><asp:Image id="expensegif" ImageUrl="images/expense.gif" AlternateText="Expenses" ToolTip="Expenses" runat="server" /></a>
+<a href="estimate.aspx" target="_top"><asp:Image id="estimategif" ImageUrl="images/estimate.gif" AlternateText="Estimates" ToolTip="Estimates" runat="server" /></a>
+<a href="report.aspx" target="_top"><asp:Image id="reportgif" ImageUrl="images/report.gif" AlternateText="Reports" ToolTip="Reports" runat="server" /></a>
+<a href="submit.htm" target="_top"><asp:Image id="submitgif" ImageUrl="images/submit.gif" AlternateText="Submit" ToolTip="Submit" runat="server" /></a>
+<a href="option.aspx" target="_top"><asp:Image id="optiongif" ImageUrl="images/option.gif" AlternateText="Options" ToolTip="Options" runat="server" /></a>
+<asp:Image id="helpgif" ImageUrl="images/help.gif" AlternateText="Help" ToolTip="Help" runat="server" />
+<a href="logout.aspx" target="_top"><asp:Image id="logoutgif" ImageUrl="images/logout.gif" AlternateText="Log out" ToolTip="Log out" runat="server" /></a>
 <asp:Image id="toplogobgif" ImageUrl="images/toplogobg.gif" runat="server" />
 </div>
 <table>
@@ -35,7 +35,7 @@
 <tr><td>Password</td><td><asp:TextBox id="txtPWD" TextMode="Password" runat="server" /></td></tr>
 <tr><td>Confirm password</td><td><asp:TextBox id="txtPWDConfirm" TextMode="Password" runat="server" /></td></tr>
 </table>
-<asp:ImageButton id="cmdSave" ImageUrl="images/save.gif" AlternateText="Save" runat="server" />
+<asp:ImageButton id="cmdSave" ImageUrl="images/save.gif" AlternateText="Save" ToolTip="Save" runat="server" />
 <input type="hidden" id="ErrorMsg" runat="server" /><input type="hidden" id="hidden_calendar" runat="server" />
 <input type="hidden" id="DateControl" runat="server" /><input type="hidden" id="hidden_custom_field" runat="server" />
 </form>

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="Privotia.TrackIT.Web.TaskProgress" %>
-<asp:Label id="lblTitle" runat="server" /> <asp:ImageButton id="cmdTaskProgress" ImageUrl="images/taskprogress.gif" AlternateText="Task progress" runat="server" />
+<asp:Label id="lblTitle" runat="server" /> <asp:ImageButton id="cmdTaskProgress" ImageUrl="images/taskprogress.gif" AlternateText="Task progress" ToolTip="Task progress" runat="server" />
 <table id="tblTaskProgress" runat="server">
 <tr><td><asp:Label id="lblStartDate" Text="Start date" runat="server" /></td><td><asp:Label id="lblStatsStartDate" runat="server" /></td></tr>
 <tr><td><asp:Label id="lblFinishDate" Text="Finish date" runat="server" /></td><td><asp:Label id="lblStatsFinishDate" runat="server" /></td></tr>

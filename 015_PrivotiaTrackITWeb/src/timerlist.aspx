@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Privotia.TrackIT.Web.timerlist" %>
 <html>
-<head><title>Track-IT - Time entries</title><script src="trackit.js"></script></head>
+<head><link href="trackit.css" type="text/css" rel="stylesheet"><title>Track-IT - Time entries</title><script src="trackit.js"></script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:Label id="lblListTitle" runat="server" />

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Privotia.TrackIT.Web.welcome" %>
 <html>
-<head><title>Track-IT Web Edition</title><script src="trackit.js"></script></head>
+<head><link href="trackit.css" type="text/css" rel="stylesheet"><title>Track-IT Web Edition</title><script src="trackit.js"></script></head>
 <body>
 <form id="Form1" method="post" runat="server">
 <h3>Welcome to Track-IT Web Edition</h3>
@@ -14,7 +14,7 @@
 <li><a href="option.aspx">Options</a></li>
 <li><a href="logout.aspx">Log out</a></li>
 </ul>
-<asp:ImageButton id="cmdHelp" ImageUrl="images/help.gif" AlternateText="Help" runat="server" />
+<asp:ImageButton id="cmdHelp" ImageUrl="images/help.gif" AlternateText="Help" ToolTip="Help" runat="server" />
 <input type="hidden" id="ErrorMsg" runat="server" /><input type="hidden" id="hidden_custom_field" runat="server" />
 </form>
 </body>
