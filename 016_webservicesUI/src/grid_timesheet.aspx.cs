@@ -77,12 +77,12 @@ namespace webservicesUI
 			
 			if (dtTempDate>= dtBlankCalDate)
 			{
-				litPrevDate.Text = "<a  onclick=\"Javascript:document.cookie='PageOffSet=-1';\" href=\"grid_timesheet.aspx?currView=" + m_sView + "&EmployeeID=" + Request.QueryString["EmployeeID"].ToString()+ "&Date=" + dtTempDate.ToString(m_sUrlSafeDateFormat) + "&refresh=true\"><img border=0 src=\"images/tsprevious_on.gif\" alt=\"Previous Day\"></a>";
+				litPrevDate.Text = "<a  onclick=\"Javascript:document.cookie='PageOffSet=-1';document.cookie='ReloadForm=true';\" href=\"grid_timesheet.aspx?currView=" + m_sView + "&EmployeeID=" + Request.QueryString["EmployeeID"].ToString()+ "&Date=" + dtTempDate.ToString(m_sUrlSafeDateFormat) + "&refresh=true\"><img border=0 src=\"images/tsprevious_on.gif\" alt=\"Previous Day\"></a>";
 			}
 
 			if (dtTempNextDate<= dtlastCalDate)
 			{
-				litNextDate.Text = "<a  onclick=\"Javascript:document.cookie='PageOffSet=1';\" href=\"grid_timesheet.aspx?currView=" + m_sView + "&EmployeeID=" + Request.QueryString["EmployeeID"].ToString()+ "&Date=" + dtTempNextDate.ToString(m_sUrlSafeDateFormat) + "&refresh=true\"><img border=0 src=\"images/tsnext_on.gif\" alt=\"Next Day\"></a>";
+				litNextDate.Text = "<a  onclick=\"Javascript:document.cookie='PageOffSet=1';document.cookie='ReloadForm=true';\" href=\"grid_timesheet.aspx?currView=" + m_sView + "&EmployeeID=" + Request.QueryString["EmployeeID"].ToString()+ "&Date=" + dtTempNextDate.ToString(m_sUrlSafeDateFormat) + "&refresh=true\"><img border=0 src=\"images/tsnext_on.gif\" alt=\"Next Day\"></a>";
 			}	
 		}
 

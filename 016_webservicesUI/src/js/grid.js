@@ -16,7 +16,8 @@ function ChangeRecord(iRow) {
 function PageGrid(iOffset) { SetCookie("PageOffSet", iOffset); ReloadFrame("grid"); }
 function OpenFilter(sView) { window.open("frm_filter.aspx?currView=" + sView, "filter", "width=440,height=260"); }
 function Find(sText) { SetCookie("find", escape(sText)); SetCookie("GridAction", "find"); ReloadFrame("grid"); }
-// Marks the current record's row; with no current record (or after a delete) the form is shown the selected row.
+// Marks the current record's row; with no current record (or after a delete, or a day link of the timesheet) the form is
+// shown the selected row, and a grid of no rows an empty form.
 function GridLoaded() {
 	SetCookie("PageOffSet", "0");
 	SetCookie("GridAction", "");
@@ -26,7 +27,7 @@ function GridLoaded() {
 	Highlight(iRow);
 	if (GetCookie("ReloadForm") == "true" || sID == null || sID == "" || sID == "blank") {
 		SetCookie("ReloadForm", "false");
-		if (iRows > 0) ChangeRecord(iRow >= 0 ? iRow : 0); else if (document.getElementById("useFormUrl")) ShowForm();
+		if (iRows > 0) ChangeRecord(iRow >= 0 ? iRow : 0); else if (document.getElementById("useFormUrl")) { SetCookie("currID", ""); ShowForm(); }
 	}
 }
 // The toolbar's Approve, Reject and Approve By Exception: the grid page acts on the GridAction cookie ("reject:reason") when posted back.
