@@ -146,12 +146,12 @@ namespace Privotia.Tests
 		{
 			Func<string, string> fEntry = sDay => Regex.Match(TWDatabase.ExecuteMethod("TransSave", "<Trans:TRANS xmlns:Trans=\"http://www.privotia.com/schemas/trans.xsd\"><TRAN ID=\"-1\" PROJECT=\"" + s_sProject + "\" TASK=\"" + s_sTask
 				+ "\" EMPLOYEE=\"" + s_sEmployee + "\" DATE=\"" + sDay + "\" START=\"0800\" STOP=\"1000\" TOTAL=\"2\" DESC=\"Work of " + sDay + "\" OTCOSTID=\"0\" OTRATEID=\"0\" WASLINKED=\"F\" OUTSIDE=\"\" INTEGRATE=\"\"/></Trans:TRANS>"), "<ID>(\\d+)").Groups[1].Value;
-			string sMonday = null, sTuesday = null;
-			m_wsfSites.AsAdmin(() => { sMonday = fEntry("2031-05-12"); sTuesday = fEntry("2031-05-13"); });
+			string sFirstDay = null, sNextDay = null;
+			m_wsfSites.AsAdmin(() => { sFirstDay = fEntry("2031-06-09"); sNextDay = fEntry("2031-06-10"); });
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
-			sbUser.Get("main.aspx" + Day + "2031-05-12");
-			string sGrid = sbUser.Get("grid_timesheet.aspx" + Day + "2031-05-12");
-			Assert.Contains("Work of 2031-05-12", Open(sbUser, "frm_timesheet.aspx" + Day + "2031-05-12", sMonday, "changeRecord"));
+			sbUser.Get("main.aspx" + Day + "2031-06-09");
+			string sGrid = sbUser.Get("grid_timesheet.aspx" + Day + "2031-06-09");
+			Assert.Contains("Work of 2031-06-09", Open(sbUser, "frm_timesheet.aspx" + Day + "2031-06-09", sFirstDay, "changeRecord"));
 
 			// The next-day link as a click follows it (its onclick's cookies, then its address); the grid's script
 			// shows its first row in the form when the link asks for the form's reload.
@@ -161,13 +161,13 @@ namespace Privotia.Tests
 				sbUser.SetCookie(mCookie.Groups[1].Value, mCookie.Groups[2].Value);
 			}
 			sGrid = sbUser.Get(mNext.Groups[2].Value);
-			Assert.Contains("Tuesday, May 13, 2031", sGrid);
+			Assert.Contains("Tuesday, June 10, 2031", sGrid);
 			Assert.Equal("true", sbUser.Cookie("ReloadForm"));
 			string sForm = Regex.Match(sGrid, "id=formurl name=formurl value='([^']*)'").Groups[1].Value;
-			Assert.Contains("Work of 2031-05-13", Open(sbUser, sForm, Regex.Match(sGrid, "id='Row0_ID' value='([^']*)'").Groups[1].Value, "changeRecord"));
+			Assert.Contains("Work of 2031-06-10", Open(sbUser, sForm, Regex.Match(sGrid, "id='Row0_ID' value='([^']*)'").Groups[1].Value, "changeRecord"));
 			Save(sbUser, sForm, "txtDESC", "Edited after the move");
-			Assert.Equal("Work of 2031-05-12", Query("SELECT [DESC] FROM TRANS WHERE ID=" + sMonday));
-			Assert.Equal("Edited after the move", Query("SELECT [DESC] FROM TRANS WHERE ID=" + sTuesday));
+			Assert.Equal("Work of 2031-06-09", Query("SELECT [DESC] FROM TRANS WHERE ID=" + sFirstDay));
+			Assert.Equal("Edited after the move", Query("SELECT [DESC] FROM TRANS WHERE ID=" + sNextDay));
 		}
 
 		[Fact]
