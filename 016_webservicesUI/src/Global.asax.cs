@@ -101,7 +101,7 @@ namespace webservicesUI
 
 		protected void Application_EndRequest(Object sender, EventArgs e)
 		{
-			// Mono: a Response.Redirect caught by nested catch blocks (saving a record) can end the request with the
+			// Mono: a Response.Redirect caught by nested catch blocks (a form's tab change, a failed record load) can end the request with the
 			// thread's abort still requested, which then breaks the next request served on that thread (its session is lost).
 			if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
 				System.Threading.Thread.ResetAbort();
