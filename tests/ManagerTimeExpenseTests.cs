@@ -51,6 +51,15 @@ namespace Privotia.Tests
 				+ " END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\" RESENTRY=\"F\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>"), "<ID>(\\d+)").Groups[1].Value;
 		}
 
+		/// <summary>
+		/// The employee's time entry on the project from 08:00 (TransSave, as the administrator); returns its ID.
+		/// </summary>
+		static string SaveEntry(string sDate, string sStop, string sTotal, string sDesc)
+		{
+			return Regex.Match(TWDatabase.ExecuteMethod("TransSave", "<Trans:TRANS xmlns:Trans=\"http://www.privotia.com/schemas/trans.xsd\"><TRAN ID=\"-1\" PROJECT=\"" + s_sProject + "\" TASK=\"" + s_sTask
+				+ "\" EMPLOYEE=\"" + s_sEmployee + "\" DATE=\"" + sDate + "\" START=\"0800\" STOP=\"" + sStop + "\" TOTAL=\"" + sTotal + "\" DESC=\"" + sDesc + "\" OTCOSTID=\"0\" OTRATEID=\"0\" WASLINKED=\"F\" OUTSIDE=\"\" INTEGRATE=\"\"/></Trans:TRANS>"), "<ID>(\\d+)").Groups[1].Value;
+		}
+
 		static string Day
 		{
 			get { return "?currView=Timesheets&EmployeeID=" + s_sEmployee + "&Date="; }
@@ -144,10 +153,8 @@ namespace Privotia.Tests
 		[Fact]
 		public void TimesheetNextDayShowsThatDaysEntryInTheForm()
 		{
-			Func<string, string> fEntry = sDay => Regex.Match(TWDatabase.ExecuteMethod("TransSave", "<Trans:TRANS xmlns:Trans=\"http://www.privotia.com/schemas/trans.xsd\"><TRAN ID=\"-1\" PROJECT=\"" + s_sProject + "\" TASK=\"" + s_sTask
-				+ "\" EMPLOYEE=\"" + s_sEmployee + "\" DATE=\"" + sDay + "\" START=\"0800\" STOP=\"1000\" TOTAL=\"2\" DESC=\"Work of " + sDay + "\" OTCOSTID=\"0\" OTRATEID=\"0\" WASLINKED=\"F\" OUTSIDE=\"\" INTEGRATE=\"\"/></Trans:TRANS>"), "<ID>(\\d+)").Groups[1].Value;
 			string sFirstDay = null, sNextDay = null;
-			m_wsfSites.AsAdmin(() => { sFirstDay = fEntry("2031-06-09"); sNextDay = fEntry("2031-06-10"); });
+			m_wsfSites.AsAdmin(() => { sFirstDay = SaveEntry("2031-06-09", "1000", "2", "Work of 2031-06-09"); sNextDay = SaveEntry("2031-06-10", "1000", "2", "Work of 2031-06-10"); });
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
 			sbUser.Get("main.aspx" + Day + "2031-06-09");
 			string sGrid = sbUser.Get("grid_timesheet.aspx" + Day + "2031-06-09");
@@ -173,8 +180,7 @@ namespace Privotia.Tests
 		[Fact]
 		public void CalendarShowsTheMonthsHoursOpensADayAndRejectsSelectedDays()
 		{
-			m_wsfSites.AsAdmin(() => TWDatabase.ExecuteMethod("TransSave", "<Trans:TRANS xmlns:Trans=\"http://www.privotia.com/schemas/trans.xsd\"><TRAN ID=\"-1\" PROJECT=\"" + s_sProject + "\" TASK=\"" + s_sTask
-				+ "\" EMPLOYEE=\"" + s_sEmployee + "\" DATE=\"2031-04-15\" START=\"0800\" STOP=\"\" TOTAL=\"3\" DESC=\"Calendar day\" OTCOSTID=\"0\" OTRATEID=\"0\" WASLINKED=\"F\" OUTSIDE=\"\" INTEGRATE=\"\"/></Trans:TRANS>"));
+			m_wsfSites.AsAdmin(() => SaveEntry("2031-04-15", "", "3", "Calendar day"));
 			const string Calendar = "cal_Timesheet.aspx?currView=TimesheetCalendar";
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
 			sbUser.Get("main.aspx?currView=TimesheetCalendar");
