@@ -95,8 +95,20 @@ namespace webservicesUI
 				
 		} 
 
+		// Mono: its InProc session store takes a session out of the cache and puts it back when a request releases it; a request of the
+		// same session that looks it up in between gets a new empty session and writes it over the real one. The requests of one session
+		// (the frames, the toolbar's reloads) therefore run one at a time, from their start to their end, keyed by the session cookie.
+		static System.Collections.Concurrent.ConcurrentDictionary<string, System.Threading.SemaphoreSlim> m_dSessionRequests = new System.Collections.Concurrent.ConcurrentDictionary<string, System.Threading.SemaphoreSlim>();
+
 		protected void Application_BeginRequest(Object sender, EventArgs e)
 		{
+			HttpCookie oSessionCookie = Request.Cookies["ASP.NET_SessionId"];
+			if (oSessionCookie != null)
+			{
+				System.Threading.SemaphoreSlim oSessionRequest = m_dSessionRequests.GetOrAdd(oSessionCookie.Value, sID => new System.Threading.SemaphoreSlim(1));
+				oSessionRequest.Wait();
+				Context.Items["SessionRequest"] = oSessionRequest;
+			}
 		} 
 
 		protected void Application_EndRequest(Object sender, EventArgs e)
@@ -105,6 +117,9 @@ namespace webservicesUI
 			// thread's abort still requested, which then breaks the next request served on that thread (its session is lost).
 			if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
 				System.Threading.Thread.ResetAbort();
+			System.Threading.SemaphoreSlim oSessionRequest = (System.Threading.SemaphoreSlim)Context.Items["SessionRequest"];
+			if (oSessionRequest != null)
+				oSessionRequest.Release();
 		} 
 
 		protected void Application_AuthenticateRequest(Object sender, EventArgs e)
