@@ -556,7 +556,7 @@ internal partial class Module
             }
             catch (System.Net.WebException)
             {
-                ExitProcess(0u);
+                throw;
             }
             catch (System.Exception ex)
             {
@@ -2292,6 +2292,7 @@ internal partial class Module
             int num3 = (int)NewArray((uint)(*(int*)((nint)e + 4)));
             *(int*)(nint)e = num3;
             strcpy((sbyte*)num3, ptr);
+            DeleteArray((void*)ptr);
         }
 
         strcat((sbyte*)*(int*)(nint)e, sValue);
@@ -2304,7 +2305,9 @@ internal partial class Module
         // unit. The returned BSTR is a fresh copy, so ptr is not part of the result.
         ushort* ptr = (ushort*)NewArray((uint)(*(int*)((nint)e + 4) << 1));
         MultiByteToWideChar(0u, 0u, (sbyte*)*(int*)(nint)e, -1, ptr, *(int*)((nint)e + 4));
-        return SysAllocString(ptr);
+        ushort* bstr = SysAllocString(ptr);
+        DeleteArray((void*)ptr);
+        return bstr;
     }
 
     public static unsafe int FastStringReset(CFastString* p0)
