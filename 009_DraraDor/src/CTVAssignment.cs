@@ -212,8 +212,12 @@ public partial class CTVAssignment : CTreeView
 		while (tree.ItemHasChildren(hItem))
 		{
 			// ItemHasChildren can be set while no child exists yet. In that case hChild is zero at
-			// once, hItem stays the same and the outer loop never ends.
+			// once and the walk stops at this item.
 			IntPtr hChild = tree.GetChildItem(hItem);
+			if (hChild == IntPtr.Zero)
+			{
+				break;
+			}
 			while (hChild != IntPtr.Zero)
 			{
 				hItem = hChild;
