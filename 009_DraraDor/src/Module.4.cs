@@ -753,7 +753,7 @@ internal partial class Module
 
     public static unsafe int ListBoxGetCount(CListBox* d)
     {
-        return SendMessageA(*(int*) (((byte*) d) + 28), 392u, 0u, 0);
+        return SendMessageA(*(int*) (((byte*) d) + 28), 395u, 0u, 0);
     }
 
     public static unsafe void DlgConvertDoDataExchange(CDlgConvert* d, CDataExchange* pDX)
