@@ -266,7 +266,7 @@ internal partial class Module
             case 38:
               // EM_LINEFROMCHAR with -1 gives the caret line. Up arrow is handed to the parent
               // only from the first line.
-              if ( SendMessageA(*(int*)((nint)d + 28), 206u, 0u, 0) == 0
+              if ( SendMessageA(*(int*)((nint)d + 28), 201u, uint.MaxValue, 0) == 0
                   && *(int*)((nint)d + 112) != 0 )
               {
                 SendMessageA(*(int*)((nint)mfa(GetParent(*(int*)((nint)d + 28))) + 28), 1027u, (uint)wParam, *(int*)((nint)pMsg + 12));
@@ -277,7 +277,7 @@ internal partial class Module
               int lineCount = SendMessageA(*(int*)((nint)d + 28), 186u, 0u, 0); // EM_GETLINECOUNT
               // Down arrow is handed to the parent only from the last line, which is line count
               // minus 1.
-              if ( SendMessageA(*(int*)((nint)d + 28), 206u, 0u, 0) == lineCount - 1
+              if ( SendMessageA(*(int*)((nint)d + 28), 201u, uint.MaxValue, 0) == lineCount - 1
                   && *(int*)((nint)d + 112) != 0 )
               {
                 SendMessageA(*(int*)((nint)mfa(GetParent(*(int*)((nint)d + 28))) + 28), 1027u, (uint)wParam, *(int*)((nint)pMsg + 12));
