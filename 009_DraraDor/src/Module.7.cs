@@ -154,8 +154,8 @@ internal unsafe partial class Module
 		{
 			ExListViewCommitPendingEdit(d);
 			selected = ifw(d);
-			// With no selection selected is -1, and the decrement below gives -2, which ift and
-			// LVM_ENSUREVISIBLE receive as they are.
+			// With no selection selected is -1, and the move below lands on row 0, as it does when
+			// row 0 is part of a multiple selection.
 			if (selected == 0 && selectedCount == 1)
 			{
 				return -1;
@@ -171,7 +171,7 @@ internal unsafe partial class Module
 					ifv(d);
 				}
 			}
-			selected = selected - 1;
+			selected = selected > 0 ? selected - 1 : 0;
 			ift(d, selected);
 			SendMessageA(d->m_wndList.m_hWnd, LVM_ENSUREVISIBLE, (uint)selected, 1);
 		}
