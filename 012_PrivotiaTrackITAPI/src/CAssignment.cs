@@ -454,7 +454,7 @@ namespace Privotia.TrackITAPI
             CStringBuilderSQL sbSqlCount = new CStringBuilderSQL();
             sbSqlCount.Append("SELECT COUNT(ID) FROM ASSIGN WHERE EST='T' AND PROJECT=", idProject);
             int iCountEstimates = conTI.ExecuteScalarInt(sbSqlCount);
-            double dTotalHoursPerEstimate = dProjectTotalHours / iCountEstimates;
+            double dTotalHoursPerEstimate = iCountEstimates > 0 ? dProjectTotalHours / iCountEstimates : 0;
             sbSql.Append("UPDATE ASSIGN SET ADJHOURS=0, HOURS=", dTotalHoursPerEstimate);
             sbSql.Append(" WHERE PROJECT=", idProject);
             sbSql.Append(" AND EST='T';");
@@ -1166,7 +1166,7 @@ namespace Privotia.TrackITAPI
          CStringBuilderSQL sbSql = new CStringBuilderSQL();
 
          sbSql.Append("SELECT OVERTIME, 'C' AS TYPE FROM RATEASS WHERE RATE=", idRate);
-         sbSql.Append("UNION SELECT OVERTIME, 'W' AS TYPE FROM RATEASS WHERE RATE=", idCost);
+         sbSql.Append(" UNION SELECT OVERTIME, 'W' AS TYPE FROM RATEASS WHERE RATE=", idCost);
 
          CNorleraDataReader drRead = conTI.ExecuteReader(sbSql);
          while (drRead.Read())
