@@ -86,6 +86,11 @@ namespace Privotia.TrackITAPI
           }
           else
           {
+            sqlText.Clear();
+            sqlText.Append("SELECT COUNT(*) FROM CUSTOM WHERE ID=", idCustomField);
+            sqlText.Append(" AND LINKID=", idLink);
+            if (dcnCon.ExecuteScalarInt(sqlText) == 0)
+              continue;
             CCustomField.Update(idCustomField, scValues, siState);
             dbrItem = new CDBResult(idCustomField);
             dblResults.UpdatedDBResults.Add(dbrItem);
