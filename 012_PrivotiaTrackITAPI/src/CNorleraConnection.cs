@@ -169,8 +169,8 @@ namespace Privotia.TrackITAPI
 					// quote, but no value, so it appears as NAME="".
 					switch (drReader.DataReader.GetFieldType(iIndex).Name) // Value
 					{	
-						// Values are appended without XML escaping, so a quote, an ampersand or a
-						// less-than sign in the data lands in the output as is.
+						// Text values are escaped by CStringBuilderXML.Append (FixXMLString), so a quote,
+						// an ampersand or a less-than sign in the data is written as an entity.
 						case "String"  : objXML.Append("=\"", drReader.GetString(iIndex));	break;
 						case "Int16"   :								
 						case "Int32"   : objXML.Append("=\"", drReader.GetInt(iIndex));		break;
@@ -181,7 +181,7 @@ namespace Privotia.TrackITAPI
 						// shows the current time instead of an empty value.
 						case "DateTime": objXML.AppendDateTime("=\"", drReader.GetDate(iIndex));	break;
 						case "Guid"    : objXML.Append("=\"", drReader.GetGuid(iIndex).ToString());	break;
-						default        : break;
+						default        : objXML.Append("=\""); break;
 					}
 
 					objXML.Append("\"");
