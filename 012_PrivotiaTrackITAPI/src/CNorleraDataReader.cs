@@ -223,7 +223,10 @@ namespace Privotia.TrackITAPI
 		public byte[] GetBytes(int iIndex)
 		{
 			// A null buffer asks only for the field length, which then sizes the array for the
-			// second read. Unlike the name-based overload, a NULL value is not checked for first.
+			// second read. As in the name-based overload, a NULL value returns null.
+			if (m_drDataReader[iIndex] == System.DBNull.Value)
+				return null;
+
 			long lLength = m_drDataReader.GetBytes(iIndex, 0, null, 0, 0);
 			byte[] arrBytes = new byte[lLength];
 			m_drDataReader.GetBytes(iIndex, 0, arrBytes, 0, (int)lLength);
