@@ -28,8 +28,10 @@ namespace Privotia.TrackITAPI
 			rstResult.ElementName = CONSTANTS.XMLTAG_NOTES;
 
 			CNorleraXmlTextReader xmlReader = new CNorleraXmlTextReader(sXML);
-			while (xmlReader.Read())
+			bool bSkipRead = false;
+			while (bSkipRead || xmlReader.Read())
 			{
+				bSkipRead = false;
 				if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == CONSTANTS.XMLTAG_NOTE)
 				{
 					// Process a Note element
@@ -55,6 +57,8 @@ namespace Privotia.TrackITAPI
 				else if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == CONSTANTS.XMLTAG_DELETED)
 				{
 					XmlTextReader reader = new XmlTextReader(xmlReader.ReadInnerXml(), XmlNodeType.Element, null); 
+					// ReadInnerXml has already moved to the node after this element
+					bSkipRead = true;
 
 					//Process any deleted records
 					while (reader.Read())
