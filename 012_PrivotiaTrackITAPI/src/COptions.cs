@@ -154,6 +154,7 @@ namespace Privotia.TrackITAPI
 				sbXML.Append("\" TERM=\"", rdr.GetString("ITEVATCOL2"));
 				sbXML.Append("\"/>");
 			}
+			rdr.Close();
 
 			sbXML.Append("</", CONSTANTS.XMLTAG_CUSTOMTERMINOLOGY);
 			sbXML.Append(">");
