@@ -29,8 +29,10 @@ namespace Privotia.TrackITAPI
 			rstResult.ElementName = CONSTANTS.XMLTAG_PHONES;
 
 			XmlTextReader xmlReader = new XmlTextReader(sXML, XmlNodeType.Element, null);
-			while (xmlReader.Read())
+			bool bSkipRead = false;
+			while (bSkipRead || xmlReader.Read())
 			{
+				bSkipRead = false;
 				if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == CONSTANTS.XMLTAG_PHONE)
 				{
 					// Process a Phone element
@@ -57,6 +59,7 @@ namespace Privotia.TrackITAPI
 				{
 					//Process any deleted records
 					CTRACKIT_IDList idList = CTrackITAPIBO.ParseIDSchema(xmlReader.ReadOuterXml());
+					bSkipRead = !xmlReader.EOF;
 
 					// Delete each item in the list
 					int iCount = idList.Count;
