@@ -668,7 +668,7 @@ namespace Privotia.TrackITAPI
 				sbTemp.Clear();
 				sbTemp.Append("SELECT ID FROM ACTEXP WHERE ID>=100 AND [DATE]>='", dFrom);
 				sbTemp.Append("' AND [DATE]<='", dTo);
-				sbTemp.Append("' AND BILLED='F' AND BILLABLE='T' AND PROJECT=",sProject);
+				sbTemp.Append("' AND BILLED='F' AND BILLABLE='T' AND APPROVED='T' AND PROJECT=",sProject);
 				sbTemp.Append(" AND ACTEXP.ID NOT IN (SELECT EXPENSE FROM INVEXP WHERE INVOICE=",sReceivable);
 				sbTemp.Append(")");
 			
