@@ -65,13 +65,19 @@ namespace Privotia.TrackITAPI
 			comTI.AddParameter("@SESSION", SqlDbType.NVarChar, 0, ParameterDirection.Input, true, DataRowVersion.Current, CEncryption.Decrypt(sSessionID) ?? "");
 			
 			CNorleraDataReader drReader = comTI.ExecuteReader();
-			// With no matching session there is no current row, so the getters below throw instead
-			// of producing an empty state.
-			drReader.Read();
-			m_idEmployee = drReader.GetID("ID");
-			m_iAuditLevel = (AuditLevel)drReader.GetInt("AUDLEVEL");
-			m_sEmployeeName = drReader.GetString("EMPNAME");
-			drReader.Close();
+			try
+			{
+				// With no matching session there is no current row, so the getters below throw instead
+				// of producing an empty state.
+				drReader.Read();
+				m_idEmployee = drReader.GetID("ID");
+				m_iAuditLevel = (AuditLevel)drReader.GetInt("AUDLEVEL");
+				m_sEmployeeName = drReader.GetString("EMPNAME");
+			}
+			finally
+			{
+				drReader.Close();
+			}
 		}
 
 		public CNorleraConnection Connection
