@@ -601,7 +601,8 @@ namespace Privotia.TrackITAPI
 				sbSqlInsert.Append("TEMPACTEXP");
 
 			sbSqlInsert.Append(" SET SHEET='",guidNew);
-			sbSqlInsert.Append("' WHERE ");
+			sbSqlInsert.Append("' WHERE SHEET='",guidSheet);
+			sbSqlInsert.Append("' AND (");
 
 			//rejected time/expenses move to the new sheet
 			for (int i=0;i<sc.Count;i++)
@@ -610,7 +611,7 @@ namespace Privotia.TrackITAPI
 				sbSqlInsert.Append("' OR ");
 			}
 			sbSqlInsert.Length=sbSqlInsert.Length-4;
-			sbSqlInsert.Append(";");
+			sbSqlInsert.Append(");");
 
 			if (siState.AuditLevel>=AuditLevel.Normal)
 				CAuditTrail.BuildSqlForAddAudit("Workflow - Exception", idManager.ToString(), CTIResource.GetString("IDS_AUDIT_APPROVE_BY_EXCEPTION"), sbSqlInsert, siState);
