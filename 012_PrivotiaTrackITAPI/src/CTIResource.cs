@@ -13,8 +13,7 @@ namespace Privotia.TrackITAPI
 		// Members
 		public const string m_sStringTable = "strings";
 		/// <summary>
-		/// A process-wide cache keyed by string ID alone, not by resource file, so the same ID in
-		/// two files returns whichever was loaded first. Hashtable allows several concurrent
+		/// A process-wide cache keyed by resource file and string ID. Hashtable allows several concurrent
 		/// readers but only one writer.
 		/// </summary>
 		public static Hashtable m_hshStrings = new Hashtable(211);
@@ -40,7 +39,8 @@ namespace Privotia.TrackITAPI
 		/// <param name="sResourceFile">Name of .RESX file that holds string resources</param>
 		public static string GetString(string sStringID, string sResourceFile)
 		{
-			object objString = m_hshStrings[sStringID];
+			string sKey = sResourceFile + "|" + sStringID;
+			object objString = m_hshStrings[sKey];
 			string sResult;
 
 			if (objString == null)
@@ -59,9 +59,12 @@ namespace Privotia.TrackITAPI
 				if(sResult == null)
 					throw new CTIAPIException("The requested string was not found.");
 
-				// Add throws if another thread cached the same ID between the lookup above and
-				// this line.
-				m_hshStrings.Add(sStringID, sResult);
+				// Writers are serialised; another thread may have cached the same key since the
+				// lookup above, so the entry is set rather than added.
+				lock (m_hshStrings.SyncRoot)
+				{
+					m_hshStrings[sKey] = sResult;
+				}
 			}
 			else
 				sResult = (string)objString;
