@@ -73,13 +73,16 @@ namespace Privotia.TrackITAPI
 					}
 
 					//Now save the assignments between workflow and employees
-					if ((long)idProject != 0 || (long)idTemplate != -1)
+					if (alWorkflowEmployees != null && ((long)idProject != 0 || (long)idTemplate != -1))
 					{
 						ChangeWorkflowEmployees(idWorkflow, alWorkflowEmployees, sType, idProject, conTI);
 					}
 
 					//Now save the assignments between workflow and managers
-					ChangeWorkflowManagers(idWorkflow, alWorkflowManagers, conTI);
+					if (alWorkflowManagers != null)
+					{
+						ChangeWorkflowManagers(idWorkflow, alWorkflowManagers, conTI);
+					}
 				}
 			}
 
