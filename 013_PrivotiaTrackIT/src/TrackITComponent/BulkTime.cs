@@ -1548,7 +1548,7 @@ namespace Privotia.TrackIT.TrackITComponent
             {
                 tableReturnValue = new DataTable(TABLE_NAME_ORIGINAL);
 
-                tableReturnValue.Columns.Add("[ID]"                 , typeof(TRACKIT_ID));
+                tableReturnValue.Columns.Add("[ID]"                 , typeof(System.Guid));
                 tableReturnValue.Columns.Add("SHEET"                , typeof(System.Guid));
                 tableReturnValue.Columns.Add("PROJECT"              , typeof(TRACKIT_ID));
                 tableReturnValue.Columns.Add("TASK"                 , typeof(TRACKIT_ID));
