@@ -82,6 +82,8 @@ namespace Privotia.TrackIT.TrackITComponent
             NameValueCollection nvcNew = new NameValueCollection();
             for (int i = 0; i < sIn.Split('&').Length; i++)
             {
+                if (sIn.Split('&')[i].Length == 0)
+                    continue;
                 nvcNew.Add(sIn.Split('&')[i].Split('=')[0], sIn.Split('&')[i].Split('=')[1]);
             }
             nvcNew.Set(sField, sValue);
