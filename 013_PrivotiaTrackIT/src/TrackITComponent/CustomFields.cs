@@ -257,7 +257,7 @@ namespace Privotia.TrackIT.TrackITComponent
 
             if (sID == "" || sID == null)
             {
-                sNewID = Guid.Empty.ToString();
+                sID = Guid.Empty.ToString();
             }
             else
             {
