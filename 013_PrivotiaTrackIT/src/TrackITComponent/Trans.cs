@@ -498,12 +498,12 @@ namespace Privotia.TrackIT.TrackITComponent
             DateTime dtStart;
             if (strStop == "")
             {
-                dtStart = DateTime.Parse(CommonFunction.InsertColon(strDayStart, true));
+                dtStart = DateTime.Parse(CommonFunction.InsertColon(strStart == "" ? strDayStart : strStart, true));
             }
             else
             {
                 // A known stop is used to place the start dtTotal hours earlier; otherwise the
-                // entry opens at the day start.
+                // entry opens at the given start, or at the day start when none is given.
                 dtStart = DateTime.Parse(CommonFunction.InsertColon(strStop, true)) - ts;
             }
             DateTime dtStop = dtStart + ts;
