@@ -216,7 +216,7 @@ namespace Privotia.TrackIT.TrackITComponent
 				{
 					// *** Expenses Page
 					case "expenseframe_aspx":
-						if((this.Request.QueryString["submit"] != "Y" && !this.SecurityPermissions.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport)))
+						if(!this.SecurityPermissions.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport))
 						{
 							Response.Redirect("welcome.aspx?error="+Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace("VIEW_NAME_HERE", this.PreferenceSetting.ITEEXP)));
 						}
@@ -240,8 +240,7 @@ namespace Privotia.TrackIT.TrackITComponent
 
 					// *** Timer Page
 					case "timerframe_aspx":
-						if(this.Request.QueryString["submit"] != "Y" &&
-							!this.SecurityPermissions.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry)
+						if(!this.SecurityPermissions.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry)
 							&& !this.SecurityPermissions.HasReadAccess(CTIPermissions.PERM_EnterProjectTime))
 						{
 							if(this.Request.QueryString["reject"] != "Y")
@@ -288,6 +287,8 @@ namespace Privotia.TrackIT.TrackITComponent
 				catch
 				{}
 			}
+
+			base.OnUnload(eArgs);
 		}
 	} // End of WebEditionPage Class
 } // End of Namespace
