@@ -266,15 +266,17 @@ namespace Privotia.TrackIT.TrackITComponent
 		/// </summary>
 		private static void IPLogout()
 		{
+			TrackITAPI.CStateInfo info = null;
 			try
 			{
-				TrackITAPI.CStateInfo info = TWDatabase.GetStateInfoOpenConnection();
+				info = TWDatabase.GetStateInfoOpenConnection();
 				TrackITAPI.CTISession.Logout(TWDatabase.GetSessionToken().ToString(), info);
 			}
 			catch
 			{}
 			finally
 			{
+				if((info!=null) && (info.Connection!=null)){info.Connection.Close();}
 				HttpContext.Current.Session.Remove("StateInfo");
 				HttpContext.Current.Session.Remove("SessionToken");
 			}
