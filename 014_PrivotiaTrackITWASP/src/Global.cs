@@ -30,6 +30,10 @@ namespace Privotia.TrackIT.WASP
                 strMode = System.Configuration.ConfigurationSettings.AppSettings["ValidateOrigin"].ToLower();
                 Application["ValidateOrigin"] = strMode == "true" ? true : false; 
 
+            }
+            catch{}
+            try
+            {
                 // "webservices" selects the web-service API; anything else uses the local method
                 // table.
                 strMode = System.Configuration.ConfigurationSettings.AppSettings["Mode"].ToLower();
