@@ -397,8 +397,8 @@ namespace Privotia.TrackIT.WASP
                 cmdSave.Visible = false;
                 cmdIndexBack.Text = "OK";
 
-                // The reader is not advanced inside the loop, so it relies on the element being
-                // the only one, not on repeated reads.
+                // The reader is not advanced inside the loop, so the loop reads the current
+                // element once and then stops.
                 while(!xrd.EOF && xrd.NodeType != XmlNodeType.EndElement)
 				{
                     lnkDate.Text = "date:" + xrd.GetAttDate("date").ToShortDateString();
@@ -419,6 +419,7 @@ namespace Privotia.TrackIT.WASP
                     lnkDescription.NavigateUrl = "#frmIndex";
                     lnkCTC.NavigateUrl = "#frmIndex";
                     lnkReim.NavigateUrl = "#frmIndex";
+                    break;
                 }
 			}
 			finally
