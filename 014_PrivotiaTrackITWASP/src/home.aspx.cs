@@ -48,7 +48,7 @@ namespace Privotia.TrackIT.WASP
 				{
 					this.cmdExpense.Visible = false;
 				}
-				if (!this.init.m_oSecurity.HasReadAccess(WASPSecurityBits.OtherPeoplesTimeWriteLock) ||
+				if (!this.init.m_oSecurity.HasReadAccess(WASPSecurityBits.OtherPeoplesTimeWriteLock) &&
 					!this.init.m_oSecurity.HasReadAccess(WASPSecurityBits.MyTimesheetWriteLock))
 				{
 					this.cmdTimeSheet.Visible = false;
