@@ -31,6 +31,7 @@ namespace Privotia.TrackIT.WASP
 			}
 			catch
 			{
+				throw;
 			}
 
 			return (iHour + iMin / 60.0);
@@ -738,6 +739,7 @@ namespace Privotia.TrackIT.WASP
 				foreach(MobileListItem item in lstTask.Items)
 					if( item.Value == search.TaskCateId.ToString())
 					{
+						lstTask.Items[0].Selected = false;
 						item.Selected = true;
 						break;
 					}
