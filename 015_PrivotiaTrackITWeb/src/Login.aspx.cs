@@ -288,7 +288,7 @@ namespace Privotia.TrackIT.Web
 			}
 			catch
 			{
-				bOK=true;
+				bOK=false;
 			}
 			return bOK;
 		}
