@@ -143,7 +143,7 @@ namespace Privotia.Tests
 			string sPopup = wbUser.Get(sPopupUrl);
 			Assert.Contains("onclick=\"UpdateParent(&#39;txtDay_0_0&#39;);\"", sPopup.Replace("onClick", "onclick"));
 			sPopup = wbUser.Post(sPopupUrl, sPopup, With(Click("cmdSaveChanges"), "txt_" + sTemplate, "TICKET-21"));
-			string sCustomFields = Regex.Match(sPopup, "getElementById\\('CF_0_0' \\) ;  control.value = \"([^\"]*)\"").Groups[1].Value;
+			string sCustomFields = Regex.Unescape(Regex.Match(sPopup, "getElementById\\('CF_0_0' \\) ;  control.value = \"([^\"]*)\"").Groups[1].Value);
 			Assert.Contains("TICKET-21", sCustomFields);
 
 			// The popup's script and UpdateParent put the details into the cell's fields; saving writes them

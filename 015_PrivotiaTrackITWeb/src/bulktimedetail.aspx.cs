@@ -155,12 +155,12 @@ namespace Privotia.TrackIT.Web
 				//2.date control,
 				Response.Write (" var control = window.opener.document.getElementById('CF" 
 					+ JsEncode(m_sCallingControl.Substring( m_sCallingControl.IndexOf("_") ))  + "' ) ; " ) ; 
-				Response.Write (" control.value = \" " + strReturn + " \"  ; ") ;
+				Response.Write (" control.value = \" " + JsEncode(strReturn) + " \"  ; ") ;
 				
 				//2.custom field textbox
 				Response.Write (" control = window.opener.document.getElementById('CFV" 
 					+ JsEncode(m_sCallingControl.Substring( m_sCallingControl.IndexOf("_") ))  + "' ) ; " ) ; 
-				Response.Write (" control.value = \" " + txtCustomFields.Value + " \"  ; ") ;
+				Response.Write (" control.value = \" " + JsEncode(txtCustomFields.Value) + " \"  ; ") ;
 				//3.
 				Response.Write (" window.close(); ") ;
 				Response.Write("</script>") ;
