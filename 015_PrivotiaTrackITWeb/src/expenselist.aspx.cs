@@ -339,6 +339,11 @@ namespace Privotia.TrackIT.Web
    ArrayList arrayList = new ArrayList();
    Guid guidID ;
 
+   if ( !this.IsEnoughSecurityLevel() )
+   {
+    return ERROR_GENERAL ;
+   }
+
    try
    {
     foreach ( DataGridItem dgi in DataGrid1.Items)
