@@ -89,7 +89,7 @@ namespace Privotia.TrackIT.Web
 
   /// <summary>
   /// Greying the button is done through the "disabled" HTML attribute, so only the browser enforces
-  /// it. The server-side Click handler does not check rights again.
+  /// it. The server-side Click handler checks rights again before saving.
   /// </summary>
   private void DisableSaveButton()
   {
@@ -482,6 +482,11 @@ namespace Privotia.TrackIT.Web
   private void cmdSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
   {	
    int nValidateValue;
+
+   if ( !this.IsEnoughSecurityLevel() )
+   {
+    return ;
+   }
 
    try
    {
