@@ -157,7 +157,7 @@ namespace Privotia.TrackIT.Web
 				return;				
 			}
 
-			// Any failure while building the rows is swallowed. The table is left with whatever
+			// A failure while building the rows is reported in a final row, after whatever
 			// rows were added before the failure.
 			try
 			{
@@ -199,13 +199,12 @@ namespace Privotia.TrackIT.Web
 						TableReport.Rows.Add(newRow);
 					}
 		
-					// The total column is parsed in the current culture. The project, task, start,
-					// stop and desc columns must be non-null strings, or the cast throws and the
-					// catch below ends the report.
+					// The total column is parsed in the current culture. Null project, task, start,
+					// stop and desc columns render as empty text.
 					dblTotal = double.Parse(row["total"].ToString());
 
-					newRow = NewRow(BackgroudColor.other, "   " + (string)row["project"], (string)row["task"], 
-						(string)row["start"], (string)row["stop"],  Convert.ToDecimal(dblTotal).ToString("F"), (string)row["desc"]);
+					newRow = NewRow(BackgroudColor.other, "   " + row["project"].ToString(), row["task"].ToString(), 
+						row["start"].ToString(), row["stop"].ToString(),  Convert.ToDecimal(dblTotal).ToString("F"), row["desc"].ToString());
 					TableReport.Rows.Add(newRow);
 
 					dSumOfDay += dblTotal;
@@ -227,7 +226,14 @@ namespace Privotia.TrackIT.Web
 				newRow.Cells[4].Font.Underline = true;			
 				TableReport.Rows.Add(newRow);			
 			}
-			catch {}
+			catch
+			{
+				TableCell cell = new TableCell();
+				TableRow row = new TableRow();
+				cell.Text = " An error occurred while building this report; it is incomplete. ";
+				row.Cells.Add(cell);
+				TableReport.Rows.Add(row);
+			}
 		}
 
 		#region Web Form Designer generated code
