@@ -324,7 +324,7 @@ namespace Privotia.TrackIT.Web
                     return iReturn;
 
                 iReturn = 7;
-                if (Trans.IfTaskRestricted(EmployeeID, TRACKIT_ID.Parse(cboProject.SelectedItem.Value), TRACKIT_ID.Parse(cboTask.SelectedItem.Value), DateTime.Parse(txtDate.Text)))
+                if (cboProject.SelectedItem != null && cboTask.SelectedItem != null && Trans.IfTaskRestricted(EmployeeID, TRACKIT_ID.Parse(cboProject.SelectedItem.Value), TRACKIT_ID.Parse(cboTask.SelectedItem.Value), DateTime.Parse(txtDate.Text)))
                     return iReturn;
                 iReturn = 4;
                 TimeSpan.Parse(txtDuration.Text);
@@ -450,6 +450,11 @@ namespace Privotia.TrackIT.Web
         }
         private void cmdSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if (!IsEnoughSecurityLevel())
+            {
+                DisableSaveButton();
+                return;
+            }
 
             int iValR;
             int iVal;
