@@ -180,7 +180,7 @@ namespace Privotia.TrackIT.Web
 			//dim get the event target text
 			if (Request.Form["__EVENTTARGET"] != null)
 			{
-				if (Request.Form["__EVENTTARGET"].ToLower() == "delete")
+				if (Request.Form["__EVENTTARGET"].ToLower() == "delete" && HasDeleteSecurityLevel())
 				{
 					if (DeleteRows() != ERROR_NOERROR)
 					{
