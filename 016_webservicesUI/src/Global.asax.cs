@@ -33,7 +33,7 @@ namespace webservicesUI
 			//Temporary Files Folder Setting
 			AppSettingsReader AppConfigReader = new AppSettingsReader();
 			string sAppTempFilesFolder = CONSTANTS.CONFIG_VALUE_DEFAULT;
-			object oAppTempFilesFolder = AppConfigReader.GetValue(CONSTANTS.CONFIG_TEMPORARY_FILES_FOLDER, typeof(System.String));
+			object oAppTempFilesFolder = ConfigurationSettings.AppSettings[CONSTANTS.CONFIG_TEMPORARY_FILES_FOLDER];
 			if(oAppTempFilesFolder != null)
 			{
 				sAppTempFilesFolder = (string) oAppTempFilesFolder;
