@@ -374,7 +374,7 @@ namespace webservicesUI
 
 			foreach(DataRow drHour in drHours)
 			{
-				if(drHour["OTCOSTID"].ToString() == "0" && (drHour["OTRATEID"].ToString() == "0" || 
+				if((drHour["OTCOSTID"].ToString() == "0" || drHour["OTCOSTID"].ToString() == "1") && (drHour["OTRATEID"].ToString() == "0" || 
 					drHour["OTRATEID"].ToString() == "1"))
 						dHour += double.Parse(drHour["TOTAL"].ToString(), CONSTANTS.CULTURE_US_ENGLISH);
 			}
