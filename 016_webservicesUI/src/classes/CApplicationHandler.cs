@@ -37,8 +37,9 @@ namespace webservicesUI.classes
             // name, because the name is appended to the SQL text as is.
             CDataTable dtPreferences = new CDataTable(CDataWrapper.ExecuteQuery(strbQuery, objSessionToken));
 
-            // Only the first row and first column are read. An empty PREFS table fails here
-            // instead of returning "".
+            // Only the first row and first column are read. An empty PREFS table returns "".
+            if (dtPreferences.Rows.Count == 0)
+                return "";
             return dtPreferences.Rows[0][0].ToString();
         }
 	}
