@@ -295,9 +295,8 @@ namespace webservicesUI.classes
                 //Create the Query string
                 CStringBuilderSQL strbQuery = new CStringBuilderSQL();
                 strbQuery.Append("SELECT ID, TITLE FROM SHEET WHERE MANAGER=", lManagerID);
-                // No space is added before AND, so the SQL depends on how the builder appends the
-                // numeric value.
-                strbQuery.Append("AND STATUS='U';");
+                // A space is added before AND so it stays apart from the numeric value.
+                strbQuery.Append(" AND STATUS='U';");
                 return CDataWrapper.ExecuteQuery(strbQuery, objSessionToken);
             }
             else
