@@ -293,7 +293,10 @@ namespace webservicesUI.classes
 				}
 				// If there was no COLUMNS element, sSQL is still null here, and the result is only
 				// a space followed by sExtraJoin.
-				sSQL = sSQL + " " +sExtraJoin;
+				if (sSQL == null)
+				{
+					sSQL = sSQL + " " +sExtraJoin;
+				}
 
 				// Only checked right after COLUMNS has been consumed, so FILTERS must be the
 				// element that directly follows COLUMNS.
@@ -471,6 +474,10 @@ namespace webservicesUI.classes
 					// present. The value is inserted as written, without quoting.
 					if(sCriteriaValue != null && sCriteriaField != null)
 					{
+						if(bCriteria)
+						{
+							strbCriteria.Append(" AND");
+						}
 						strbCriteria.Append(" ");
 						strbCriteria.Append(sCriteriaField);
 						strbCriteria.Append("=");						
@@ -484,12 +491,16 @@ namespace webservicesUI.classes
 				// no COLUMN elements, it is the comma after "AS ID" that is removed.
 				strbSQL.Append(strbSelect.ToString().Remove(strbSelect.ToString().Length - 1,1));
 				strbSQL.Append((string)strbTable);
+				strbSQL.Append(" " + sExtraJoin);
 
 				if(bCriteria)
 				{
 					strbSQL.Append((string)strbCriteria);
-					strbSQL.Append(" AND ");
-					strbSQL.Append(sAdditionalCritieria);
+					if(sAdditionalCritieria != null && sAdditionalCritieria != "")
+					{
+						strbSQL.Append(" AND ");
+						strbSQL.Append(sAdditionalCritieria);
+					}
 				}
 				else if(sAdditionalCritieria != null && sAdditionalCritieria != "")
 				{
