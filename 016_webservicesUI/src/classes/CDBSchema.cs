@@ -23,6 +23,8 @@ namespace webservicesUI.classes
 
         public static DataTable GetTableInfo(string sTableName, object objSessionToken)
         {
+            lock (m_dsDBSchema)
+            {
             DataTable tblSchema = m_dsDBSchema.Tables[sTableName];
             if (tblSchema == null)
             {
@@ -33,6 +35,7 @@ namespace webservicesUI.classes
             }
 
             return tblSchema;
+            }
        }
 
 		protected static DataSet m_dsDBSchema = null;
