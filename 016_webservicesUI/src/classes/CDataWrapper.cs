@@ -640,7 +640,16 @@ namespace webservicesUI.classes
 
 				Privotia.TrackITAPI.CNorleraConnection objConnection = new Privotia.TrackITAPI.CNorleraConnection(objConnInfo2);
 				objConnection.Open();
-                string sSessionID = Privotia.TrackITAPI.CTISession.Login(sUserID, sPassword, HttpContext.Current.Request.UserHostAddress, CONSTANTS.CLIENT_PRO_WEB, objConnInfo2);
+                string sSessionID;
+                try
+                {
+                    sSessionID = Privotia.TrackITAPI.CTISession.Login(sUserID, sPassword, HttpContext.Current.Request.UserHostAddress, CONSTANTS.CLIENT_PRO_WEB, objConnInfo2);
+                }
+                catch
+                {
+                    objConnection.Close();
+                    throw;
+                }
 				HttpContext.Current.Session["SessionID"] = sSessionID;
 
 				if (sSessionID != "")
@@ -649,6 +658,7 @@ namespace webservicesUI.classes
 				}
 				else
 				{
+					objConnection.Close();
 					return null;
 				}
 			}
@@ -852,7 +862,7 @@ namespace webservicesUI.classes
 			
 			while (Reader.Name != "RESULTS")
 			{
-				Reader.Read();	
+				if (!Reader.Read()) break;
 			}
 
 			while(Reader.Read())
