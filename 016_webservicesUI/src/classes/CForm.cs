@@ -19,7 +19,7 @@ namespace webservicesUI.classes
 		protected override void OnInit(System.EventArgs e)
 		{
 			base.OnInit(e);
-			if( Request.Cookies["currID"].Value != null )
+			if( Request.Cookies["currID"] != null && Request.Cookies["currID"].Value != null )
 				m_sCurrentID = Request.Cookies["currID"].Value.ToString();
 
 			m_dsCDataSet = (CDataSet)Session["dataSet"];
@@ -234,7 +234,7 @@ namespace webservicesUI.classes
 						string sMsg = CCustomTerminology.EmbedTerminology( exp.Message );
 						Response.Write("<html><head><LINK href='css/form.css' type='text/css' rel='stylesheet'><script language='javascript' src='js/form.js'></script></head><body><form><input type=\"hidden\" name=\"formloaded\" id=\"formloaded\" value=\"true\"></form></body><script language=\"javascript\">SetToolbarImages();</script></head></html>");
 						Response.Write("<script language=\"Javascript\">");
-						Response.Write("alert('" + sMsg + "');");
+						Response.Write("alert('" + HttpUtility.JavaScriptStringEncode(sMsg) + "');");
 						Response.Write("</script>");
 						Response.End();
 					}
@@ -329,7 +329,8 @@ namespace webservicesUI.classes
                     {
                         if( ctrlCustomFieldTB.Text.Trim() == "")
                         {
-                            ThrowRequiredCustomFieldError(ctrlCustomFieldTB.TITLE);
+                            if( ctrlCustomFieldTB.REQUIRED == "T" )
+                                ThrowRequiredCustomFieldError(ctrlCustomFieldTB.TITLE);
                         }
                         else if(ctrlCustomFieldTB.Validate())
                         {
@@ -431,7 +432,7 @@ namespace webservicesUI.classes
                             if(drrCustomFields.Length > 0)
                             {
                                 sCustomFieldID = drrCustomFields[0]["ID"].ToString();
-                                string sValue = ctrlCustomFieldLB.Items[j].Value.Replace("'", "\"");				
+                                string sValue = ctrlCustomFieldLB.Items[j].Value.Replace("'", "''");				
                                 sFilterString += " AND VALUE = '" + sValue + "'";
                                 drrCustomFields = cdtTemp.Select(sFilterString);
                                 if(drrCustomFields.Length == 0)
@@ -446,7 +447,7 @@ namespace webservicesUI.classes
                         }
                         else // unselected item
                         {
-                            string sValue = ctrlCustomFieldLB.Items[j].Value.Replace("'", "\"");				
+                            string sValue = ctrlCustomFieldLB.Items[j].Value.Replace("'", "''");				
                             sFilterString = "CUSTOMTEMPLATE= '" + ctrlCustomFieldLB.CUSTOMTEMPLATEID + "'";
                             sFilterString += " AND VALUE = '" + sValue + "'";
                             DataRow[] drrCustomFields = cdtTemp.Select(sFilterString);
