@@ -207,7 +207,7 @@ namespace webservicesUI
 			}
 			if(sbexMessage.Length > 0)
 			{
-				CHelpers.dialogBox(sbexMessage.ToJScriptString(), false);
+				CHelpers.dialogBox(sbexMessage.ToString(), false);
 			}
 			tempSave();
 		}

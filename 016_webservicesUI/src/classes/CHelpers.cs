@@ -48,7 +48,8 @@ namespace webservicesUI.classes
                 }
                 if (cdt.Columns.Contains("EMPLOYEE"))
                 {
-                    cdt.Columns["EMPLOYEE"].ExtendedProperties.Add("SAVE", "false");
+                    if (!cdt.Columns["EMPLOYEE"].ExtendedProperties.Contains("SAVE"))
+                        cdt.Columns["EMPLOYEE"].ExtendedProperties.Add("SAVE", "false");
                 }
             }
         }
@@ -64,8 +65,8 @@ namespace webservicesUI.classes
             //If Days not present, create a dummy CDataTable object
             if (!dataSet.Tables.Contains(sRemoveFromTable))
                 cdtPatternDayOVD = new CDataTable();
-
-            cdtPatternDayOVD = dataSet.Tables[sRemoveFromTable];
+            else
+                cdtPatternDayOVD = dataSet.Tables[sRemoveFromTable];
             DataRow[] drPatternDaysOVD;
 
             //For each element in the removal array, remove from the big table and put to the smaller one
@@ -191,7 +192,7 @@ namespace webservicesUI.classes
 
 		public static void dialogBox(string sMessage, bool bBackup)
 		{
-			string sUpdate = CCustomTerminology.EmbedTerminology(sMessage);
+			string sUpdate = HttpUtility.JavaScriptStringEncode(CCustomTerminology.EmbedTerminology(sMessage));
 
 			sUpdate = sUpdate.Replace (((char)10).ToString(), "\\n");
 			sUpdate = sUpdate.Replace (((char)13).ToString(), "\\n");
