@@ -113,7 +113,7 @@ namespace webservicesUI.controls
                     sbDate.Append(" available hours left for ");
                     sbDate.Append(sTimattName);
                     sbDate.Append(" starting from ");
-                    sbDate.Append(DateTime.Parse(sStart).ToLongDateString());
+                    sbDate.Append(((sTimattID != "0") && (sTimattID != "")) ? DateTime.Parse(sStart).ToLongDateString() : sStart);
 
                     sText = sbDate.ToString();
                     sbDate.Clear();
