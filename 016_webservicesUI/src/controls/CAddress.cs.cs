@@ -176,7 +176,7 @@ namespace webservicesUI.controls
 		{
 			ddlDropDownList.m_sSQL = "";
 			ddlDropDownList.FIELD = sField;
-			ddlDropDownList.TABLE = "ADDRESSES";
+			ddlDropDownList.TABLE = "ADDRESS";
 			ddlDropDownList.RECORD = m_iRecordCount;
 			ddlDropDownList.Items.Add(new ListItem("Yes", "Y"));
 			ddlDropDownList.Items.Add(new ListItem("No", "N"));
