@@ -62,13 +62,14 @@ namespace webservicesUI.controls
 			CDataSet dsAssignmentData = ((CDataSet) Page.Session["ASSIGNMENTDATASET"]);
 			CDataTable dtProjectData;
 			Privotia.Shared.TRACKIT_ID lngEmployeeID = CDataWrapper.GetEmployeeID(oSessionToken);
-			// Children are built once; the project list is queried only when the cached "Projects"
+			// Children are built once; the project list is queried only when this client's cached projects
 			// table is absent or empty, so an empty result is fetched again on the next request.
 			if( sClientID != null && this.HasControls() == false)
 			{
-				if(dsAssignmentData.Tables.Contains("Projects") == false ||
-					dsAssignmentData.Tables.Contains("Projects") == true &&
-					dsAssignmentData.Tables["Projects"].Rows.Count == 0)
+				string sProjectsTable = "Projects" + sClientID;
+				if(dsAssignmentData.Tables.Contains(sProjectsTable) == false ||
+					dsAssignmentData.Tables.Contains(sProjectsTable) == true &&
+					dsAssignmentData.Tables[sProjectsTable].Rows.Count == 0)
 				{
 					dtProjectData = new CDataTable();
 					Privotia.Shared.CStringBuilderSQL sbXMLQuery = new Privotia.Shared.CStringBuilderSQL();
@@ -89,10 +90,10 @@ namespace webservicesUI.controls
 						sbXMLQuery.Append(" AND ID > 0 ORDER BY NAME ASC");
 						dtProjectData.ReadMultipleXmlElements(CDataWrapper.ExecuteQuery(sbXMLQuery.ToString(), oSessionToken));
 					}
-					dsAssignmentData.Tables.Add(dtProjectData, "Projects");
+					dsAssignmentData.Tables.Add(dtProjectData, sProjectsTable);
 				}
 				else
-					dtProjectData = dsAssignmentData.Tables["Projects"];
+					dtProjectData = dsAssignmentData.Tables[sProjectsTable];
 
                  for(int i=0; i<=dtProjectData.Rows.Count-1; i++)
                  {
