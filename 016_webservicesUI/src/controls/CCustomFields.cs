@@ -92,6 +92,10 @@ namespace webservicesUI.controls
 						dcTemp.DefaultValue="T";
 						dtTempData.Columns.Add(dcTemp);
 					}
+					foreach(DataRow drTemp in dtTempData.Rows)
+					{
+						drTemp["ERASE"]="T";
+					}
 				}
 			}
 			// The custom field XML is cached in session per link type. It is refetched when no
@@ -208,23 +212,23 @@ namespace webservicesUI.controls
 						if(sType==CONSTANTS.CF_TYPE_MULTI_CHOICE)
 						{
 							//Get multiple choices for multi-select	
-							Controls.Add(BuildMultipleSelect(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
+							AddControlIfNotNull(BuildMultipleSelect(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
 						}
 						else if(sType==CONSTANTS.CF_TYPE_ALPHANUMERIC)
 						{
-							Controls.Add(BuildTextBox(sType, sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
+							AddControlIfNotNull(BuildTextBox(sType, sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
 						}
 						else if(sType==CONSTANTS.CF_TYPE_DATE)
 						{
-							Controls.Add(BuildDatePicker(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
+							AddControlIfNotNull(BuildDatePicker(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
 						}
 						else if(sType==CONSTANTS.CF_TYPE_NUMERIC)
 						{
-							Controls.Add(BuildTextBox(sType, sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
+							AddControlIfNotNull(BuildTextBox(sType, sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
 						}
 						else if(sType==CONSTANTS.CF_TYPE_EXCLUSIVE_CHOICE)
 						{
-							Controls.Add(BuildDropDownList(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
+							AddControlIfNotNull(BuildDropDownList(sHide, sRequired, sDenote, sName, sCustomTemplateID,dtTempData, xtrReader));
 						}
 					}
 					else
@@ -261,6 +265,14 @@ namespace webservicesUI.controls
 				}
 			}
 #endregion Create Child Controls
+		}
+
+		private void AddControlIfNotNull(Control ctlField)
+		{
+			if (ctlField != null)
+			{
+				Controls.Add(ctlField);
+			}
 		}
 
 
