@@ -162,11 +162,14 @@ namespace webservicesUI.controls{
 		private void m_btnUp_Click(object sender, System.EventArgs e){
 			//move items up
 			if(m_lstRightSide.SelectedIndex >= 1){
-				// Only Text is swapped, not the Value. After a move the display order changes but
-				// each position keeps its old value, so the text and value pairs drift apart.
+				// Text and Value are swapped together, so after a move each position keeps a
+				// matching text and value pair.
 				string sSwapText = m_lstRightSide.Items[m_lstRightSide.SelectedIndex-1].Text;
+				string sSwapValue = m_lstRightSide.Items[m_lstRightSide.SelectedIndex-1].Value;
 				m_lstRightSide.Items[m_lstRightSide.SelectedIndex-1].Text = m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Text;
+				m_lstRightSide.Items[m_lstRightSide.SelectedIndex-1].Value = m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Value;
 				m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Text = sSwapText;
+				m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Value = sSwapValue;
 				m_lstRightSide.SelectedIndex = m_lstRightSide.SelectedIndex-1;
 			}
 		}
@@ -179,8 +182,11 @@ namespace webservicesUI.controls{
 			//move items down
 			if(m_lstRightSide.SelectedIndex >= 0 && m_lstRightSide.SelectedIndex < m_lstRightSide.Items.Count -1){
 				string sSwapText = m_lstRightSide.Items[m_lstRightSide.SelectedIndex+1].Text;
+				string sSwapValue = m_lstRightSide.Items[m_lstRightSide.SelectedIndex+1].Value;
 				m_lstRightSide.Items[m_lstRightSide.SelectedIndex+1].Text = m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Text;
+				m_lstRightSide.Items[m_lstRightSide.SelectedIndex+1].Value = m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Value;
 				m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Text = sSwapText;
+				m_lstRightSide.Items[m_lstRightSide.SelectedIndex].Value = sSwapValue;
 				m_lstRightSide.SelectedIndex = m_lstRightSide.SelectedIndex+1;
 			}
 		}
