@@ -732,7 +732,7 @@ namespace webservicesUI.controls
 							writer.Write(");\" class=unselected >\n&nbsp;");
 																	
 						if(sColumnName == m_sEncrypted){
-							writer.Write(CEncryption.Decrypt(rRow[iColumnIndex].ToString()));
+							writer.Write(HttpUtility.HtmlEncode(CEncryption.Decrypt(rRow[iColumnIndex].ToString())));
 						}
 						else
 						{
