@@ -216,7 +216,7 @@ namespace webservicesUI.controls
 			// check to see if bound field and table was set
 			if(this.m_sField != null && this.m_sTable != null)
 			{
-				SelectedIndex = Items.IndexOf(Items.FindByValue(getBoundData(m_sField, m_iRecordID)));
+				SelectedIndex = Items.IndexOf(Items.FindByValue(getBoundData(m_sField, m_sTable, m_iRecordID)));
 			} else
 				// this triggered when data is pulled from a view and not a table host
 				if(this.m_sField != null && this.m_sTable == null)
