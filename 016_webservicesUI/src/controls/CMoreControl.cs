@@ -167,7 +167,10 @@ namespace webservicesUI.controls
 			RenderChildren(htwOutput);
 		}
         protected void Control_Load(object sender, EventArgs eArgs) {
-            string tmpMsg = CCustomTerminology.EmbedTerminology(m_sConfirmMessage).Replace("'", "\\'");
+            string tmpMsg = CCustomTerminology.EmbedTerminology(m_sConfirmMessage);
+            if (tmpMsg != null) {
+                tmpMsg = tmpMsg.Replace("'", "\\'");
+            }
             ((CDropDownList)this.Controls[0]).GetData();
             
             ((CDropDownList)this.Controls[0]).Attributes.Add("OnChange",
