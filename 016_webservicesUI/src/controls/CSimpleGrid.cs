@@ -127,11 +127,11 @@ namespace webservicesUI.controls
         {
             get
             {
-                return (CDataTable)Page.Session[m_sDataSourceCopySessionKey];
+                return (CDataTable)Page.Session[ID + "_Datatable"];
             }
             set
             {
-                Page.Session[m_sDataSourceCopySessionKey] = value;
+                Page.Session[ID + "_Datatable"] = value;
             }
         }
         
@@ -396,12 +396,13 @@ namespace webservicesUI.controls
         protected virtual void SetSelectedIndex(int iNewSelectedIndex)
         {
             m_iSelectedIndex = iNewSelectedIndex;
-            if (m_iSelectedIndex != -1)
+            if (m_iSelectedIndex != -1 && m_dtDataSourceCopy != null)
             {
                 m_drSelectedRow = m_dtDataSourceCopy.Rows[iNewSelectedIndex];
             }
             else
             {
+                m_iSelectedIndex = -1;
                 m_drSelectedRow = null;
             }
         }
