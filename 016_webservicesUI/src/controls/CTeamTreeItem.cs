@@ -39,14 +39,16 @@ namespace webservicesUI.controls
 			m_sEmployeeID = this.GetEmployeeID();
 		}
 		/// <summary>
-		/// The team is stood in for by one of its employees; a team with no employees makes Rows[0]
-		/// throw.
+		/// The team is stood in for by one of its employees; a team with no employees yields an
+		/// empty string.
 		/// </summary>
 		protected virtual string GetEmployeeID()
 		{
 			// The team ID is normalised to a plain number before it is placed in the SQL text.
 			string sGroupID = decimal.Parse(m_sItemID, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 			CDataTable dt = new CDataTable(CDataWrapper.ExecuteQuery("SELECT TOP 1 ID FROM EMPLOYEE WHERE [GROUP]="+sGroupID, ((CPage) this.Page).GetSessionToken()));
+			if (dt.Rows.Count == 0)
+				return string.Empty;
 			return dt.Rows[0]["ID"].ToString();
 		}
 	}
