@@ -254,7 +254,7 @@ namespace webservicesUI.controls {
 				}
 			if (TYPE == TYPE_TIME) {
 				//Assume: hhmm or hh:mm where the hh is <= 24
-                if (Text.Length >= 4) {
+                if (Text.Replace(":", "").Length >= 4) {
                     Text = Text.Replace(":", "");
                     string h = Text.Substring(0, 2);
                     string m = Text.Substring(2, 2);
