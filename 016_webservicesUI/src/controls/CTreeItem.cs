@@ -148,7 +148,7 @@ namespace webservicesUI.controls
 				{
 					drCollection = FetchItemXml(m_sItemID);
 					foreach(DataRow dr in drCollection)
-						Controls.Add(new CTreeItem(dr["ID"].ToString(), dr["PARENT"].ToString(), dr["NAME"].ToString()));                   
+						Controls.Add(new CTreeItem(dr["ID"].ToString(), dr["PARENT"].ToString(), HttpUtility.HtmlEncode(dr["NAME"].ToString())));                   
 				}
 			}
 			catch{}
@@ -463,7 +463,7 @@ namespace webservicesUI.controls
 			drCollection = FetchItemXml(m_sRootID);
 			m_sItemID = drCollection[0]["ID"].ToString();
 			m_sItemParentID = drCollection[0]["PARENT"].ToString();
-			Title = drCollection[0]["NAME"].ToString();
+			Title = HttpUtility.HtmlEncode(drCollection[0]["NAME"].ToString());
 			base.OnLoad(eArgs);
 		}
 
