@@ -289,7 +289,7 @@ namespace webservicesUI
         /// <param name="htwWriter">htwWriter</param>
         protected override void Render(HtmlTextWriter htwWriter)
         {
-            bool blnProvider = false;
+            bool blnProvider = true;
             int count = this.m_dtAddresses.Rows.Count;
 
             string sID = "";
@@ -317,7 +317,7 @@ namespace webservicesUI
                 sDisplay = drTemp["DISPLAY"].ToString().Trim();
                 
                 // Only the last row decides; a blank entry row is added only when the last row is
-                // already saved, so at most one unsaved row ever exists.
+                // already saved or the table is empty, so at most one unsaved row ever exists.
                 if (sID != "-1")
                 {
                     blnProvider = true;
