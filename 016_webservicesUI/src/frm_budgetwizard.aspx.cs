@@ -123,7 +123,7 @@ namespace webservicesUI {
 			base.OnPreRender(eArgs);
 
 			if (IsPostBack) {
-				if (Request.Form["__EVENTTARGET"].ToString() == cmdBudgetWizardApply.ID) {
+				if (Request.Form["__EVENTTARGET"].ToString() == cmdBudgetWizardApply.ID && m_esCurrentSecurity.HasModify((TRACKIT_ID)PAGE_BUDGET_WIZARD_ID)) {
 					cmdBudgetWizardApply_Click(cmdBudgetWizardApply, EventArgs.Empty);
 				}
 			}
