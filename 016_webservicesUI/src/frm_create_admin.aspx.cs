@@ -23,7 +23,7 @@ namespace webservicesUI
 
 		protected override void OnPreRender(EventArgs e)
 		{
-			this.txtCreateAdminPassword.Text = "test";
+			base.OnPreRender(e);
 		}
 
 		protected override void OnInit(EventArgs e)
