@@ -27,7 +27,7 @@ namespace webservicesUI
 			// attempt to convert
 			try
 			{
-				double dVal = double.Parse( txtValue.Text );
+				double dVal = double.Parse( txtValue.Text, CONSTANTS.CULTURE_US_ENGLISH );
 
 				dVal *= GetConvertValue( ddlFrom.SelectedItem.Value );
 				dVal /= GetConvertValue( ddlTo.SelectedItem.Value );
