@@ -616,7 +616,7 @@ namespace webservicesUI
 
 		public void CreateGridItem(Object sender, DataGridItemEventArgs e)
 		{
-			if (m_sState != "Add" || m_sState != "Edit")
+			if (m_sState != "Add" && m_sState != "Edit")
 			{
 				if (e.Item.ItemIndex == m_cdtValues.Rows.Count - 1)
 				{
