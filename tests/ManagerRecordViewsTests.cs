@@ -364,6 +364,13 @@ namespace Privotia.Tests
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
 			Assert.Contains("value=\"Receivable\"", sbUser.Get(Options));
 			Assert.Contains("valid number for SMTP port", Alert(PostBack(sbUser, Options, "cmdDBOptionsApply", "txtDBOptionsSMTPPort", "x")));
+
+			// The refused port leaves the assignments that a switch of the assignment mode clears
+			string sTask = Api(siState => CTask.Save("<TASKS><TASK ID=\"-1\" GROUP=\"0\" LEADER=\"0\" NAME=\"Filing\" DESC=\"\" GLOBAL=\"F\" PRORATE=\"1\" TARGET=\"0\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"></TASK></TASKS>", siState));
+			Api(siState => CAssignment.QuickAssign("<QUICKASSIGN ASSIGNEMPLOYEE=\"F\" ASSIGNTASK=\"T\" ASSIGNTASKSWITHTASKGROUP=\"F\"><PROJECTS><ID>99</ID></PROJECTS><EMPLOYEES><ID>0</ID></EMPLOYEES><TASKS><ID>" + sTask + "</ID></TASKS></QUICKASSIGN>", siState));
+			Assert.Contains("valid number for SMTP port", Alert(PostBack(sbUser, Options, "cmdDBOptionsApply", "txtDBOptionsSMTPPort", "x", "ddlDBOptionsAssignProjectTaskTo", "T")));
+			Assert.NotEqual("0", Scalar("SELECT COUNT(*) FROM ASSIGN WHERE TASK=" + sTask));
+			sbUser.Get(Options);
 			try
 			{
 				Assert.Equal("", Alert(PostBack(sbUser, Options, "cmdDBOptionsApply", "txtDBOptionsSMTPPort", "25", "txtDBOptionsReceivablesS", "Invoice", "txtDBOptionsReceivablesP", "Invoices")));

@@ -322,14 +322,28 @@ namespace webservicesUI
 		/// </summary>
 		protected void UpdateDatabaseOptions()
 		{
+			// An empty box is checked separately so the user gets the "enter a number" message
+			// rather than the generic number-validation message.
+			if (txtDBOptionsSMTPPort.Text.Trim() == "")
+			{
+				throw new Exception(CResource.GetString("IDS_DBOPTIONS_ENTER_INT"));
+			}
+			int iSmtpPort;
+			try {
+				// Only a value that parses as Int32 reaches the SQL. Any parse failure, including
+				// overflow, becomes the validation message below.
+				iSmtpPort = Int32.Parse(txtDBOptionsSMTPPort.Text);
+				} 
+			catch {
+				throw new Exception(string.Format(CResource.GetString("IDS_VALIDATE_NUMBER"),lblDBOptionsSMTPPort.Text));
+			}
+
 			// The assignment mode is compared against the value loaded with the page, not against
 			// the database. Clearing happens only when the user actually switched between employee
 			// and team mode.
 			if(ddlDBOptionsAssignProjectTaskTo.SelectedItem.Value != m_sAssignTo)
 			{
-				// This runs before the SMTP port check and before the PREFS update. If the port is
-				// rejected later, the assignments are already deleted while ASSIGN in PREFS keeps
-				// its old value.
+				// This runs after the SMTP port check and before the PREFS update.
 				ClearAssignments();
 				// This records the new mode so that a later Apply in the same page session does
 				// not clear the assignments again.
@@ -339,7 +353,7 @@ namespace webservicesUI
 			//Record audit in database according to selected option.
 			if(hdnAuditChanged.Value == CONSTANTS.DB_TRUE)
 			{
-				// Like the clearing above, the audit row is written before the port validation, so
+				// Like the clearing above, the audit row is written before the PREFS update, so
 				// it is logged even if the save then fails.
 				UpdateAuditTrail(ddlDBOptionsLogingLevel.SelectedItem.Text);
 				// The flag is reset so the next postback does not log the same change a second
@@ -355,20 +369,7 @@ namespace webservicesUI
 
 			sbSql.Append("', ASSIGN='", ddlDBOptionsAssignProjectTaskTo.SelectedItem.Value);
 			sbSql.Append("', SMTPSERVER='", txtDBOptionsSMTPServer.Text);
-			// An empty box is checked separately so the user gets the "enter a number" message
-			// rather than the generic number-validation message.
-			if (txtDBOptionsSMTPPort.Text.Trim() == "")
-			{
-				throw new Exception(CResource.GetString("IDS_DBOPTIONS_ENTER_INT"));
-			}
-			try {
-				// Only a value that parses as Int32 reaches the SQL. Any parse failure, including
-				// overflow, becomes the validation message below.
-				sbSql.Append("', SMTPPORT='", Int32.Parse(txtDBOptionsSMTPPort.Text));
-				} 
-			catch {
-				throw new Exception(string.Format(CResource.GetString("IDS_VALIDATE_NUMBER"),lblDBOptionsSMTPPort.Text));
-			}
+			sbSql.Append("', SMTPPORT='", iSmtpPort);
 
 			sbSql.Append("', APPDISALL='", chkDBOptionsShowAllEntriesInDateRange.Checked);
 			// The list values come from the page markup and must be integer strings, or this parse
