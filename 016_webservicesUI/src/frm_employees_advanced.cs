@@ -71,8 +71,9 @@ namespace webservicesUI
 		{
 			string sPrev = CCookie.Get("goHref");
 			// Keeps only the page name in front of the query string; a stored href without a "?"
-			// makes IndexOf return -1 and Substring throws.
-			sPrev = sPrev.Substring(0, sPrev.IndexOf("?"));
+			// is used as it is.
+			int iQuery = sPrev.IndexOf("?");
+			if (iQuery >= 0) sPrev = sPrev.Substring(0, iQuery);
 			// Coming from the main employee page passes true to the tab change; any other previous
 			// page passes false.
 			if (sPrev == "frm_employees.aspx")
