@@ -50,6 +50,7 @@ namespace webservicesUI
 			{
 				dtpEstExpExpenseDate.DEFAULTDATE = Convert.ToDateTime(m_dtEstimatedExpense.Rows[0]["DATE"].ToString());
 			}
+			base.OnPreRender(eArgs);
 		}
 
 		protected override bool tempSave()
