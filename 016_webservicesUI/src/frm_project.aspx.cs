@@ -88,6 +88,8 @@ namespace webservicesUI
             // Convert.ToDateTime can parse.
             dtpProjectStart.DEFAULTDATE = Convert.ToDateTime(dtAllRows.Rows[0]["START"].ToString());
             dtpProjectEnd.DEFAULTDATE = Convert.ToDateTime(dtAllRows.Rows[0]["END"].ToString());
+
+            base.OnPreRender(eArgs);
             
         }
 
