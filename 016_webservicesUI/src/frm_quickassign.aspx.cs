@@ -56,8 +56,8 @@ namespace webservicesUI
             
 
 
-            // The buttons are only disabled in the rendered HTML through the disabled attribute;
-            // the posted action below does not check these rights again.
+            // The buttons are disabled in the rendered HTML through the disabled attribute;
+            // the posted action below checks these rights again.
             if(!m_esCurrentSecurity.HasModify((TRACKIT_ID)101))
                 cmdAssign.Attributes.Add("disabled", "true");
 
@@ -70,14 +70,14 @@ namespace webservicesUI
             {
                 try
                 {
-                    if(classes.CCookie.Get("action") == "assign")
+                    if(classes.CCookie.Get("action") == "assign" && m_esCurrentSecurity.HasModify((TRACKIT_ID)101))
                     {
                         // BuildAssignXml validates first and throws on a missing selection. That
                         // exception lands in the catch below and is shown as an alert.
                         classes.CDataWrapper.QuickAssign(BuildAssignXml(), m_objSessionToken);
                         CHelpers.dialogBox("Assign Complete", false);
                     }
-                    else if (classes.CCookie.Get("action") == "unassign")
+                    else if (classes.CCookie.Get("action") == "unassign" && m_esCurrentSecurity.HasDelete((TRACKIT_ID)101))
                     {
                         classes.CDataWrapper.QuickUnassign(BuildAssignXml(), m_objSessionToken);
                         CHelpers.dialogBox("Unassign Complete", false);
