@@ -148,6 +148,11 @@ namespace Privotia.Tests
 			sbUser.SetCookie("currID", sID);
 			Assert.DoesNotContain("Site time", GridAction(sbUser, sGrid, "reject:Wrong%20day"));
 			Assert.Equal("Wrong day", Query("SELECT SHEET.TITLE FROM SHEET JOIN TEMPTRANS ON TEMPTRANS.SHEET = SHEET.ID WHERE TEMPTRANS.[DESC] = 'Site time'"));
+
+			// An entry of a duration alone, with no start or stop time
+			Open(sbUser, sForm, "-1", "newRecord");
+			Save(sbUser, sForm, "ddlPROJECT", s_sProject, "txtSTART", "", "txtSTOP", "", "txtTOTAL", "1.5", "hdnTimesheetDurationChanged", "T", "txtDESC", "Phone time");
+			Assert.Contains("&nbsp;Phone time", sbUser.Get(sGrid));
 		}
 
 		[Fact]

@@ -188,13 +188,15 @@ namespace webservicesUI
 
 			//Grab Duration, start and stop times from form
 			string durationString = nvFormValues["txtTOTAL"].ToString().Trim();
-			string sStart = this.FixTime("Start time", nvFormValues["txtSTART"].ToString());
-			string sStop = this.FixTime("End time", nvFormValues["txtSTOP"].ToString());
+			string sStart;
+			string sStop;
 			double durationDouble;
 
 			//Calculate the duration via Start and Stop time
 			if(nvFormValues["hdnTimesheetStartStopChanged"] == CONSTANTS.DB_TRUE)
 			{
+				sStart = this.FixTime("Start time", nvFormValues["txtSTART"].ToString());
+				sStop = this.FixTime("End time", nvFormValues["txtSTOP"].ToString());
 				drTimesheet["START"] = sStart;
 				drTimesheet["STOP"] = sStop;
 
