@@ -102,6 +102,7 @@ namespace webservicesUI
 					// SelectedItem is read straight after the switch; an unknown view name leaves
 					// the default item selected.
 					Page.Session["linktype"] = this.ddlGridCustomFieldTemplatesView.SelectedItem.Value;
+					Page.Session["filtersql"] = null;
 				}
 				else
 				{
