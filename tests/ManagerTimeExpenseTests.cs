@@ -323,6 +323,7 @@ namespace Privotia.Tests
 			sbUser.Get("main.aspx?currView=Project_Budget");
 			sbUser.Get(Budgets);
 			Assert.Contains("&nbsp;Budgeted", sbUser.Post(Budgets, "__EVENTTARGET", "ddlProject", "ddlProject", s_sAssigned));
+			Assert.Matches("<select [^>]*name=\"ddlTask\"(?:(?!</select>).)*value=\"" + s_sTask + "\"", sbUser.Page.Replace("\n", " "));
 			Open(sbUser, Form, sAssign, "changeRecord");
 			Save(sbUser, Form, "txtProjectBudgetAdjustment", "12", "txtProjectBudgetRateCharge", "80", "txtProjectBudgetWBSCode", "WBS-1");
 			Assert.Equal("12", Query("SELECT ADJHOURS FROM ASSIGN WHERE ID=" + sAssign));

@@ -170,7 +170,7 @@ namespace webservicesUI
                 CStringBuilderSQL sb = new CStringBuilderSQL();
 
 				sb.Append("SELECT ID, NAME FROM TASK WHERE ID IN(");
-				if(ddlEmployee.SelectedItem.Value==" ")
+				if(ddlEmployee.SelectedItem.Value==" " || ddlEmployee.SelectedItem.Value=="0")
 				{
 					sb.Append("SELECT TASK FROM ASSIGN WHERE EMPLOYEE >0");
 				}
