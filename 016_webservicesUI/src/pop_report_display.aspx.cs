@@ -23,7 +23,7 @@ namespace webservicesUI
 
 		protected override void OnInit(System.EventArgs e)
 		{
-			m_sReportName = Session["REPORTNAME"].ToString();
+			m_sReportName = Convert.ToString(Session["REPORTNAME"]);
 			InitializeComponent();
 			base.OnInit(e);
 		}
