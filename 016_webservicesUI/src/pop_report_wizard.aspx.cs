@@ -519,6 +519,7 @@ namespace webservicesUI
 		private string BuildListIDXML(string sList)
 		{
 			CStringBuilderXML sbIDsXML = new CStringBuilderXML(false);
+			sList = System.Xml.XmlConvert.EncodeLocalName(sList);
 
 			sbIDsXML.Append("<");
 			sbIDsXML.Append(sList);
