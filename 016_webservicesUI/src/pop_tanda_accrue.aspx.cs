@@ -347,7 +347,8 @@ namespace webservicesUI
 				m_drDataRow[ "MAXUNIT" ] = sMaxAmountUnit;
 				// Stores the display name alongside the ID so the calling form can show it without
 				// another query.
-				m_drDataRow[ "TASNAME" ] = m_ddlTANDAAccrueToTask.SelectedItem.Text;
+				if( m_ddlTANDAAccrueToTask.SelectedItem != null )
+					m_drDataRow[ "TASNAME" ] = m_ddlTANDAAccrueToTask.SelectedItem.Text;
 				m_drDataRow[ "DISPLAYCOLUMN" ] = "";
 				// The browser does not post a disabled drop-down, so a missing field means the
 				// type was not set and it is stored as none.
@@ -409,14 +410,22 @@ namespace webservicesUI
 			Boolean bMustFocus = false;
 
 			// Get the data values
-			sTaskID = m_ddlTANDAAccrueToTask.SelectedItem.Value;
+			sTaskID = ( m_ddlTANDAAccrueToTask.SelectedItem != null ) ? m_ddlTANDAAccrueToTask.SelectedItem.Value : m_drDataRow[ "TASK" ].ToString();
 			sAmount = "0";
 			sWorkAmount = "0";
 			sMaxAmount = "0";
 			sMaxAmountUnit = CONSTANTS.TA_UNIT_HOUR_CODE;
 			// Only a new row can collide. An existing row keeps its task because the task list is
 			// disabled.
-			if( m_bNewEntry )
+			if( m_bNewEntry && m_ddlTANDAAccrueToTask.SelectedItem == null )
+			{
+				sbErrorMsg.Append( CResource.GetString( "IDS_POP_TANDA_NO_TASK_SEL" ) );
+				bErrorOccurred = true;
+				bMustFocus = true;
+
+				sCtrlFocusID = "m_ddlTANDAAccrueToTask";
+			}
+			else if( m_bNewEntry )
 			{
 				// Verify that task doesn't already exist
 				DataRow drFind = m_dsCDataSet.Tables[ "TIMATTACCS" ].Rows.Find( sTaskID );
