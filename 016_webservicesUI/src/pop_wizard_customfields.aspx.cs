@@ -100,7 +100,7 @@ namespace webservicesUI {
 			m_sSessionVarID = "CF" + m_sListFilter;
 			lstRprtCustomFieldsFilterList.ListID = m_sListFilter;
 			lstRprtCustomFieldsFilterList.ID = "CUSTOMFIELDSFILTER" + m_sListFilter;
-			lstRprtCustomFieldsFilterList.Attributes["onchange"] = "Javascript:SelectionChanged('" + lstRprtCustomFieldsFilterList.ID + "','cmdRprtCustomFieldsSelectAll');";
+			lstRprtCustomFieldsFilterList.Attributes["onchange"] = "Javascript:SelectionChanged('" + HttpUtility.JavaScriptStringEncode(lstRprtCustomFieldsFilterList.ID) + "','cmdRprtCustomFieldsSelectAll');";
 			m_sLabelText = Request.QueryString["T"];
 			//Get name of item clicked (that is if this is a postback)
 			m_sEventTarget = Request.Form["__EVENTTARGET"];
