@@ -202,9 +202,14 @@ namespace Privotia.Tests
 			Step(sbUser, "__EVENTTARGET", "cmdRprtWizardNext", "REPORTPROJECT", sProject, "cmdRprtWizardNext", "Next >");
 			Step(sbUser, "cmdRprtDateRangeNext", "Next >");
 			Assert.EndsWith("/pop_wizard_expenseoptions.aspx", sbUser.Location);
-			Step(sbUser, "chkRprtExpenseOptionsCheckBox", "on", "cmdRprtExpenseOptionsFinish", "Finish");
+			string sOptions = Step(sbUser, "chkRprtExpenseOptionsCheckBox", "on", "cmdRprtExpenseOptionsFinish", "Finish");
 
 			Assert.Equal(new List<string> { "Expensed | 2024-05-06 | Admin, Ada | 12.5 | T | Taxi" }, Pdf(sbUser).Where(s => s.Contains(" | 20")).ToList());
+
+			// Finished again from the same step with the box cleared, the report shows the project's other expenses too
+			sbUser.Page = sOptions;
+			Step(sbUser, "chkRprtExpenseOptionsCheckBox", "", "cmdRprtExpenseOptionsFinish", "Finish");
+			Assert.Contains("Expensed | 2024-05-06 | Admin, Ada | 12.5 | F | Lunch", Pdf(sbUser));
 		}
 
 		[Fact]

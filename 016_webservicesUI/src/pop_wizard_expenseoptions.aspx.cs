@@ -130,6 +130,7 @@ namespace webservicesUI
 			}
 			else {
 				CHelpers.SetReportVariablesToSession("chkRprtExpenseOptionsCheckBox", "off");
+				reportXML = CXMLHelpers.RemoveDuplicateXML("&lt;EXPENSEOPTIONS BILLABLE",reportXML);
 			}
 			if (sButton == "FINISH") {
 				reportXML.Append(CXMLHelpers.BuildReportEndXML());
@@ -154,7 +155,10 @@ namespace webservicesUI
 			}
 			popArray.Add(Request.Url);
 			this.Page.Session["PAGE"] = popArray;
-			Response.Redirect(Request.Form["hdnRprtExpenseOptionsNext"], true);
+			Uri nextUri = new Uri(Request.Url, Request.Form["hdnRprtExpenseOptionsNext"]);
+			if (String.Compare(nextUri.Host, Request.Url.Host, true) == 0) {
+				Response.Redirect(Request.Form["hdnRprtExpenseOptionsNext"], true);
+			}
 
 		}
 	}
