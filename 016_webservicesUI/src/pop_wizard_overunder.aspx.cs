@@ -212,6 +212,7 @@
 
 				//Remove any existing timesheet over/under xml
 				strTemp = classes.CXMLHelpers.RemoveDuplicateXML("&lt;TIMESHEETOVER TIMEOVER", strTemp);
+				strTemp = classes.CXMLHelpers.RemoveDuplicateXML("&lt;TIMESHEETUNDER TIMEUNDER", strTemp);
 
 				// Over and under are mutually exclusive, so exactly one of the two elements is
 				// appended.
