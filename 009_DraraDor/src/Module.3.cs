@@ -147,9 +147,7 @@ internal unsafe partial class Module
 			{
 				if ( bDisplayWaitToUser == 1)
 					EndWait();
-				// A WebException from the logout call ends the whole process with exit code 0
-				// instead of returning to the caller.
-				ExitProcess(0);
+				throw;
 			}
 			catch ( Exception ex )
 			{
