@@ -59,7 +59,7 @@ namespace Privotia.TrackIT
 				switch(m_pgPage.GetType().Name)
 				{
 					case "expenseframe_aspx":
-						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport))
+						if (!pCSP.HasReadAccess(CTIPermissions.PERM_EnterExpenseReport))
 							m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
 								"VIEW_NAME_HERE",Prefs.ITEEXP)));
 						break;
@@ -77,7 +77,7 @@ namespace Privotia.TrackIT
 						break;
 
 					case "timerframe_aspx":
-						if (m_pgPage.Request.QueryString["submit"] != "Y" && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry) && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterProjectTime))
+						if (!pCSP.HasReadAccess(CTIPermissions.PERM_EnterPersonalTimeEntry) && !pCSP.HasReadAccess(CTIPermissions.PERM_EnterProjectTime))
 						{
 							if (m_pgPage.Request.QueryString["reject"] != "Y")
 								m_pgPage.Response.Redirect("welcome.aspx?error=" + m_pgPage.Server.UrlEncode("Access to the VIEW_NAME_HERE view is denied.\n Contact your manager or system administrator to access this view. ".Replace(
