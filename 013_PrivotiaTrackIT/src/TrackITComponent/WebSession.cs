@@ -188,7 +188,7 @@ namespace Privotia.TrackIT.TrackITComponent
 		/// <returns>The session ID</returns>
 		private static TRACKIT_ID SessionValidateIP()
 		{
-			Privotia.TrackITAPI.CStateInfo sInfo;
+			Privotia.TrackITAPI.CStateInfo sInfo = null;
 			try
 			{
 				sInfo = TWDatabase.GetStateInfoOpenConnection();
@@ -206,7 +206,7 @@ namespace Privotia.TrackIT.TrackITComponent
 			}
 			finally
 			{
-				TWDatabase.GetStateInfoCloseConnection();
+				if((sInfo!=null) && (sInfo.Connection!=null)){sInfo.Connection.Close();}
 			}
 		}
 
@@ -230,7 +230,7 @@ namespace Privotia.TrackIT.TrackITComponent
 				{
 					while(rReader.Name != "ID")
 					{
-						rReader.Read();
+						if (!rReader.Read()) break;
 					}
 					empID = TRACKIT_ID.Parse(rReader.ReadInnerXml());
 				}
