@@ -63,6 +63,12 @@ namespace Privotia.TrackITAPI
 					}
 					else
 					{
+						sbSql.Clear();
+						sbSql.Append("SELECT COUNT(*) FROM TEMPCUSTOM WHERE ID='", guidCustomField);
+						sbSql.Append("' AND LINKID='", guidLinkID);
+						sbSql.Append("'");
+						if (conTI.ExecuteScalarInt(sbSql) == 0)
+							continue;
 						Update(guidCustomField, scValues, siState);
 						dbrItem = new CDBResult(guidCustomField);
 						dblResults.AddUpdateResult(dbrItem);
