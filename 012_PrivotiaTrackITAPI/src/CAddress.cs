@@ -42,8 +42,10 @@ namespace Privotia.TrackITAPI
 
 			CNorleraXmlTextReader xtrAddresses = new CNorleraXmlTextReader(sXML);
 
-			while (xtrAddresses.Read())
+			bool bSkipRead = false;
+			while (bSkipRead || xtrAddresses.Read())
 			{
+				bSkipRead = false;
 				if (xtrAddresses.NodeType == System.Xml.XmlNodeType.Element &&
 					xtrAddresses.Name == CONSTANTS.XMLTAG_ADDRESS)
 				{
@@ -79,6 +81,7 @@ namespace Privotia.TrackITAPI
 				{
 					//Get the deleted records from XML
 					CTRACKIT_IDList idDeleted = CTrackITAPIBO.ParseIDSchema(xtrAddresses.ReadOuterXml());
+					bSkipRead = !xtrAddresses.EOF;
 
 					for (int iRow = 0; iRow < idDeleted.Count; iRow++)
 					{
