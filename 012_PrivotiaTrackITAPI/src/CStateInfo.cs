@@ -42,12 +42,18 @@ namespace Privotia.TrackITAPI
 			// rows exist, only the first row read is used.
 			sbSQL.Append("SELECT PREFS.AUDLEVEL, EMPLOYEE.[LAST] + ', ' + EMPLOYEE.[FIRST] AS EMPNAME FROM EMPLOYEE,PREFS WHERE EMPLOYEE.ID=", (long)idEmployee);
 			CNorleraDataReader drReader = m_conConnection.ExecuteReader((string)sbSQL);
-			// The result of Read is ignored. An unknown employee ID makes the getters below throw,
-			// because there is no current row.
-			drReader.Read();
-            m_iAuditLevel = (AuditLevel)drReader.GetInt("AUDLEVEL");
-			m_sEmployeeName = drReader.GetString("EMPNAME");
-			drReader.Close();
+			try
+			{
+				// The result of Read is ignored. An unknown employee ID makes the getters below throw,
+				// because there is no current row.
+				drReader.Read();
+				m_iAuditLevel = (AuditLevel)drReader.GetInt("AUDLEVEL");
+				m_sEmployeeName = drReader.GetString("EMPNAME");
+			}
+			finally
+			{
+				drReader.Close();
+			}
 		}
 
 		/// <summary>
