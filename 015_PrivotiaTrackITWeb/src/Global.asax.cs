@@ -44,7 +44,12 @@ namespace Privotia.TrackIT.Web
                 Application["MaximumRecordNumber"] = int.Parse(System.Configuration.ConfigurationSettings.AppSettings["MaximumRecordNumber"]);
                 sMode = System.Configuration.ConfigurationSettings.AppSettings["ValidateOrigin"].ToLower();
                 Application["ValidateOrigin"] = sMode == "true";
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 sMode = System.Configuration.ConfigurationSettings.AppSettings["Mode"].ToLower();
                 Application["AppMode"] = sMode == "webservices" ? CAppMode.web_service : CAppMode.in_process;
 
