@@ -309,6 +309,11 @@ namespace Privotia.TrackIT.Web
 
 		private void cmdSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if( (!m_bModify) && (!m_bDelete))
+			{
+				return;
+			}
+
 			// check if hidden_calendar matches to current date
 			try 
 			{ 

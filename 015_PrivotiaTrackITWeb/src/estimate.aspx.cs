@@ -238,6 +238,11 @@ namespace Privotia.TrackIT.Web
 
 		private void cmdSave_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!IsEnoughSecurityLevel())
+			{
+				return;
+			}
+
 			if(!ValidateAll())
 			{
 				ErrorMsg.Value = "One or more fields in the \"Estimate to Complete\" column contain invalid data.  Please enter a value that is 0 or greater.";
