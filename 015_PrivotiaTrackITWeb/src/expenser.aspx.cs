@@ -249,11 +249,11 @@ namespace Privotia.TrackIT.Web
      Response.Write(" <script> parent.expList.location.reload(true); parent.expFrame.location= 'expenser.aspx'; </script>");
      return ;
     }
-    // This skips forward to the TEMPACTEXP element. If that element never appears, this loop does
-    // not end by itself.
+    // This skips forward to the TEMPACTEXP element. If that element never appears, this loop stops
+    // at end of input.
     while ( xmlreader.Name != "TEMPACTEXP" )
     {
-     xmlreader.Read();
+     if (!xmlreader.Read()) break;
     }
     dtDay   = xmlreader.GetAttDate( "DATE" );
     dAmount   = xmlreader.GetAttDouble( "AMOUNT" );

@@ -224,7 +224,7 @@ namespace Privotia.TrackIT.Web
                     return;
                 }
                 while (Reader.Name != "TEMPTRAN")
-                    Reader.Read();
+                    if (!Reader.Read()) break;
                 sStart = CommonFunction.InsertColon(Reader.GetAttribute("START"), true);
                 sStop = CommonFunction.InsertColon(Reader.GetAttribute("STOP"), true);
                 dDuration = Reader.GetAttDouble("TOTAL");

@@ -168,10 +168,10 @@ namespace Privotia.TrackIT.TrackITComponent
 			try
 			{
 				// Moves forward to the EMPLOYEETIMATTACCS container; if it is missing, this stops
-				// only when the reader throws.
+				// at end of input.
 				while (oR.Name != "EMPLOYEETIMATTACCS")
 				{
-					oR.Read();
+					if (!oR.Read()) break;
 				}
 
 				// Collects consecutive EMPLOYEETIMATTACC elements and stops at the first node with
