@@ -155,9 +155,9 @@ namespace Privotia.TrackIT.WASP
                 xrReader = Trans.GetTempTransFromTransID(guid);
 
                 // Advances to the TEMPTRAN element before reading attributes; if none exists the
-                // loop does not stop at end of input.
+                // loop stops at end of input.
                 while(xrReader.Name != "TEMPTRAN")
-                    xrReader.Read();
+                    if (!xrReader.Read()) break;
 
                 ID           = guid;
                 ProjectId    = xrReader.GetAttID("PROJECT");
@@ -181,9 +181,9 @@ namespace Privotia.TrackIT.WASP
             try
             {
                 xrReader = Expenses.GetEditableExpenseByID(guid);
-                // Advances to the TEMPACTEXP element; the same end-of-input caveat applies.
+                // Advances to the TEMPACTEXP element; it also stops at end of input.
                 while(xrReader.Name != "TEMPACTEXP")
-                    xrReader.Read();
+                    if (!xrReader.Read()) break;
 
                 ID           = guid;
                 ProjectId    = xrReader.GetAttID("PROJECT");
@@ -632,6 +632,9 @@ namespace Privotia.TrackIT.WASP
 
         private void cmdSave_Click(object sender, System.EventArgs e)
         {
+			if (init.m_oSecurity == null || !init.m_oSecurity.HasModifyAccess(WASPSecurityBits.ExpenseWriteItem))
+				return;
+
             EntryObject entryObject = GetEntryObject();
 			if(entryObject == null)
 				return;

@@ -299,7 +299,9 @@ namespace Privotia.TrackIT.WASP
 
 					case Category.time_delete:
 						delid = new Guid(this.Session[DELETEID].ToString());
-						if (delid != Guid.Empty)
+						if (delid != Guid.Empty && init.m_oSecurity != null &&
+							(init.m_oSecurity.HasDeleteAccess(WASPSecurityBits.MyTimesheetWriteLock) ||
+							init.m_oSecurity.HasDeleteAccess(WASPSecurityBits.OtherPeoplesTimeWriteLock)))
 						{
 							DeleteTime(delid);
 						}
@@ -308,7 +310,8 @@ namespace Privotia.TrackIT.WASP
 
 					case Category.expense_delete:
 						delid = new Guid(this.Session[DELETEID].ToString());
-						if (delid != Guid.Empty)
+						if (delid != Guid.Empty && init.m_oSecurity != null &&
+							init.m_oSecurity.HasDeleteAccess(WASPSecurityBits.ExpenseWriteItem))
 						{
 							DeleteExpense(delid);
 						}

@@ -613,6 +613,11 @@ namespace Privotia.TrackIT.WASP
 		/// <param name="e"></param>
 		private void cmdSave_Click(object sender, System.EventArgs e)
 		{
+			if (init.m_oSecurity == null ||
+				(!init.m_oSecurity.HasModifyAccess(WASPSecurityBits.MyTimesheetWriteLock) &&
+				!init.m_oSecurity.HasModifyAccess(WASPSecurityBits.OtherPeoplesTimeWriteLock)))
+				return;
+
 			// Test result: there is a possilbility that connection is time out during the following clause
 			//if so, throw an exection, shout the user to relogon
 			
