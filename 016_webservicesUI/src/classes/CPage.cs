@@ -120,6 +120,8 @@ namespace webservicesUI.classes
 		        {
 			    }
 		    }
+
+		    base.OnUnload(eArgs);
 	    }
 
         protected string GetViewName(TRACKIT_ID tidSecurity)
