@@ -21,7 +21,8 @@ namespace webservicesUI.classes
 		{
 			string sString = null;
 
-			object objString = m_hshStrings[sStringID];
+			string sKey = sResourceFile + "|" + sStringID;
+			object objString = m_hshStrings[sKey];
 
 			if( null == objString )
 			{
@@ -35,7 +36,10 @@ namespace webservicesUI.classes
 					throw new Exception("The requested string was not found.");
 				}
 
-				m_hshStrings.Add(sStringID, sString);
+				lock (m_hshStrings.SyncRoot)
+				{
+					m_hshStrings[sKey] = sString;
+				}
 			}
 			else
 			{
