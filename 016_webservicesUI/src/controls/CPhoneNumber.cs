@@ -131,8 +131,7 @@ namespace webservicesUI.controls
 			// Set up the custom drop down list
 			ddlDropDownList.m_sSQL = "";
 			ddlDropDownList.FIELD = sField;
-			// This table name is "PHONES", while the text boxes bind to "PHONE".
-			ddlDropDownList.TABLE = "PHONES";
+			ddlDropDownList.TABLE = "PHONE";
 			ddlDropDownList.RECORD = m_iRecordCount;
 
 			// Add in the different display choices
