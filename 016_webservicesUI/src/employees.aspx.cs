@@ -88,7 +88,8 @@ namespace webservicesUI
 		protected override void ChangeTab()
 		{
 			string strAdvanceHref = CCookie.Get( "goHref" );
-			strAdvanceHref = strAdvanceHref.Substring( 0, strAdvanceHref.IndexOf( "?" ) );
+			int iQuery = strAdvanceHref.IndexOf( "?" );
+			if ( iQuery >= 0 ) strAdvanceHref = strAdvanceHref.Substring( 0, iQuery );
 			if ( strAdvanceHref == "frm_employees_advanced.aspx" )  
 			{
                 base.ChangeTab( true );
@@ -296,6 +297,7 @@ namespace webservicesUI
 				ddlEND.DEFAULTDATE = Convert.ToDateTime(m_dtTempData.Rows[0]["END"].ToString());	
 			}
 			chkARCHIVE.Checked = ((string)m_dtTempData.Rows[0]["ARCHIVE"] == CONSTANTS.DB_TRUE);
+			base.OnPreRender(eArgs);
 		}
 
 		private void Page_Load(object sender, EventArgs e)

@@ -131,7 +131,8 @@ namespace webservicesUI.classes
 				if( Request.Form["__EVENTTARGET"] == "" || Request.Form["__EVENTTARGET"] == null )
 				{
 					string sHref = CCookie.Get("goHref");
-					sHref = sHref.Substring(0,sHref.IndexOf("?"));
+					int iQuery = sHref.IndexOf("?");
+					if( iQuery >= 0 ) sHref = sHref.Substring(0,iQuery);
 					if( bTempSave )
 						tempSave();
 					else if( m_sCurrentID == (-1).ToString() )
