@@ -131,6 +131,7 @@ namespace webservicesUI
 			{
 				cmdRprtDateRangeCBackButton.Visible = false;
 			}
+			base.OnPreRender(eArgs);
 		}
 
 		private CStringBuilderXML BuildReportXML(string sButton)
@@ -284,7 +285,11 @@ namespace webservicesUI
 
 				objURLS.Add(Request.Url);
 				this.Page.Session["PAGE"] = objURLS;
-				Response.Redirect(Request.Form["hdnRprtDateRangeNext"], true);
+				Uri nextUri = new Uri(Request.Url, Request.Form["hdnRprtDateRangeNext"]);
+				if (String.Compare(nextUri.Host, Request.Url.Host, true) == 0)
+				{
+					Response.Redirect(Request.Form["hdnRprtDateRangeNext"], true);
+				}
 			}
 			catch(Exception ex)
 			{

@@ -88,6 +88,7 @@ namespace webservicesUI
 				lstProjectStatus.ItemsSelected = (string)Session[lstProjectStatus.ID];
 			else
 				lstProjectStatus.ItemsSelected = "";
+			base.OnPreRender(eArgs);
 		}
 
 		protected override void OnInit(System.EventArgs e)
@@ -211,7 +212,11 @@ namespace webservicesUI
 
 				objURLS.Add(Request.Url);
 				this.Page.Session["PAGE"] = objURLS;
-				Response.Redirect(Request.Form["hdnNext"], true);
+				Uri nextUri = new Uri(Request.Url, Request.Form["hdnNext"]);
+				if (String.Compare(nextUri.Host, Request.Url.Host, true) == 0)
+				{
+					Response.Redirect(Request.Form["hdnNext"], true);
+				}
 			}
 			else
 			{

@@ -177,6 +177,7 @@ namespace webservicesUI
 					}
 				}
 			}
+			base.OnPreRender(eArgs);
 		}
 
 		protected override void OnInit(EventArgs e)
@@ -778,7 +779,7 @@ namespace webservicesUI
 				sbAnalyzeURL.Append("pop_wizard_customfields.aspx?ID=");
 				sbAnalyzeURL.Append(m_sReportID);
 				sbAnalyzeURL.Append("&NAME=");
-				sbAnalyzeURL.Append(Session["REPORTNAME"].ToString());
+				sbAnalyzeURL.Append(Convert.ToString(Session["REPORTNAME"]));
 				sbAnalyzeURL.Append("&RT=");
 				if (Request.Form["hdnRprtWizardReportType"] == null)
 				{

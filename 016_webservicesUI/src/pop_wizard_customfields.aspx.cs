@@ -86,6 +86,7 @@ namespace webservicesUI {
 				lstRprtCustomFieldsFilterList.ItemsSelected = "";
 			}
 
+			base.OnPreRender(eArgs);
 		}
 
 		/// <summary>
@@ -216,7 +217,7 @@ namespace webservicesUI {
 				sb.Append("pop_report_wizard.aspx?ID=");
 				sb.Append(m_sReportID);
 				sb.Append("&NAME=");
-				sb.Append(Session["REPORTNAME"].ToString());
+				sb.Append(Convert.ToString(Session["REPORTNAME"]));
 				sb.Append("&LF=");
 				if(Request.Form["hdnRprtCustomFieldsReportType"] == "") {
 					sb.Append(m_sListFilter);
@@ -269,7 +270,10 @@ namespace webservicesUI {
 					}
 					popArray.Add(Request.Url);
 					this.Page.Session["PAGE"] = popArray;
-					Response.Redirect(m_sNextPage, true);
+					Uri nextUri = new Uri(Request.Url, m_sNextPage);
+					if (String.Compare(nextUri.Host, Request.Url.Host, true) == 0) {
+						Response.Redirect(m_sNextPage, true);
+					}
 				}
 			}
 		}
@@ -278,7 +282,8 @@ namespace webservicesUI {
 
 		private string BuildListIDXML(string sList) {
 			CStringBuilderXML idXML = new CStringBuilderXML(false);
-			idXML.Append("<" + sList + " FIELD=\"" + m_sListFilter + "\">");
+			sList = System.Xml.XmlConvert.EncodeLocalName(sList);
+			idXML.Append("<" + sList + " FIELD=\"" + HttpUtility.HtmlAttributeEncode(m_sListFilter) + "\">");
 			idXML.AppendStartTag("IDS");
 			if(Request.Form["CUSTOMFIELDSFILTER" + m_sListFilter] != null) {
 				idXML.Append(BuildListBoxCriteria());
