@@ -157,6 +157,9 @@ namespace webservicesUI
 		#region cmdMatAppDelete_Click
 		private void cmdMatAppDelete_Click(object sender, System.EventArgs e)
 		{
+			if(!m_esCurrentSecurity.HasDelete(CONSTANTS.TRACKIT_APPROVAL_MATRIX))
+				return;
+
 			CStringBuilderXML objSaveXML = new CStringBuilderXML(false);
 			// A missing field gives null rather than an empty string, and null is not caught by
 			// this check.

@@ -321,6 +321,9 @@ namespace webservicesUI
 
 		private void cmdMatAppEditOk_Click(object sender, System.EventArgs e)
 		{
+			if (!m_esCurrentSecurity.HasModify(114)) {
+				return;
+			}
 			// Workflows never have dependants, so they are saved directly. The check for connected
 			// workflows below applies only to templates.
 			if (cboMatAppEditTemplate.Visible == true) {
