@@ -63,7 +63,7 @@ namespace webservicesUI
 		{
 			if ( !IsPostBack )
 			{
-				float fValue = float.Parse( Request.QueryString["value"].ToString() );
+				float fValue = float.Parse( Request.QueryString["value"].ToString(), CONSTANTS.CULTURE_US_ENGLISH );
 				txtValue.Text = fValue.ToString( CONSTANTS.CULTURE_US_ENGLISH );
 			}
 		}
