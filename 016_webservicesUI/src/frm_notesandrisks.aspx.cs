@@ -251,7 +251,7 @@ namespace webservicesUI
 	
 		override protected void Render(System.Web.UI.HtmlTextWriter htwWriter)
 		{
-			bool bAtLeastOne = false;
+			bool bAtLeastOne = true;
 			int iNotesCount = m_dtNotes.Rows.Count;
 			string sNoteID = "";
 			string sDefaultDate = "";

@@ -63,7 +63,7 @@ namespace webservicesUI
 
 		override protected void Render(System.Web.UI.HtmlTextWriter htwWriter)
 		{
-			bool bAtLeastOne = false;
+			bool bAtLeastOne = true;
 			int iPhonesCount = m_dtPhones.Rows.Count;
 			string sPhoneID = "";
 			string sPhoneNumber = "";
