@@ -135,8 +135,9 @@ namespace webservicesUI.controls
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				System.Diagnostics.Trace.WriteLine(ex.ToString());
 			}
 		}
 

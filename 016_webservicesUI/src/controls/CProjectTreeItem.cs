@@ -114,8 +114,9 @@ namespace webservicesUI.controls
 					CreateTeamChildControls();
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				System.Diagnostics.Trace.WriteLine(ex.ToString());
 			}
 		}
 
@@ -195,8 +196,8 @@ namespace webservicesUI.controls
 			{
 				CDataTable dt = new CDataTable(CDataWrapper.ExecuteQuery(this.m_sSQL.Replace("$PROJECTID$", SqlNumber(sPID)), this.SessionToken));
 				dt.TableName = "EMPLOYEE_"+this.UniqueID;
-				// The session dataset must already exist; a missing entry throws and the empty
-				// catch in CreateChildControls hides it.
+				// The session dataset must already exist; a missing entry throws and the catch in
+				// CreateChildControls traces it and leaves the node without children.
 				oDS.Tables.Add(dt, dt.TableName);
 			}
 			// Returns the cached rows

@@ -151,7 +151,7 @@ namespace webservicesUI.controls
 						Controls.Add(new CTreeItem(dr["ID"].ToString(), dr["PARENT"].ToString(), HttpUtility.HtmlEncode(dr["NAME"].ToString())));                   
 				}
 			}
-			catch{}
+			catch(Exception ex){System.Diagnostics.Trace.WriteLine(ex.ToString());}
 		}
 
 		protected virtual bool ChildrenCheck()
@@ -406,7 +406,7 @@ namespace webservicesUI.controls
 							Controls.Add(new CReportTreeItem(dr["ID"].ToString(), dr["PARENT"].ToString(), HttpUtility.HtmlEncode(dr["NAME"].ToString())));
 				}
 			}
-			catch{}
+			catch(Exception ex){System.Diagnostics.Trace.WriteLine(ex.ToString());}
 		}
 
 		/// <summary>
