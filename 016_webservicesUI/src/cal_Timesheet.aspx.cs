@@ -89,6 +89,7 @@ namespace webservicesUI
 			}
 
 			RefreshDate(null,null);
+			base.OnPreRender(eArgs);
 		}
 		
 		/// <summary>

@@ -51,6 +51,7 @@ namespace webservicesUI
 				// pass the client ID
 				clProjects.sClientID = sClient;
 			}
+			base.OnPreRender(eArgs);
 		}
 		
 		#region Overridden Methods

@@ -197,6 +197,7 @@ namespace webservicesUI
                 // expense is never marked for reimbursement until the user checks it again.
                 this.chkRequestReimbursment.Checked = false;
             }
+            base.OnPreRender(e);
         }
         /// <summary>
         /// Page Initializer

@@ -97,6 +97,7 @@ namespace webservicesUI {
 			dtClient = m_dsCDataSet.Tables["CLIENT"];
 			chkHide.Checked = ( ((string)dtClient.Rows[0]["HIDE"]) == CONSTANTS.DB_TRUE );
 			chkARCHIVE.Checked = ( ((string)dtClient.Rows[0]["ARCHIVE"]) == CONSTANTS.DB_TRUE );
+			base.OnPreRender(e);
 		}
 	} // end class frm_clients
 }	// end namespace webservicesUI

@@ -131,6 +131,7 @@ namespace webservicesUI
 					ShowDefaultValuesGrid();
 				}
 			}
+			base.OnPreRender(eArgs);
 		}
 
 		private void Page_Load(object sender, System.EventArgs e)

@@ -110,6 +110,7 @@ namespace webservicesUI
 		{
 			//The checkbox rendering mechanism is a little strange so we just pre-set the value here
 			chkOvertimeRatesArchive.Checked = (string)m_dsCDataSet.Tables["OVERTIME"].Rows[0]["ARCHIVE"] == CONSTANTS.DB_TRUE;
+			base.OnPreRender(e);
 		}
 		
 	}

@@ -264,6 +264,7 @@ namespace webservicesUI
             // stored.
             dtpProjectBudgetStartDate.DEFAULTDATE = Convert.ToDateTime(m_dtProjectBudget.Rows[0]["START"].ToString());
             dtpProjectBudgetEndDate.DEFAULTDATE = Convert.ToDateTime(m_dtProjectBudget.Rows[0]["FINISH"].ToString());
+            base.OnPreRender(e);
         }
 
         /// <summary>

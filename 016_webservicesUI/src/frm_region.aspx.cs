@@ -136,6 +136,7 @@ namespace webservicesUI
             DataRow dr = m_dsCDataSet.Tables["REGION"].Rows[0];
             chkHide.Checked = ((string)dr["HIDE"] == CONSTANTS.DB_TRUE);
             chkARCHIVE.Checked = ((string)dr["ARCHIVE"] == CONSTANTS.DB_TRUE);
+            base.OnPreRender(e);
         }
 	}
 }

@@ -58,6 +58,7 @@ namespace webservicesUI
 				txtTimeEntryStartTime.Text = "";
 				dtpTimeEntryDate.TEXT = DateTime.Now.ToShortDateString();
 			}
+			base.OnPreRender(eArgs);
 		}
 
 		protected void saveRecord()

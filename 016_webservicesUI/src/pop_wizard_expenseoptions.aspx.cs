@@ -74,6 +74,7 @@ namespace webservicesUI
 			else {
 				this.cmdRprtExpenseOptionsCBackButton.Visible = false;
 			}			
+			base.OnPreRender(eArgs);
 		}
 
 		override protected void OnInit(EventArgs e) {

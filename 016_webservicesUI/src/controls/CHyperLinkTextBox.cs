@@ -32,6 +32,7 @@ namespace webservicesUI.controls
 			string srcString = getBoundData(m_sField, m_sTable, m_iRecordID);
 			srcString = "<a href=\"http://" + HttpUtility.HtmlAttributeEncode(srcString) + "\">" + HttpUtility.HtmlEncode(srcString) + "</a>";
 			this.Text = srcString;			
+			base.OnPreRender(e);
 		}
 
 		

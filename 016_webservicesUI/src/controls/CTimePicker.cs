@@ -118,6 +118,7 @@ namespace webservicesUI.controls
 				DateTime dtTime = new DateTime(2000, 1, 1, int.Parse(sHour), int.Parse(sMin), 0, 0);
 				SetIndexes(dtTime);
 			}			
+			base.OnPreRender(eArgs);
         }
 
 		//Set time values
