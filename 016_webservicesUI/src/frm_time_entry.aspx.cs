@@ -150,7 +150,7 @@ namespace webservicesUI
                                 catch (Exception ex)
                                 {
                                     //If the record does not save because of the employee not being allowed to edit there timesheet
-                                    //then this message is retrieved and the employees name is parsed into it //#4249
+                                    //then this message is retrieved and the employees name is parsed into it
                                     string sEx = ex.Message;
                                     string strTemp = "";
                                     Type t = ex.GetType();
@@ -173,7 +173,7 @@ namespace webservicesUI
                                         }
                                     }
                                     CClientScript.RegisterAlertScriptBlock("alertbox", sEx, this.Page, true);
-									break; // Exit the loop on the first save error (to avoid several error messages for the same reason) //#4249
+									break; // Exit the loop on the first save error (to avoid several error messages for the same reason)
                                 }
                             }
 

@@ -243,7 +243,7 @@ namespace Privotia.TrackIT.TrackITComponent
 				sb.Append("\" MARKUP=\"", dMarkup);
 				sb.Append("\" FIXED=\"", dFixed);
 			}
-			else //[Bug:10482] if not billable, override all the fixed cost 
+			else // if not billable, override all the fixed cost 
 			{
 				sb.Append("\" MARKUP=\"", -100);
 				sb.Append("\" FIXED=\"", 0);

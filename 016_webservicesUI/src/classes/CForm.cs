@@ -306,7 +306,7 @@ namespace webservicesUI.classes
 			string sControlID ="";
 			CDataTable cdtTemp = ((CDataSet)Session["dataSet"]).Tables["CUSTOMFIELDS"];
 
-            if (cdtTemp.ExtendedProperties.Count == 0) // bug fix for 16427
+            if (cdtTemp.ExtendedProperties.Count == 0)
             {
                 cdtTemp.ExtendedProperties.Add("LINKID", System.Web.HttpContext.Current.Request.Cookies["currID"].Value);
             }
@@ -340,11 +340,11 @@ namespace webservicesUI.classes
                             if(drrCustomFields.Length == 0)
                             {
                                 // Value set in backend
-                                AddCustomFieldDataRow(cdtTemp, "-1", ctrlCustomFieldTB.CUSTOMTEMPLATEID, DateTime.Parse(ctrlCustomFieldTB.Text).ToString(CONSTANTS.XML_CF_DATE_FORMAT));	// Issue 36948 - #EMBED modify
+                                AddCustomFieldDataRow(cdtTemp, "-1", ctrlCustomFieldTB.CUSTOMTEMPLATEID, DateTime.Parse(ctrlCustomFieldTB.Text).ToString(CONSTANTS.XML_CF_DATE_FORMAT));
                             }
                             else
                             {
-                                drrCustomFields[0]["VALUE"] = DateTime.Parse(ctrlCustomFieldTB.Text).ToString(CONSTANTS.XML_CF_DATE_FORMAT);	// Issue 36948 - #EMBED modify
+                                drrCustomFields[0]["VALUE"] = DateTime.Parse(ctrlCustomFieldTB.Text).ToString(CONSTANTS.XML_CF_DATE_FORMAT);
                             }
                         }
                         else
