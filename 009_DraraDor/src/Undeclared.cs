@@ -89,7 +89,7 @@ namespace DraraDor
 {
 	/// <summary>
 	/// The connection the client works through: local (the API in process) or remote (the web
-	/// service). Its methods are Module's functions over a CDBConnection* (Module.3.cs).
+	/// service). Its methods are Module's functions over a CDBConnection* (Module.DbConnectionAndDataGrid.cs).
 	/// </summary>
 	internal unsafe struct CDBConnection
 	{
