@@ -79,6 +79,7 @@ namespace webservicesUI {
 				cboOverTimeRatesList.DataTextField = "NAME";
 				cboOverTimeRatesList.DataBind();
 			}
+			base.OnPreRender(e);
 		}
 
 		override protected void OnInit(EventArgs e) {

@@ -116,6 +116,7 @@
 				{
 					cmdRptOverUnderCBackButton.Visible = false;
 				}
+				base.OnPreRender(eArgs);
 			}
 		
 			/// <summary>

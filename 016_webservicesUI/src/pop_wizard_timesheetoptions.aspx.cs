@@ -126,6 +126,7 @@
 				{
 					cmdRprtTimesheetOptionsCBackButton.Visible = false;
 				}
+				base.OnPreRender(eArgs);
 			}
 
 			/// <summary>
