@@ -61,13 +61,6 @@ namespace webservicesUI.controls
 			}
 		}
 		
-		private static string EncodeScriptArg(string s)
-		{
-			if (s == null) return String.Empty;
-			s = s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
-			return HttpUtility.HtmlAttributeEncode(s);
-		}
-
 		protected override void OnInit(EventArgs e)
 		{
 		
@@ -78,7 +71,7 @@ namespace webservicesUI.controls
 		
 		
 		
-			output.Write("<input type=\"button\" tabindex=\"" + this.TabIndex + "\" id=\"" + this.ID + "\" name=\"" + this.ID + "\" value=\"More\" onClick=\"javascript:FindReplace('" + EncodeScriptArg(m_sRateID) + "','" + m_sTargetID + "');\" style=\"visibility:hidden;\">");
+			output.Write("<input type=\"button\" tabindex=\"" + this.TabIndex + "\" id=\"" + this.ID + "\" name=\"" + this.ID + "\" value=\"More\" onClick=\"javascript:FindReplace('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(m_sRateID)) + "','" + m_sTargetID + "');\" style=\"visibility:hidden;\">");
 
 		
 		}
