@@ -169,7 +169,6 @@ namespace webservicesUI.controls
         protected string m_sCSSFilePath = "css/simplegrid.css";
         protected string m_sJavascriptFilePath = "js/simplegrid.js";
         protected string m_sGridWidth;
-        protected string m_sDataSourceCopySessionKey;
 
         protected const string m_sCSSLinkTag = "<LINK href=\"{0:G}\" type=\"text/css\" rel=\"stylesheet\">";
         protected const string m_sJavascriptLinkTag = "<script language=\"javascript\" src=\"{0:G}\"></script>";
@@ -190,7 +189,6 @@ namespace webservicesUI.controls
 
         public CSimpleGrid() : base()
         {
-            m_sDataSourceCopySessionKey = ID + "_Datatable";
         }
         protected override void AddParsedSubObject( object obj )
         {
