@@ -174,6 +174,14 @@ namespace Privotia.Tests
 
 			Delete("Workflow", sID);
 			Assert.Equal("0", Scalar("SELECT COUNT(*) AS N FROM WORKFLOWMANAGER WHERE WORKFLOW=" + sID));
+
+			// A workflow of no project connected to a template (the manager site's matrix approval for project 0)
+			string sManagers = "<WORKFLOWMANAGERS><WORKFLOWMANAGER EMPLOYEE=\"" + AdminID() + "\" ORDER=\"1\"/></WORKFLOWMANAGERS>";
+			string sTemplate = SaveNew("Workflow", Page("Workflow:WORKFLOWS", string.Format(sWorkflow.Replace("TEMPLATE=\"-1\"", "TEMPLATE=\"0\""), sManagers)));
+			string sConnected = SaveNew("Workflow", Page("Workflow:WORKFLOWS", string.Format(sWorkflow.Replace("TEMPLATE=\"-1\"", "TEMPLATE=\"" + sTemplate + "\"").Replace("Ent Approval", "Ent Connected"), sManagers)));
+			Assert.Equal(sTemplate, GetInfo("Workflow", sConnected).GetAttribute("TEMPLATE"));
+			Delete("Workflow", sConnected);
+			Delete("Workflow", sTemplate);
 		}
 
 		[Fact]

@@ -202,7 +202,7 @@ namespace Privotia.TrackITAPI
 			{
 				query.Append(" TEMPLATE=0 ");
 			}
-			else if ((long)idProject != 0)
+			else
 			{
 				query.Append(" PROJECT=", idProject);
 				query.Append(" ");
@@ -851,7 +851,7 @@ namespace Privotia.TrackITAPI
 			{
 				query.Append(" TEMPLATE=0 ");
 			}
-			else if ((long)idProject != 0)
+			else
 			{
 				query.Append(" PROJECT=", idProject);
 				query.Append(" ");
