@@ -215,6 +215,8 @@ namespace Privotia.Tests
 		public void ActualExpenseIsSavedWithItsMarkupAndRejected()
 		{
 			const string Form = "frm_actual_expenses.aspx?currView=ActExp", Grid = "grid_actual_expenses.aspx?currView=ActExp";
+			string sBillable = Api(siState => CProject.Save("<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"Billable Project\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\" START=\"2000-01-01\" END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\""
+				+ " RESENTRY=\"F\" EXPBILLABLE=\"T\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>", siState));
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
 			sbUser.Get("main.aspx?currView=ActExp");
 			Open(sbUser, Form, "-1", "newRecord");
@@ -222,6 +224,9 @@ namespace Privotia.Tests
 			string sID = sbUser.Cookie("currID");
 			Assert.Contains("&nbsp;Site hotel", sbUser.Get(Grid));
 			Assert.Matches("value=\"10.00\"[^>]* name=\"txtActualExpenseMARKUP\"", Open(sbUser, Form, sID, "changeRecord"));
+			// A project billable by default chosen while the markup is blank: the form comes back as typed, for the save's check
+			sbUser.SetCookie("action", "");
+			Assert.Matches("selected=\"selected\" value=\"" + sBillable + "\"", sbUser.Post(Form, "__EVENTTARGET", "ddlActualExpensePROJECT", "ddlActualExpensePROJECT", sBillable, "txtActualExpenseMARKUP", ""));
 
 			Assert.DoesNotContain("Site hotel", GridAction(sbUser, Grid, "reject:No%20receipt"));
 			Assert.Equal("No receipt", Query("SELECT SHEET.TITLE FROM SHEET JOIN TEMPACTEXP ON TEMPACTEXP.SHEET = SHEET.ID WHERE TEMPACTEXP.[DESC] = 'Site hotel'"));

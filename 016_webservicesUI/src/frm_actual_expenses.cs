@@ -328,9 +328,10 @@ namespace webservicesUI
             lPID = TRACKIT_ID.Parse(this.ddlActualExpensePROJECT.SelectedItem.Value);
             chkChargeToClient.Checked = CHelpers.GetProjectDefautBilling(lPID, "EXPBILLABLE", m_objSessionToken);
 
-            // Only the -100 non-billable marker is replaced; a markup the user entered is kept.
-            // Parsing throws if the markup text is empty or not a number.
-            if (chkChargeToClient.Checked && double.Parse(txtActualExpenseMARKUP.Text) == -100d)
+            // Only the -100 non-billable marker is replaced; a markup the user entered is kept,
+            // and an empty or mistyped one is left for the save's check.
+            double dMarkup;
+            if (chkChargeToClient.Checked && double.TryParse(txtActualExpenseMARKUP.Text, out dMarkup) && dMarkup == -100d)
             {
                 this.txtActualExpenseMARKUP.Text = double.Parse("0").ToString("F");
             }
