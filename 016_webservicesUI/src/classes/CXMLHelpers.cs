@@ -273,8 +273,8 @@ namespace webservicesUI.classes
                                 sbXML.Append("<VALUE>");
                                 sbXML.Append("", drValue["VALUE"].ToString());
                                 sbXML.Append("</VALUE>");
-                                drValue["APPENDED"] = "T";
                             }
+                            drValue["APPENDED"] = "T";
                         }
                     }
                     sbXML.Append("</VALUES>");
