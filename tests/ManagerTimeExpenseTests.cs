@@ -45,9 +45,9 @@ namespace Privotia.Tests
 			});
 		}
 
-		static string NewProject(string sName)
+		static string NewProject(string sName, string sAttributes = "")
 		{
-			return Regex.Match(TWDatabase.ExecuteMethod("ProjectSave", "<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"" + sName + "\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\" START=\"2000-01-01\""
+			return Regex.Match(TWDatabase.ExecuteMethod("ProjectSave", "<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"" + sName + "\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\" START=\"2000-01-01\"" + sAttributes
 				+ " END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\" RESENTRY=\"F\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>"), "<ID>(\\d+)").Groups[1].Value;
 		}
 
@@ -215,8 +215,8 @@ namespace Privotia.Tests
 		public void ActualExpenseIsSavedWithItsMarkupAndRejected()
 		{
 			const string Form = "frm_actual_expenses.aspx?currView=ActExp", Grid = "grid_actual_expenses.aspx?currView=ActExp";
-			string sBillable = Api(siState => CProject.Save("<PROJECTS><PROJECT ID=\"-1\" CLIENT=\"0\" NAME=\"Billable Project\" LEADER=\"0\" DESC=\"\" STATUS=\"A\" GROUP=\"0\" START=\"2000-01-01\" END=\"2099-12-31\" BILL=\"A\" COST=\"0\" ACTASSONLY=\"F\""
-				+ " RESENTRY=\"F\" EXPBILLABLE=\"T\" TARGET=\"0\" LINK=\"F\" LINKPATH=\"\" ARCHIVE=\"F\" OUTSIDE=\"\" HIDE=\"F\" INTEGRATE=\"\"/></PROJECTS>", siState));
+			string sBillable = null;
+			m_wsfSites.AsAdmin(() => sBillable = NewProject("Billable Project", " EXPBILLABLE=\"T\""));
 			ScriptBrowser sbUser = SignedIn(m_wsfSites);
 			sbUser.Get("main.aspx?currView=ActExp");
 			Open(sbUser, Form, "-1", "newRecord");
